@@ -1,0 +1,46 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class Level120BottomIcicles : MonoBehaviour
+{
+    public bool IsComplete { get; private set; } = false;
+
+    public Entity hammerEntity;
+
+    public SpriteRenderer brokenIcicles;
+
+    public Level120Jar jar;
+
+    private int iciclesCount = 4;
+
+    private void Start()
+    {
+        // The hammer must survive each hit so it can break all four icicles, and it is destroyed
+        // by hand after the last one.
+        hammerEntity.IsDestroy = false;
+        hammerEntity.onUse.AddAction(OnUse);
+    }
+
+    private void OnUse()
+    {
+        var icicle = hammerEntity.GetUsedObject();
+        iciclesCount--;
+        AudioManager.Instance.PlaySound("Blow");
+        AudioManager.Instance.PlaySound("Glass");
+        icicle.DOShakeScale(0.1f, 0.1f);
+        icicle.GetComponent<SpriteRenderer>().DOFade(0, 0.5f).OnComplete(() =>
+        {
+            // Moving the faded icicle off to the side keeps it from being hit again.
+            icicle.transform.position = new Vector3(5, 0, 0);
+        });
+        // Four hits of 0.25 bring the broken pile from transparent to fully opaque.
+        brokenIcicles.DOFade(brokenIcicles.color.a + 0.25f, 0.5f);
+
+        if (iciclesCount <= 0)
+        {
+            hammerEntity.Destroy();
+            IsComplete = true;
+            jar.CheckAllIcicles();
+        }
+    }
+}
