@@ -1,0 +1,7 @@
+/// <summary>
+/// Состояние звука игры
+/// </summary>
+public enum SoundState {
+    ON,
+    OFF
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using GameAnalyticsSDK;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Builds what a level's scene holds and plays it, for the tests: a new game has the first scene's
+/// managers and fresh saved values; a level is its root with the next-level button, and the objects
+/// that a test adds to it.
+/// </summary>
+public static class Play
+{
+    public static readonly string PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".json");
+
+    public static void NewGame()
+    {
+        Host.Reset();
+        PlayerPrefs.path = PrefsPath;
+        PlayerPrefs.DeleteAll();
+        GameAnalytics.events.Clear();
+        Vibration.calls.Clear();
+        Application.openedURLs.Clear();
+        Host.sceneBuilder = Scenes.Build;
+        Scenes.BuildManagers();
+        Host.Frame();
+    }
+
+    /// <summary>Has GameManager load level id, and runs the frame that loads it and the one that starts it.</summary>
+    public static void Load(int id)
+    {
+        GameManager.Instance.LoadLevel(id);
+        Host.Frame();
+        Host.Frame();
+    }
+
+    /// <summary>Builds level id as its scene would load: the root first, then what build adds; then runs a frame.</summary>
+    public static LocationController Level(int id, Action<LocationController> build)
+    {
+        LocationController level = null;
+        Host.BuildScene(() =>
+        {
+            level = Scenes.Location(id);
+            build(level);
+        });
+        Host.Frame();
+        return level;
+    }
+
+    /// <summary>
+    /// An object with a sprite, a box collider and the behaviour T under parent. Its empty hint-star
+    /// fields get stars, and its empty LocationController field gets the level above it.
+    /// </summary>
+    public static T Add<T>(string name, float x, float y, Transform parent) where T : Component
+    {
+        GameObject go = Scenes.Sprite(name, new Vector3(x, y, 0), parent);
+        go.AddComponent<BoxCollider2D>();
+        T component = go.AddComponent<T>();
+        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (field.GetValue(component) != null) continue;
+            if (field.FieldType == typeof(TutorialStar)) field.SetValue(component, Scenes.Star(go.transform));
+            if (field.FieldType == typeof(LocationController)) field.SetValue(component, go.GetComponentInParent<LocationController>());
+        }
+        return component;
+    }
+
+    public static bool Passed(int id) => PreferencesManager.Instance.GetPassState(id) > 0;
+
+    public static List<string> Sounds => GameManager.Instance.GetComponent<AudioSource>().played;
+}
