@@ -1,0 +1,215 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+/// <summary>Levels 088 to 097, each played to its end through its own classes.</summary>
+public class Levels088to097Tests
+{
+    private static SpriteRenderer Sprite(string name, float x, float y, Transform parent) =>
+        Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
+
+    /// <summary>A quick swipe: the pointer goes down, past the drag threshold, and up within a frame.</summary>
+    private static void Swipe(Vector2 from, Vector2 to)
+    {
+        EventSystem.PointerDown(from);
+        EventSystem.PointerMove(Vector2.Lerp(from, to, 0.5f));
+        EventSystem.PointerMove(to);
+        EventSystem.PointerUp();
+        Host.Frame();
+    }
+
+    [Fact]
+    public void Level088IsWonByThreePatternsAndTheButtonInTheBox()
+    {
+        Play.NewGame();
+        Level088ButtonInFrontOfBox[] buttons = null;
+        Level088ButtonInBox inBox = null;
+        Level088Lamp[] lamps = null;
+        Play.Level(88, level =>
+        {
+            Transform t = level.transform;
+            buttons = Enumerable.Range(0, 3).Select(i =>
+            {
+                var b = Play.Add<Level088ButtonInFrontOfBox>("Button" + i, i - 1, -2, t);
+                b.lampOn = Sprite("On", i - 1, -1, t);
+                b.lampOff = Sprite("Off", i - 1, -1, t);
+                return b;
+            }).ToArray();
+            var red = Play.Add<Level088RedButton>("Red", 0, 1.5f, t);
+            red.buttons = buttons;
+            red.lamps = lamps = Enumerable.Range(0, 3).Select(i =>
+            {
+                var lamp = Sprite("Lamp" + i, i - 1, 3, t).gameObject.AddComponent<Level088Lamp>();
+                lamp.onLamp = Sprite("On", i - 1, 3, t);
+                lamp.offLamp = Sprite("Off", i - 1, 3, t);
+                return lamp;
+            }).ToArray();
+            red.validValues = new[] { "100", "011", "111" };
+            inBox = Play.Add<Level088ButtonInBox>("ButtonInBox", 3, -4, t);
+            inBox.GetComponent<Collider2D>().enabled = false;
+            red.buttonInBox = inBox.GetComponent<Collider2D>();
+            red.leftDoor = inBox.leftDoorOnGround = new GameObject("LeftDoor").transform;
+            red.rightDoor = inBox.rightDoorOnGround = new GameObject("RightDoor").transform;
+            inBox.box = new GameObject("Box").transform;
+        });
+
+        Host.Click(new Vector2(0, 1.5f));
+        Host.Run(0.3f);
+        Assert.Equal("Error", Play.Sounds.Last());
+        Assert.False(lamps[0].IsActive);
+
+        foreach (string pattern in new[] { "100", "011", "111" })
+        {
+            for (int i = 0; i < 3; i++)
+                if (pattern[i] == '1') Host.Click(new Vector2(i - 1, -2));
+            Host.Click(new Vector2(0, 1.5f));
+            Host.Run(0.3f);
+        }
+        Host.Run(1.2f);
+        Host.Click(new Vector2(3, -4));
+        Host.Run(3f);
+        Assert.True(lamps.All(l => l.IsActive));
+        Assert.True(Play.Passed(88));
+    }
+
+    [Fact]
+    public void Level089IsWonBySlidingBothLinesToTheirWords()
+    {
+        Play.NewGame();
+        Play.Level(89, level =>
+        {
+            Level089Line Line(string name, float x, string letters, string valid, bool vertical)
+            {
+                var line = Play.Add<Level089Line>(name, x, 0, level.transform);
+                line.GetComponent<BoxCollider2D>().size = new Vector2(1, 4);
+                line.validValue = valid;
+                line.cells = letters.Select((c, i) =>
+                {
+                    var cell = Sprite("Cell", x + (vertical ? 0 : i * 0.1f), vertical ? 1.5f - i : 0, line.transform).gameObject.AddComponent<Level089Cell>();
+                    Sprite(c.ToString(), 0, 0, cell.transform).gameObject.AddComponent<Level089Letter>().value = c.ToString();
+                    cell.transform.GetChild(0).localPosition = Vector3.zero;
+                    return cell;
+                }).ToArray();
+                return line;
+            }
+            Level089Line v = Line("Vertical", -2, "DAEC", "ABCD", true);
+            Level089Line h = Line("Horizontal", 2, "FGB", "EFG", false);
+            v.enemyLine = h;
+            h.enemyLine = v;
+            v.door = h.door = Sprite("Door", 0, 3, level.transform);
+        });
+
+        Swipe(new Vector2(-2, 0), new Vector2(-2, -1));
+        Swipe(new Vector2(-2, 0), new Vector2(-2, 1));
+        Assert.False(Play.Passed(89));
+
+        Swipe(new Vector2(-2, 0), new Vector2(-2, 1));
+        Swipe(new Vector2(2, 0), new Vector2(3, 0));
+        Assert.True(Play.Passed(89));
+    }
+
+    [Fact]
+    public void Level090IsWonBySettingEachFramesWeight()
+    {
+        Play.NewGame();
+        Play.Level(90, level =>
+        {
+            var frame = Play.Add<Level090Controller>("Frame", 0, 1, level.transform);
+            var weight = Play.Add<Level090Weight>("Weight", 0, -2, level.transform);
+            frame.weight = weight;
+            weight.frameController = frame;
+            weight.numberOfWeight = Sprite("WeightNumber", 0, -2, level.transform);
+            frame.numberOfFrame = Sprite("FrameNumber", 0, 1, level.transform);
+            frame.numbers = Enumerable.Range(0, 6).Select(n => new Sprite(n.ToString())).ToArray();
+            frame.value = new[] { 2, 2, 2, 2, 2, 2 };
+            frame.validValue = new[] { 3, 2, 2, 2, 2, 4 };
+            frame.screen = new GameObject("Screen").transform;
+            frame.leftDoor = new GameObject("LeftDoor").transform;
+            frame.rightDoor = new GameObject("RightDoor").transform;
+            frame.particles = new[] { new GameObject("Sparks").AddComponent<ParticleSystem>() };
+            Sprite("Dot", 0, 1, level.transform).gameObject.AddComponent<Level090Dot>().frameController = frame;
+        });
+
+        Host.Click(new Vector2(0, -2));
+        for (int i = 0; i < 5; i++)
+            Host.Click(new Vector2(0, 1));
+        Host.Click(new Vector2(0, -2));
+        Host.Run(0.5f);
+        Assert.False(Play.Passed(90));
+
+        Host.Click(new Vector2(0, -2));
+        Host.Run(2.5f);
+        Assert.True(Play.Passed(90));
+    }
+
+    [Fact]
+    public void Level091IsWonByFillingEveryCircleWithItsElements()
+    {
+        Play.NewGame();
+        Play.Level(91, level =>
+        {
+            var controller = new GameObject("Circles").AddComponent<Level091CirclesContoller>();
+            controller.controller = level;
+            controller.deactiveElements = new[] { new GameObject("Wall").transform };
+            controller.circles = new[] { -2f, 2f }.Select(x =>
+            {
+                var circle = Play.Add<Level091Circle>("Circle", x, 2, level.transform);
+                circle.circleController = controller;
+                circle.elements = Enumerable.Range(0, 3).Select(i => Sprite("Element", x, 2, circle.transform)).ToArray();
+                circle.entityElements = Enumerable.Range(0, 3).Select(i =>
+                {
+                    var element = Play.Add<Entity>("Piece", x - 1 + i, -2 - Math.Abs(x), level.transform);
+                    element.obj = circle.transform;
+                    return element;
+                }).ToArray();
+                return circle;
+            }).ToArray();
+        });
+
+        foreach (float x in new[] { -2f, 2f })
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.False(Play.Passed(91));
+                Host.Drag(new Vector2(x - 1 + i, -2 - Math.Abs(x)), new Vector2(x, 2));
+            }
+        Host.Run(0.4f);
+        Assert.True(Play.Passed(91));
+    }
+
+    [Fact]
+    public void Level092IsWonByTurningTheShuffledItemsBack()
+    {
+        Play.NewGame();
+        Level092Button[] buttons = null;
+        Play.Level(92, level =>
+        {
+            var puzzle = new GameObject("Puzzle").AddComponent<Level092PuzzleController>();
+            puzzle.controller = level;
+            puzzle.cells = Enumerable.Range(0, 12).Select(i =>
+            {
+                var cell = Sprite("Cell", i - 6, 2, level.transform).gameObject.AddComponent<Level092Cell>();
+                cell.validItem = Sprite("Item" + i, i - 6, 2, cell.transform).transform;
+                return cell;
+            }).ToArray();
+            puzzle.buttons = buttons = Enumerable.Range(0, 10).Select(k =>
+            {
+                var button = Play.Add<Level092Button>("Button" + k, k - 4.5f, -4, level.transform);
+                button.controller = puzzle;
+                button.cells = Enumerable.Range(k, 4).Select(i => puzzle.cells[i % 12]).ToArray();
+                button.GetComponent<Collider2D>().enabled = false;
+                return button;
+            }).ToArray();
+        });
+        Host.Run(5f);
+
+        // Each button turns four items one step round; three turns undo one.
+        foreach (char k in "04721891061347850".Reverse())
+            for (int i = 0; i < 3; i++)
+                Host.Click(new Vector2(k - '0' - 4.5f, -4));
+        Host.Run(0.5f);
+        Assert.True(Play.Passed(92));
+        Assert.False(buttons[0].enabled);
+    }
+}
