@@ -212,4 +212,178 @@ public class Levels088to097Tests
         Assert.True(Play.Passed(92));
         Assert.False(buttons[0].enabled);
     }
+
+    [Fact]
+    public void Level093IsWonByFillingTheJarAtTheBeeAndFreeingTheKey()
+    {
+        Play.NewGame();
+        Level093Stone stone = null;
+        Play.Level(93, level =>
+        {
+            var jar = Play.Add<Level093Jar>("Jar", -3, -3, level.transform);
+            jar.shadow = Sprite("Shadow", -3, -3.5f, level.transform);
+            var jarEntity = jar.gameObject.AddComponent<Entity>();
+            jarEntity.enabled = false;
+            var bee = Play.Add<Level093Bee>("Bee", 3, 3, level.transform);
+            bee.jar = jar;
+            bee.particles = bee.gameObject.AddComponent<ParticleSystem>();
+            stone = Play.Add<Level093Stone>("Stone", 0, 0, level.transform);
+            stone.gameObject.AddComponent<Animator>();
+            stone.jarEntity = jarEntity;
+            jarEntity.obj = stone.transform;
+            var key = Play.Add<Entity>("Key", 3, -3, level.transform);
+            key.GetComponent<Collider2D>().enabled = false;
+            stone.key = key.GetComponent<Collider2D>();
+            stone.door = Sprite("Door", 0, 4, level.transform).transform;
+            key.obj = stone.door;
+        });
+        Host.Run(2.5f);
+
+        Host.Click(new Vector2(3, 3));
+        EventSystem.PointerDown(new Vector2(-3, -3));
+        foreach (float t in new[] { 0.02f, 0.5f, 1f })
+        {
+            EventSystem.PointerMove(Vector2.Lerp(new Vector2(-3, -3), new Vector2(3, 2.5f), t));
+            Host.Frame();
+        }
+        Host.Run(2.2f);
+        EventSystem.PointerUp();
+        Host.Run(0.6f);
+        Assert.True(stone.jarEntity.enabled);
+
+        Host.Drag(new Vector2(-3, -3), stone.transform.position);
+        Host.Run(1.2f);
+        Host.Drag(new Vector2(3, -3), new Vector2(0, 4));
+        Assert.True(Play.Passed(93));
+    }
+
+    [Fact]
+    public void Level094IsWonByTurningTheSandClockTiltingThePhoneAndTheKey()
+    {
+        Play.NewGame();
+        Level094Shield shield = null;
+        Play.Level(94, level =>
+        {
+            var clock = Play.Add<Level094Clock>("Clock", -2, 0, level.transform);
+            clock.sandParticles = clock.gameObject.AddComponent<ParticleSystem>();
+            clock.clockLamp = Sprite("Lamp", -2, 1, level.transform);
+            clock.leftHolder = new GameObject("LeftHolder").transform;
+            clock.rightHolder = new GameObject("RightHolder").transform;
+            shield = Sprite("Shield", 2, 2, level.transform).gameObject.AddComponent<Level094Shield>();
+            shield.clockController = clock;
+            shield.starBtn = Scenes.Star(shield.transform);
+            var button = Play.Add<Level094Button>("Button", 2, 2, level.transform);
+            button.GetComponent<Collider2D>().enabled = false;
+            shield.button = button.GetComponent<Collider2D>();
+            button.hiddenSmallDoor = new GameObject("SmallDoor").transform;
+            button.door = Sprite("Door", 0, 4, level.transform).transform;
+            button.hiddenElements = new[] { Sprite("Hidden", 0, 4, level.transform) };
+            var key = Play.Add<Entity>("Key", 2, -3, level.transform);
+            key.GetComponent<Collider2D>().enabled = false;
+            key.obj = button.door;
+            button.key = key.GetComponent<Collider2D>();
+        });
+
+        Input.acceleration = new Vector3(0, 1, 0);
+        Host.Run(0.5f);
+        Host.Drag(new Vector2(-2, 0), new Vector2(-1, 0.2f));
+        Host.Run(0.6f);
+        Assert.False(shield.clockController.IsActiveSand);
+
+        Input.acceleration = new Vector3(0, -1, 0);
+        Host.Drag(new Vector2(-2, 0), new Vector2(-2, -2));
+        Host.Run(0.6f);
+        Input.acceleration = new Vector3(0, 1, 0);
+        Host.Run(1f);
+        Host.Click(new Vector2(2, 2));
+        Host.Run(1f);
+        Host.Drag(new Vector2(2, -3), new Vector2(0, 4));
+        Host.Run(0.3f);
+        Assert.True(Play.Passed(94));
+    }
+
+    [Fact]
+    public void Level095IsWonByMergingTilesToTheSeventhStageAndTheKey()
+    {
+        Play.NewGame();
+        UnityEngine.Random.InitState(95);
+        Host.RegisterResource("Level095/FirstStage", () =>
+        {
+            var item = new GameObject("FirstStage");
+            item.AddComponent<SpriteRenderer>();
+            item.AddComponent<Level095Item>();
+            return item;
+        });
+        Level095CellsController grid = null;
+        Play.Level(95, level =>
+        {
+            GameObject field = Scenes.Sprite("Grid", Vector3.zero, level.transform);
+            field.AddComponent<BoxCollider2D>().size = new Vector2(4, 4);
+            grid = field.AddComponent<Level095CellsController>();
+            grid.controller = level;
+            grid.starLock = Scenes.Star(level.transform);
+            grid.starField = Scenes.Star(level.transform);
+            grid.starKey = Scenes.Star(level.transform);
+            for (int i = 0; i < 16; i++)
+                Sprite("Cell", i % 4 - 1.5f, 1.5f - i / 4, grid.transform).gameObject.AddComponent<Level095Cell>();
+            grid.stages = Enumerable.Range(0, 7).Select(n => new Sprite("Stage" + n)).ToArray();
+            grid.stackWrapper = new GameObject("Stack").transform;
+            grid.seventhStagePartTwo = Sprite("SeventhStagePartTwo", 0, 0, level.transform);
+            grid.door = Sprite("Door", 0, 4, level.transform).transform;
+            grid.key = Sprite("Key", 3, -4, level.transform);
+            grid.key.sortingOrder = 1;
+            grid.key.gameObject.AddComponent<BoxCollider2D>();
+            grid.key.gameObject.AddComponent<Entity>().obj = grid.door;
+        });
+
+        // Corner play: down and left while they move anything, else right, else up.
+        string Board() => string.Concat(grid.GetComponentsInChildren<Level095Cell>().Select(c => c.GetChild()?.itemType.ToString() ?? "-"));
+        Vector2[] directions = { Vector2.down, Vector2.left, Vector2.right, Vector2.up };
+        for (int move = 0; move < 2000 && !grid.IsComplete; move++)
+            foreach (Vector2 direction in directions)
+            {
+                string before = Board();
+                Swipe(Vector2.zero, direction);
+                if (Board() != before || grid.IsComplete) break;
+            }
+        Assert.True(grid.IsComplete);
+
+        Host.Run(0.5f);
+        Host.Drag(grid.key.transform.position, new Vector2(0, 4));
+        Host.Run(0.3f);
+        Assert.True(Play.Passed(95));
+    }
+
+    [Fact]
+    public void Level097IsWonBySlowingTimeAndTakingTheKeyFromTheRabbit()
+    {
+        Play.NewGame();
+        Level097Key key = null;
+        Play.Level(97, level =>
+        {
+            var rabbit = Sprite("Rabbit", 0, -2, level.transform).gameObject.AddComponent<Level097Rabbit>();
+            rabbit.rabbit = rabbit.gameObject.AddComponent<Animator>();
+            var clock = Play.Add<Level097Clock>("Clock", -3, 3, level.transform);
+            clock.rabbitController = rabbit;
+            rabbit.clock = clock.gameObject.AddComponent<Animator>();
+            key = Play.Add<Level097Key>("Key", 0.55f, -2, rabbit.transform);
+            key.GetComponent<Collider2D>().enabled = false;
+            rabbit.keyEntity = key;
+            key.rabbit = rabbit.transform;
+            key.main = level.transform;
+            key.clockController = clock;
+            key.door = Sprite("Door", 3, 3, level.transform).transform;
+            key.obj = key.door;
+        });
+        Host.Run(0.5f);
+
+        Host.Drag(key.transform.position, new Vector2(3, 3));
+        Assert.False(Play.Passed(97));
+
+        Host.Click(new Vector2(-3, 3));
+        Host.Run(0.3f);
+        Host.Drag(key.transform.position, new Vector2(3, 3));
+        Host.Run(0.5f);
+        Assert.True(Play.Passed(97));
+    }
 }
