@@ -13,6 +13,7 @@ public static class Scenes
         "Tap", "Unlock", "AxeHit", "Spell", "Beep", "Blow", "Magic", "Leaves", "HitWood", "Error", "DragWood", "Steam",
         "OpeningShutters", "Water2", "Water", "Coin", "Wind", "Glass", "Crow", "CottonRip", "Bell", "Saw", "Iron",
         "DragPaper", "BreakBarrel", "Tamtam", "Snore", "Sneeze", "Mouse", "Matches", "Electricity", "Cork", "Broom", "Bird",
+        "FreezeTime",
     };
 
     /// <summary>
