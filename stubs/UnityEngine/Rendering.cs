@@ -52,6 +52,7 @@ namespace UnityEngine
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
+        public void PlayInFixedTime(string stateName, int layer, float fixedTime) => triggers.Add(stateName);
     }
 
     public sealed class ParticleSystem : Component
