@@ -40,6 +40,14 @@ public static class Scenes
             hand.AddComponent<SpriteRenderer>();
             hand.SetActive(false);
             managers.AddComponent<TutorialController>().hand = hand.transform;
+
+            // The keypad that a code lock opens; its panel waits hidden.
+            var panel = new GameObject("KeypadPanel");
+            panel.transform.SetParent(managers.transform);
+            var keypad = managers.AddComponent<UIKeyboardController>();
+            keypad.keyboardPanel = panel;
+            keypad.inputText = panel.AddComponent<UnityEngine.UI.Text>();
+            panel.SetActive(false);
         });
     }
 
