@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Levels 019 to 030 (024 waits for the keypad): each built as its scene holds it and played to its end.</summary>
+/// <summary>Levels 019 to 030: each built as its scene holds it and played to its end.</summary>
 public class Levels019to030Tests
 {
     private static readonly Vector3 Upright = new Vector3(0, -1, 0);
@@ -221,6 +221,34 @@ public class Levels019to030Tests
 
         Assert.True(Play.Passed(23));
         Assert.Contains("Unlock", Play.Sounds);
+    }
+
+    [Fact]
+    public void Level024IsWonByTheRightCodeOnTheKeypadAndAWrongCodeIsRefused()
+    {
+        Play.NewGame();
+        Level024Keyboard keyboard = null;
+        Play.Level(24, level =>
+        {
+            keyboard = Play.Add<Level024Keyboard>("Keyboard", 0, 0, level.transform);
+            keyboard.code = "1937";
+            keyboard.door = Picture("Door", 0, 3, level.transform).transform;
+        });
+
+        Host.Click(new Vector2(0, 0));
+        Host.Run(0.4f);
+        Assert.False(keyboard.star.gameObject.activeSelf);
+        foreach (char key in "1938")
+            UIKeyboardController.Instance.OnKeyClick(key.ToString());
+        Assert.Equal("Error", Play.Sounds[^1]);
+        Assert.False(Play.Passed(24));
+
+        foreach (char key in "1937")
+            UIKeyboardController.Instance.OnKeyClick(key.ToString());
+
+        Assert.True(Play.Passed(24));
+        Assert.Contains("Unlock", Play.Sounds);
+        Assert.False(UIKeyboardController.Instance.keyboardPanel.activeSelf);
     }
 
     [Fact]
