@@ -26,7 +26,7 @@ public class Level033Plase : MonoBehaviour, IPointerClickHandler
             if (transform.childCount > 1)
             {
                 Transform cheeseTr = transform.GetChild(i);
-                if (cheeseTr != null)
+                if (cheeseTr.GetComponent<Level033Cheese>() != null)
                 {
                     cheeseStack.Push(cheeseTr.GetComponent<Level033Cheese>());
                 }
