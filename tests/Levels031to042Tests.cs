@@ -32,6 +32,28 @@ public class Levels031to042Tests
     }
 
     [Fact]
+    public void Level031IsWonByTheRightCodeOnTheKeypadAndAWrongCodeIsRefused()
+    {
+        Play.NewGame();
+        Level031Keyboard keyboard = null;
+        Play.Level(31, level =>
+        {
+            keyboard = Play.Add<Level031Keyboard>("Keyboard", 0, 0, level.transform);
+            keyboard.code = "1942";
+            keyboard.openedDoor = Scenes.Sprite("OpenedDoor", new Vector3(0, 3, 0), level.transform).GetComponent<SpriteRenderer>();
+        });
+        Action<string> type = keys => { foreach (char key in keys) UIKeyboardController.Instance.OnKeyClick(key.ToString()); };
+
+        Host.Click(new Vector2(0, 0));
+        type("1924");
+        Assert.Equal("Error", Play.Sounds[^1]);
+        type("1942");
+        Assert.True(Play.Passed(31));
+        Assert.False(keyboard.GetComponent<Collider2D>().enabled);
+        Assert.Contains("Unlock", Play.Sounds);
+    }
+
+    [Fact]
     public void Level032IsWonByMovingTheBushPuttingTheCrankInTheWallAndCrankingTheDoorUp()
     {
         Play.NewGame();
