@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-/// <summary>Levels 053 to 065 (064 waits for the Keyboard base), each played to its end.</summary>
+/// <summary>Levels 053 to 065, each played to its end.</summary>
 public class Levels053to065Tests
 {
     /// <summary>
@@ -435,6 +435,28 @@ public class Levels053to065Tests
         Host.Click(new Vector2(2, -2));
         Host.Run(1f);
         Assert.True(Play.Passed(63));
+    }
+
+    [Fact]
+    public void Level064IsWonByTheRightCodeOnTheKeypadAndAWrongCodeIsRefused()
+    {
+        Play.NewGame();
+        Level064Keyboard keyboard = null;
+        Play.Level(64, level =>
+        {
+            keyboard = Play.Add<Level064Keyboard>("Keyboard", 0, 0, level.transform);
+            keyboard.code = "739";
+        });
+        Host.Click(new Vector2(0, 0));
+        Assert.True(UIKeyboardController.Instance.keyboardPanel.activeSelf);
+        foreach (char key in "731") UIKeyboardController.Instance.OnKeyClick(key.ToString());
+        Assert.Equal("Error", Play.Sounds[^1]);
+        Assert.False(Play.Passed(64));
+
+        foreach (char key in "739") UIKeyboardController.Instance.OnKeyClick(key.ToString());
+        Host.Run(0.4f);
+        Assert.True(Play.Passed(64));
+        Assert.False(keyboard.star.gameObject.activeSelf);
     }
 
     [Fact]
