@@ -15,6 +15,10 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
+        private readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
+
+        public void SetVector(string name, Vector4 value) => vectors[name] = value;
+        public Vector4 GetVector(string name) => vectors.TryGetValue(name, out Vector4 v) ? v : default;
     }
 
     public class Renderer : Component
