@@ -10,6 +10,12 @@ public class Levels043to052Tests
         foreach (Component c in objects) Host.Click(c.transform.position);
     }
 
+    /// <summary>Presses the keypad's keys one by one, as its key buttons do.</summary>
+    private static void Type(string keys)
+    {
+        foreach (char key in keys) UIKeyboardController.Instance.OnKeyClick(key.ToString());
+    }
+
     [Fact]
     public void Level043IsWonWithMoreBlackStonesAndAClickOnTheEnemysTurnIsIgnored()
     {
@@ -132,6 +138,22 @@ public class Levels043to052Tests
     }
 
     [Fact]
+    public void Level047IsWonByTheRightCodeOnTheKeypadAndAWrongCodeIsRefused()
+    {
+        Play.NewGame();
+        Play.Level(47, level => Play.Add<Level047Keyboard>("Keyboard", 0, 0, level.transform).code = "1947");
+
+        Host.Click(new Vector2(0, 0));
+        Type("1974");
+        Assert.Equal("Error", Play.Sounds[^1]);
+        Assert.False(Play.Passed(47));
+
+        Type("1947");
+        Assert.True(Play.Passed(47));
+        Assert.False(UIKeyboardController.Instance.keyboardPanel.activeSelf);
+    }
+
+    [Fact]
     public void Level048IsWonByTheWeightOnTheHookThePulledCurtainAndTheButton()
     {
         Play.NewGame();
@@ -234,6 +256,25 @@ public class Levels043to052Tests
         Input.acceleration = new Vector3(1, 0, 0);
         Host.Run(3f);
         Assert.True(Play.Passed(50));
+    }
+
+    [Fact]
+    public void Level052IsWonByTheRightCodeAndTheLockThenTakesNoClicks()
+    {
+        Play.NewGame();
+        Level052Keyboard keyboard = null;
+        Play.Level(52, level => (keyboard = Play.Add<Level052Keyboard>("Keyboard", 0, 0, level.transform)).code = "852");
+        Assert.True(keyboard.star.gameObject.activeSelf);
+
+        Host.Click(new Vector2(0, 0));
+        Type("825");
+        Assert.False(Play.Passed(52));
+        Type("852");
+        Host.Run(0.4f);
+
+        Assert.True(Play.Passed(52));
+        Assert.False(keyboard.star.gameObject.activeSelf);
+        Assert.False(keyboard.GetComponent<Collider2D>().enabled);
     }
 
     [Fact]
