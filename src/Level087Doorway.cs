@@ -28,7 +28,7 @@ public class Level087Doorway : MonoBehaviour, IPointerClickHandler
     {
         // Opens only while the monitor shows the door picture; otherwise it shakes and plays an
         // error.
-        if (monitorController.picType == Level087Monitor.PicType.Door)
+        if (monitorController.picType == Level087PicType.DOOR)
         {
             AudioManager.Instance.PlaySound("Unlock");
             // Finishes earlier error shakes so the scale is back to normal before this shake.

@@ -1,0 +1,329 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+/// <summary>Levels 078 to 087: each is played to its end by the moves a player makes.</summary>
+public class Levels078to087Tests
+{
+    /// <summary>A sprite without a collider: a part that the level's scripts fade or move.</summary>
+    static SpriteRenderer Part(string name, float x, float y, Transform parent) =>
+        Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
+
+    /// <summary>Like Play.Add, with its collider off until the level turns it on.</summary>
+    static T Hidden<T>(string name, float x, float y, Transform parent) where T : Component
+    {
+        T component = Play.Add<T>(name, x, y, parent);
+        component.GetComponent<Collider2D>().enabled = false;
+        return component;
+    }
+
+    /// <summary>Holds the pointer on from and moves it 0.2 a frame of dt along dir for the given time, then lets go.</summary>
+    static void Turn(Vector2 from, Vector2 dir, float seconds, float dt = 0.1f)
+    {
+        EventSystem.PointerDown(from);
+        Host.Frame(dt);
+        for (int i = 1; i * dt <= seconds + 1e-4f; i++)
+        {
+            EventSystem.PointerMove(from + dir * (0.2f * i));
+            Host.Frame(dt);
+        }
+        EventSystem.PointerUp();
+        Host.Frame();
+    }
+
+    [Fact]
+    public void Level079IsWonByNightTheChestKeyOnThePillarAndThePillarKeyOnTheLock()
+    {
+        Play.NewGame();
+        Level079TimeController time = null;
+        Level079SlideButton sun = null;
+        Transform door = null;
+        Play.Level(79, level =>
+        {
+            Transform t = level.transform;
+            door = Part("Door", 0, 0, t).transform;
+            time = Play.Add<Level079TimeController>("Time", 0, 6, t);
+            time.nightParts = new[] { Part("NightTree", 2, 5, t) };
+            time.dayParts = new[] { Part("DayTree", 2, 5, t) };
+            time.nightBg = Part("NightBg", 0, 7, t);
+            time.sun = Part("Sun", 1, 7, t);
+            time.door = door;
+            sun = time.leftBtn = Play.Add<Level079SlideButton>("SunButton", -2, 2, t);
+            time.rightBtn = Play.Add<Level079SlideButton>("MoonButton", 2, 3.3f, t);
+            foreach (var button in new[] { time.leftBtn, time.rightBtn })
+            {
+                button.timeController = time;
+                button.secondLightPart = Part("Light", button.transform.position.x, 5.3f - button.transform.position.y, t).transform;
+            }
+            sun.isSun = true;
+
+            var chest = Play.Add<Level079Chest>("Chest", 0, -2, t);
+            chest.openChest = Part("OpenChest", 0, -2, t);
+            var chestKey = Hidden<Entity>("ChestKey", 0, -2, t);
+            chestKey.obj = Part("Pillar", -1.5f, 0, t).transform;
+            var pillarKey = Hidden<Entity>("PillarKey", -1.5f, 1, t);
+            chest.key = chestKey.GetComponent<SpriteRenderer>();
+            chest.keyOnChest = chestKey;
+            chest.keyOnPillar = pillarKey.GetComponent<SpriteRenderer>();
+
+            var lockScript = Play.Add<Level079Lock>("Lock", 1.5f, 0, t);
+            lockScript.keyOnPillarEntity = pillarKey;
+            lockScript.door = door;
+            lockScript.timeController = time;
+            pillarKey.obj = lockScript.transform;
+        });
+
+        Host.Drag(new Vector2(-2, 2), new Vector2(-2, 3.2f));
+        Host.Run(0.6f);
+        Assert.False(time.isDay);
+        Assert.Equal(-3.5f, door.localPosition.x, 3);
+
+        Host.Click(new Vector2(0, -2));
+        Host.Run(0.5f);
+        Host.Drag(new Vector2(0, -2), new Vector2(-1.5f, 0));
+        Host.Run(0.6f);
+        Host.Drag(new Vector2(-1.5f, 1), new Vector2(1.5f, 0));
+        Host.Run(0.5f);
+
+        Assert.True(Play.Passed(79));
+        Assert.True(sun.isComplete);
+    }
+
+    [Fact]
+    public void Level080IsWonByBothPocketsTheJoinedKeyAndTheSlidLock()
+    {
+        Play.NewGame();
+        Level080TopPocket top = null;
+        Play.Level(80, level =>
+        {
+            Transform t = level.transform;
+            var lever = Play.Add<Level080Lever>("Lever", 0, 3, t);
+            lever.lever = Part("Handle", 0, 3, lever.transform).transform;
+            var half1 = Hidden<Entity>("KeyPart1", -1.5f, 0, t);
+            var half2 = Hidden<Entity>("KeyPart2", 1.5f, 0, t);
+            var fullKey = Play.Add<Entity>("FullKey", 0, 6, t);
+            half1.combineWithEntity = half2;
+            half2.combineWithEntity = half1;
+            half1.resultEntity = half2.resultEntity = fullKey;
+            lever.keyPart1 = half1;
+            lever.keyPart2 = half2;
+            lever.fullKey = fullKey;
+
+            var down = lever.downPocket = Play.Add<Level080DownPocket>("DownPocket", -1.5f, 0, t);
+            down.closedPocket = down.GetComponent<SpriteRenderer>();
+            down.openedPocket = Part("OpenedPocket", -1.5f, 0, t);
+            down.key = half1.GetComponent<SpriteRenderer>();
+            down.leverController = lever;
+            top = lever.topPocket = Play.Add<Level080TopPocket>("TopPocket", 1.5f, 0, t);
+            top.patch = Part("Patch", 1.5f, 0, t).transform;
+            top.key = half2.GetComponent<Collider2D>();
+            top.leverController = lever;
+
+            var slideLock = Play.Add<Level080SlideLock>("SlideLock", 0, -3, t);
+            slideLock.openedButton = Part("OpenedButton", 0, -3, t);
+            slideLock.keyEntity = fullKey;
+            slideLock.hiddenObjects = new[] { Part("BoxLid", 0, -3.5f, t) };
+            slideLock.box = Part("Box", 0, -3.5f, t).transform;
+        });
+
+        Host.Drag(new Vector2(1.5f, 0), new Vector2(1.5f, 1)); // the lever is down: the top pocket stays shut
+        Assert.False(top.IsOpened);
+
+        Host.Drag(new Vector2(-1.5f, 0), new Vector2(-2.5f, 0));
+        Host.Click(new Vector2(0, 3));
+        Host.Drag(new Vector2(1.5f, 0), new Vector2(1.5f, 1));
+        Host.Run(0.5f);
+        Host.Drag(new Vector2(-1.5f, 0), new Vector2(1.5f, 0));
+        Host.Drag(new Vector2(0, -3), new Vector2(0, -4));
+        Host.Drag(new Vector2(1.5f, 0), new Vector2(0, -3));
+        Host.Run(0.3f);
+
+        Assert.True(Play.Passed(80));
+    }
+
+    [Fact]
+    public void Level082IsWonByTheCodeAndAPressedLineTakesNoOtherButton()
+    {
+        Play.NewGame();
+        Level082Line[] lines = new Level082Line[2];
+        Level082Button[,] buttons = new Level082Button[2, 2];
+        Play.Level(82, level =>
+        {
+            var controller = Play.Add<Level082Controller>("Controller", 0, 6, level.transform);
+            controller.validValue = "10";
+            controller.lines = lines;
+            for (int i = 0; i < 2; i++)
+            {
+                lines[i] = Play.Add<Level082Line>("Line", 0, 7, level.transform);
+                lines[i].levelController = controller;
+                lines[i].buttons = new Level082Button[2];
+                for (int j = 0; j < 2; j++)
+                {
+                    var button = buttons[i, j] = lines[i].buttons[j] = Play.Add<Level082Button>("Button", 2 * j - 1, 1 - 2 * i, level.transform);
+                    button.line = lines[i];
+                    button.typeOfButton = (Level082TypeOfButton)j;
+                }
+            }
+        });
+
+        Host.Click(new Vector2(-1, 1));
+        Host.Click(new Vector2(1, 1));
+        Assert.Same(buttons[0, 0], lines[0].GetButton());
+        Host.Click(new Vector2(-1, 1));
+        Assert.Null(lines[0].GetButton());
+
+        Host.Click(new Vector2(1, 1));
+        Host.Click(new Vector2(-1, -1));
+
+        Assert.True(Play.Passed(82));
+    }
+
+    [Fact]
+    public void Level083IsWonByTheGearsTheValveTurnsThroughTheLever()
+    {
+        Play.NewGame();
+        Level083Lever lever = null;
+        Level083MovingButton moving = null;
+        Vector2 At(float degrees) => new Vector2(2 * Mathf.Cos(degrees * Mathf.Deg2Rad), 2 * Mathf.Sin(degrees * Mathf.Deg2Rad));
+        Play.Level(83, level =>
+        {
+            Transform t = level.transform;
+            lever = Play.Add<Level083Lever>("Lever", 0, 0, t);
+            Transform gear = lever.mainGear = Part("MainGear", 2, 0, lever.transform).transform;
+            var valve = lever.value = Play.Add<Level083Valve>("Valve", 0, -3.5f, t);
+            valve.gameObject.AddComponent<Animator>();
+            valve.mainGear = gear;
+            valve.lever = lever;
+
+            var box = Play.Add<Level083Box>("Box", At(82).x, At(82).y, t);
+            box.boxDoor = Part("BoxDoor", At(82).x, At(82).y, box.transform).transform;
+            var holder = Part("Holder", At(4).x, At(4).y, t).transform;
+            moving = Play.Add<Level083MovingButton>("MovingButton", At(4).x, At(4).y, holder);
+            moving.isClosed = true;
+            moving.switcherOn = Part("SwitcherOn", 2, 0, moving.transform);
+            moving.SwitcherOff = Part("SwitcherOff", 2, 0, moving.transform);
+            moving.box = box.transform;
+            var gearEntity = Hidden<Entity>("MovingGear", At(82).x, At(82).y, box.transform);
+            gearEntity.transform.position += new Vector3(0, 0, -1);
+            gearEntity.obj = moving.transform;
+            moving.movingGearEntity = gearEntity;
+            box.gearEntity = gearEntity.GetComponent<Collider2D>();
+            box.movingButton = moving;
+
+            var crate = Play.Add<Level083Crate>("CrateButton", 0, -2, t);
+            crate.crate = Part("Crate", 0.46f, 5, t).transform;
+            crate.gears = new[] { Part("G0", -1, 5, t).transform, Part("G1", -1, 5, t).transform, Part("G2", -1, 5, t).transform, Part("G3", -1, 5, t).transform };
+
+            lever.buttons = new Level083Button[] { box, Play.Add<Level083Button>("Button", At(20).x, At(20).y, t), moving, crate };
+            foreach (Level083Button button in lever.buttons)
+            {
+                button.mainGear = gear;
+                button.value = valve;
+            }
+        });
+        // The lever points away from the finger: pulling the handle to -98 degrees turns it to 82.
+        void LeverTo(float degrees) { Host.Drag(Vector2.zero, -1.5f * At(degrees) / 2); Host.Run(0.3f); }
+        Vector2 valvePos = new Vector2(0, -3.5f);
+
+        LeverTo(270); // the closed moving button keeps the lever out of the lower half
+        Assert.Equal(4, lever.transform.eulerAngles.z, 1);
+        Assert.False(lever.buttons[3].isUsed);
+
+        LeverTo(82);
+        Turn(valvePos, Vector2.right, 1.2f);
+        Host.Drag(At(82), At(4));
+        LeverTo(4);
+        Turn(valvePos, Vector2.left, 2.2f);
+        Assert.True(moving.isSwitcherOn);
+        LeverTo(82);
+        Turn(valvePos, Vector2.left, 0.8f);
+        Assert.True(moving.isDisabled);
+        LeverTo(270);
+        Turn(valvePos, Vector2.right, 0.7f);
+
+        Assert.True(Play.Passed(83));
+    }
+
+    [Fact]
+    public void Level085IsWonByTheStoneTheTiltTheButtonAndTheKey()
+    {
+        Play.NewGame();
+        Level085TillPhone phone = null;
+        Entity key = null;
+        Play.Level(85, level =>
+        {
+            Transform t = level.transform;
+            phone = Play.Add<Level085TillPhone>("Phone", 0, -0.3f, t);
+            key = Play.Add<Entity>("Key", 0, -0.3f, phone.transform);
+            key.transform.position += new Vector3(0, 0, -0.04f);
+            key.objects = new Transform[0];
+            phone.keyEntity = key;
+            var stone = Play.Add<Level085DragStone>("Stone", 0, -2, t);
+            stone.distance = 2;
+            stone.limit = 0.3f;
+            stone.tillController = phone;
+            var button = Hidden<Level085Button>("Button", -1.5f, 1, t);
+            phone.button = button.GetComponent<Collider2D>();
+            button.keyEntity = key;
+            button.locker = Part("Locker", -1.5f, 2.5f, t).transform;
+            button.door = Part("Door", -1.5f, 2.5f, t).transform;
+            button.stoneDoorParts = new[] { Part("S0", -1, 3, t).transform, Part("S1", 1, 3, t).transform, Part("S2", -1, 4, t).transform, Part("S3", 1, 4, t).transform };
+        });
+
+        Input.acceleration = new Vector3(0.7f, -0.7f, 0); // the stone still holds the phone
+        Host.Run(1.2f);
+        Input.acceleration = new Vector3(0, -1, 0);
+        Assert.Equal(0, phone.transform.localPosition.x, 3);
+        Host.Drag(new Vector2(0, -0.3f), new Vector2(-1.5f, 2.5f)); // no door open yet: the key goes back
+        Host.Run(0.6f);
+        Assert.Equal(new Vector3(0, -0.3f, -0.04f), key.transform.position);
+
+        Host.Drag(new Vector2(0, -2), new Vector2(2, -2));
+        Host.Run(0.6f);
+        Input.acceleration = new Vector3(0.7f, -0.7f, 0);
+        Host.Run(1.2f);
+        Host.Click(new Vector2(-1.5f, 1));
+        Host.Run(0.8f);
+        Host.Drag(new Vector2(2.1f, -0.3f), new Vector2(-1.5f, 2.5f));
+
+        Assert.True(Play.Passed(85));
+    }
+
+    [Fact]
+    public void Level087IsWonByTheDoorTheGearsTheLinesAndTheButtonBehindTheMonitor()
+    {
+        Play.NewGame();
+        Play.Level(87, level =>
+        {
+            Transform t = level.transform;
+            var monitor = Play.Add<Level087Monitor>("Monitor", 1, -1, t);
+            monitor.icons = new[] { new Sprite("Unlock"), new Sprite("Door"), new Sprite("Lines") };
+            monitor.pic = Part("Pic", 1, -1, monitor.transform);
+            monitor.holder = Part("Holder", 1, -1, t);
+            monitor.door = Part("ExitDoor", 0, 4, t).transform;
+            monitor.button = Hidden<Level087Button>("ExitButton", 1, -3, t).GetComponent<Collider2D>();
+            var doorway = monitor.doorway = Play.Add<Level087Doorway>("Doorway", -1, 2, t);
+            doorway.monitorController = monitor;
+            doorway.openedDoor = Part("OpenedDoor", -1, 2, t);
+            doorway.gearAnimator = Part("Gears", 0, 5, t).gameObject.AddComponent<Animator>();
+            doorway.buttonOnDoor = Hidden<Level087Button>("GearButton", -1, 2, t).GetComponent<Collider2D>();
+        });
+
+        Host.Click(new Vector2(-1, 2));
+        Assert.Equal(new[] { "Error" }, Play.Sounds);
+
+        Host.Click(new Vector2(1, -1));
+        Host.Click(new Vector2(-1, 2));
+        Host.Run(0.5f);
+        Host.Click(new Vector2(-1, 2));
+        Host.Run(0.4f);
+        Host.Click(new Vector2(1, -1));
+        Host.Run(0.4f);
+        Host.Drag(new Vector2(1, -1), new Vector2(-1, -1));
+        Host.Run(0.6f);
+        Host.Click(new Vector2(1, -3));
+        Host.Run(0.4f);
+
+        Assert.True(Play.Passed(87));
+    }
+}
