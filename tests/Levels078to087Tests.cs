@@ -31,6 +31,42 @@ public class Levels078to087Tests
         Host.Frame();
     }
 
+    /// <summary>Presses the keypad's keys one by one, as its key buttons do.</summary>
+    static void Type(string keys)
+    {
+        foreach (char key in keys)
+            UIKeyboardController.Instance.OnKeyClick(key.ToString());
+    }
+
+    /// <summary>
+    /// Builds level id with a code lock of the level's own Keyboard class at (0, -3) and what build
+    /// adds, opens the keypad with a click on the lock and types a wrong code, which is refused.
+    /// </summary>
+    static void CodeLock<T>(int id, string code, System.Action<Transform, T> build = null) where T : Keyboard
+    {
+        Play.NewGame();
+        T keyboard = null;
+        Play.Level(id, level =>
+        {
+            keyboard = Play.Add<T>("Keyboard", 0, -3, level.transform);
+            keyboard.code = code;
+            build?.Invoke(level.transform, keyboard);
+        });
+        Host.Click(new Vector2(0, -3));
+        Assert.True(UIKeyboardController.Instance.keyboardPanel.activeSelf);
+        Type("0000");
+        Assert.Equal("Error", Play.Sounds[^1]);
+        Assert.False(Play.Passed(id));
+    }
+
+    [Fact]
+    public void Level078IsWonByTheCodeOnItsKeypad()
+    {
+        CodeLock<Level078Keyboard>(78, "1357");
+        Type("1357");
+        Assert.True(Play.Passed(78));
+    }
+
     [Fact]
     public void Level079IsWonByNightTheChestKeyOnThePillarAndThePillarKeyOnTheLock()
     {
@@ -142,6 +178,14 @@ public class Levels078to087Tests
     }
 
     [Fact]
+    public void Level081IsWonByTheCodeOnItsKeypad()
+    {
+        CodeLock<Level081Keyboard>(81, "2468");
+        Type("2468");
+        Assert.True(Play.Passed(81));
+    }
+
+    [Fact]
     public void Level082IsWonByTheCodeAndAPressedLineTakesNoOtherButton()
     {
         Play.NewGame();
@@ -245,6 +289,39 @@ public class Levels078to087Tests
     }
 
     [Fact]
+    public void Level084IsWonByTheCodeThatTheLeverTurnsUpOnTheCards()
+    {
+        Level084Lever lever = null;
+        Level084Cell cell = null;
+        CodeLock<Level084Keyboard>(84, "3142", (t, keyboard) =>
+        {
+            keyboard.lever = lever = Play.Add<Level084Lever>("Lever", 0, 0, t);
+            cell = Part("Cell", 0, 3, t).gameObject.AddComponent<Level084Cell>();
+            cell.cardCount = 3;
+            cell.direction = 2;
+            cell.mainCard = Part("Card1", 0, 3, cell.transform).transform;
+            cell.secondCard = Part("Card2", 0, 3, cell.transform).transform;
+            cell.thirdCard = Part("Card3", 0, 3, cell.transform).transform;
+            lever.cells = new[] { cell };
+        });
+
+        EventSystem.PointerDown(new Vector2(0, 0.4f)); // the handle turns half round, a frame a step
+        for (int i = 1; i <= 30; i++)
+        {
+            EventSystem.PointerMove(new Vector2(Mathf.Sin(i * 0.105f), Mathf.Cos(i * 0.105f)) * 1.5f);
+            Host.Frame();
+        }
+        EventSystem.PointerUp();
+        Host.Run(0.2f);
+        Assert.Equal(0.03f, cell.mainCard.localPosition.z, 3); // the first card went behind
+
+        Host.Click(new Vector2(0, -3));
+        Type("3142");
+        Assert.True(Play.Passed(84));
+        Assert.False(lever.GetComponent<Collider2D>().enabled);
+    }
+
+    [Fact]
     public void Level085IsWonByTheStoneTheTiltTheButtonAndTheKey()
     {
         Play.NewGame();
@@ -287,6 +364,51 @@ public class Levels078to087Tests
         Host.Drag(new Vector2(2.1f, -0.3f), new Vector2(-1.5f, 2.5f));
 
         Assert.True(Play.Passed(85));
+    }
+
+    [Fact]
+    public void Level086IsWonBySwappedDiodesAndTheCodeTheyShow()
+    {
+        Level086Diod[] diods = new Level086Diod[2];
+        CodeLock<Level086Keyboard>(86, "52", (t, keyboard) =>
+        {
+            var cells = Part("Cells", 0, 6, t).gameObject.AddComponent<Level086Cells>();
+            cells.numbers = new[] { new Sprite("1"), new Sprite("2"), new Sprite("3"), new Sprite("4"), new Sprite("5") };
+            cells.cells = new Level086Cell[2];
+            var button = Hidden<Level086Button>("Button", 0, 3, t);
+            button.cellsController = cells;
+            var curtain = Play.Add<Level086Curtain>("Curtain", 0, 3, t);
+            curtain.distance = 2;
+            curtain.limit = 0.3f;
+            curtain.button = button.GetComponent<Collider2D>();
+            for (int i = 0; i < 2; i++)
+            {
+                var cell = cells.cells[i] = Part("Cell", 2 * i - 1, 0, t).gameObject.AddComponent<Level086Cell>();
+                cell.state = i + 1;
+                var diod = diods[i] = Play.Add<Level086Diod>("Diod", 2 * i - 1, 0, cell.transform);
+                diod.transform.localPosition = new Vector3(0, 0, -0.01f);
+                diod.cellsController = cells;
+                diod.validState = 2 - i;
+                diod.validValue = 5 - 3 * i;
+                diod.number = Part("Number", 2 * i - 1, 0, diod.transform);
+                diod.light = Part("Light", 2 * i - 1, 0, diod.transform);
+                diod.button = button;
+            }
+            keyboard.cellsController = cells;
+        });
+
+        Host.Drag(new Vector2(0, 3), new Vector2(2, 3));
+        Host.Run(0.6f);
+        Host.Click(new Vector2(0, 3));
+        Assert.Equal("2", diods[0].number.sprite.name); // misplaced, it shows the state it belongs in
+        Host.Drag(new Vector2(-1, 0), new Vector2(1, 0));
+        Host.Run(0.3f);
+        Assert.Equal(("5", "2"), (diods[0].number.sprite.name, diods[1].number.sprite.name));
+
+        Host.Click(new Vector2(0, -3));
+        Type("52");
+        Assert.True(Play.Passed(86));
+        Assert.False(diods[0].GetComponent<Collider2D>().enabled);
     }
 
     [Fact]
