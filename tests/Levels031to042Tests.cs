@@ -393,8 +393,7 @@ public class Levels031to042Tests
             Level042Lever lever = Play.Add<Level042Lever>("Lever", 0, -3.5f, level.transform);
             lever.chain = chain;
             lever.GetComponent<BoxCollider2D>().size = new Vector2(1, 2.4f);
-            Level042Button button = Play.Add<Level042Button>("Button", 2, -3.5f, level.transform);
-            button.chain = chain;
+            GameObject button = Play.Button("Button", 2, -3.5f, level.transform, chain.ChangeStateHoldMechanism);
             chain.starBtn = Scenes.Star(button.transform);
             Level042Door door = Play.Add<Level042Door>("Door", 3.5f, 3, level.transform);
             door.keyEntity = chain.key.gameObject.AddComponent<Entity>();

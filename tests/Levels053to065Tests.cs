@@ -6,23 +6,6 @@ using Xunit;
 /// <summary>Levels 053 to 065, each played to its end.</summary>
 public class Levels053to065Tests
 {
-    /// <summary>
-    /// A clickable object that calls a level's public method, as a button wired to it in the scene
-    /// does.
-    /// </summary>
-    private class SceneButton : MonoBehaviour, IPointerClickHandler
-    {
-        public Action onClick;
-        public void OnPointerClick(PointerEventData eventData) => onClick();
-    }
-
-    private static GameObject Button(string name, float x, float y, Transform parent, Action onClick)
-    {
-        var button = Play.Add<SceneButton>(name, x, y, parent);
-        button.onClick = onClick;
-        return button.gameObject;
-    }
-
     /// <summary>Turns off the object's collider, as for an object that is not clickable yet.</summary>
     private static T Off<T>(T component) where T : Component
     {
@@ -157,8 +140,8 @@ public class Levels053to065Tests
             var machine = Off(Play.Add<Level056RotateButton>("Machine", 0, -5, level.transform));
             machine.wheels = wheels;
             machine.select = Sprite("Select", 2.5f, 1.42f, level.transform).transform;
-            Button("Next", -2, -4, level.transform, machine.NextWheel);
-            Button("Rotate", 2, -4, level.transform, machine.RotateWheel);
+            Play.Button("Next", -2, -4, level.transform, machine.NextWheel);
+            Play.Button("Rotate", 2, -4, level.transform, machine.RotateWheel);
         });
         Host.Click(new Vector2(-2, -4));
         Host.Click(new Vector2(-2, -4));
@@ -192,7 +175,7 @@ public class Levels053to065Tests
             mortar.posionOnMortar = Sprite("Potion", 0, 0.3f, level.transform);
             mortar.blur = Sprite("Blur", 0, 0, level.transform);
             mortar.branchWrapper = mortar.branchOnMortar.transform;
-            GameObject door = Button("Door", 0, 3, level.transform, mortar.OpenDoor);
+            GameObject door = Play.Button("Door", 0, 3, level.transform, mortar.OpenDoor);
             mortar.door = Off(door.transform).GetComponent<Collider2D>();
         });
         Host.Drag(new Vector2(0, -3), new Vector2(0, 0));

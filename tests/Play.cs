@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using GameAnalyticsSDK;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -67,6 +68,23 @@ public static class Play
             if (field.FieldType == typeof(LocationController)) field.SetValue(component, go.GetComponentInParent<LocationController>());
         }
         return component;
+    }
+
+    /// <summary>
+    /// A clickable object that calls a level's public method, as a button wired to it in the scene
+    /// does.
+    /// </summary>
+    public class SceneButton : MonoBehaviour, IPointerClickHandler
+    {
+        public Action onClick;
+        public void OnPointerClick(PointerEventData eventData) => onClick();
+    }
+
+    public static GameObject Button(string name, float x, float y, Transform parent, Action onClick)
+    {
+        var button = Add<SceneButton>(name, x, y, parent);
+        button.onClick = onClick;
+        return button.gameObject;
     }
 
     public static bool Passed(int id) => PreferencesManager.Instance.GetPassState(id) > 0;
