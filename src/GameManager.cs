@@ -17,6 +17,9 @@ public class GameManager : MonoBehaviour {
     //сцена меню
     public string menuScene = "Menu";
 
+    //страница игры в магазине приложений
+    public string storePage;
+
     /// <summary>
     /// The object that holds the managers outlives scene loads. Only the first instance to wake
     /// becomes Instance.
@@ -41,5 +44,26 @@ public class GameManager : MonoBehaviour {
 
     public void BackToMenu() {
         SceneManager.LoadScene(menuScene);
+    }
+
+    /// <summary>
+    /// Opens the game's page in the app store, to rate it.
+    /// </summary>
+    public void Rate() {
+        Application.OpenURL(storePage);
+    }
+
+    /// <summary>
+    /// Opens the share page with a link to the game's page in the app store.
+    /// </summary>
+    public void GoogleShare() {
+        Application.OpenURL("https://plus.google.com/share?url=" + System.Uri.EscapeDataString(storePage));
+    }
+
+    /// <summary>
+    /// The IAP manager sits beside GameManager.
+    /// </summary>
+    public IAPManager GetIAPManager() {
+        return GetComponent<IAPManager>();
     }
 }

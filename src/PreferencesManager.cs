@@ -18,6 +18,9 @@ public class PreferencesManager : MonoBehaviour {
     private const string SoundKey = "SoundState";
     private const string VibrateKey = "VibrateState";
     private const string PassKey = "PassState";
+    private const string BalanceKey = "Balance";
+    private const string BeggarKey = "BeggarShown";
+    private const string WalkthroughKey = "Walkthrough";
 
     /// <summary>
     /// Only the first instance to wake becomes Instance.
@@ -55,5 +58,34 @@ public class PreferencesManager : MonoBehaviour {
 
     public void SetPassState(int levelId, int state) {
         PlayerPrefs.SetInt(PassKey + levelId, state);
+    }
+
+    /// <summary>
+    /// The player's coins; none until some are bought.
+    /// </summary>
+    public int GetBalance() {
+        return PlayerPrefs.GetInt(BalanceKey, 0);
+    }
+
+    public void SetBalance(int balance) {
+        PlayerPrefs.SetInt(BalanceKey, balance);
+    }
+
+    /// <summary>
+    /// Records that the window asking to rate the game was answered.
+    /// </summary>
+    public void ShowBeggar() {
+        PlayerPrefs.SetInt(BeggarKey, 1);
+    }
+
+    /// <summary>
+    /// Открыть видео прохождения уровня
+    /// </summary>
+    public void UnlockWalkthrough(int levelId) {
+        PlayerPrefs.SetInt(WalkthroughKey + levelId, 1);
+    }
+
+    public bool WalkthroughtUnlocked(int levelId) {
+        return PlayerPrefs.GetInt(WalkthroughKey + levelId, 0) == 1;
     }
 }

@@ -15,7 +15,7 @@ namespace UnityEngine
         internal bool destroyed;
         internal bool destroyQueued;
 
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         public int GetInstanceID() => instanceId;
 
@@ -153,6 +153,9 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
         public bool CompareTag(string t) => gameObject.tag == t;
+
+        /// <summary>A component's name is its object's name.</summary>
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
     }
 
     public class Behaviour : Component

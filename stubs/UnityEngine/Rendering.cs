@@ -52,7 +52,11 @@ namespace UnityEngine
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
+        public RuntimeAnimatorController runtimeAnimatorController;
     }
+
+    /// <summary>An animator's state machine asset; here only its name.</summary>
+    public class RuntimeAnimatorController : Object { }
 
     public sealed class ParticleSystem : Component
     {
@@ -110,6 +114,10 @@ namespace UnityEngine.UI
     {
         public string text = "";
         public int fontSize = 14;
+        public float lineSpacing = 1f;
+
+        /// <summary>The height the text needs: one line of fontSize per line of the text.</summary>
+        public float preferredHeight => string.IsNullOrEmpty(text) ? 0 : text.Split('\n').Length * fontSize * lineSpacing;
     }
 
     public class Image : Graphic

@@ -1,0 +1,7 @@
+/// <summary>
+/// The pages of the character window; the value indexes its pages.
+/// </summary>
+public enum UICharacterPages {
+    messagePage,
+    ratePage
+}
