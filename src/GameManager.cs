@@ -18,7 +18,7 @@ public class GameManager : MonoBehaviour {
     public string menuScene = "Menu";
 
     //страница игры в магазине приложений
-    public string storePage;
+    public string storePage = "";
 
     /// <summary>
     /// The object that holds the managers outlives scene loads. Only the first instance to wake
