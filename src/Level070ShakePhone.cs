@@ -43,6 +43,6 @@ public class Level070ShakePhone : ShakePhone
     private void PlaySound()
     {
         AudioManager.Instance.PlaySound("Blow");
-        VibrateManager.Instance.Vibrate(duration: 0.2f, amplitude: 100);
+        VibrateManager.Instance.Vibrate(0.2f, 100);
     }
 }

@@ -138,10 +138,11 @@ public class Level075DrowSymbol : MonoBehaviour, IDragHandler, IBeginDragHandler
 	}
 	void ShowPoint(int id)
 	{
-		// The point flashes to 0.6 alpha and fades out. refState is read when the tween finishes,
-		// after CheckPoints may have moved it on.
-		references [refState].points [id].GetComponent<SpriteRenderer> ().DOFade (0.6f, 0.2f).OnComplete (delegate {
-			references [refState].points [id].GetComponent<SpriteRenderer> ().DOFade (0, 0.2f);
+		// The point flashes to 0.6 alpha and fades out. The shape is taken now, as CheckPoints may
+		// move refState on before the tween finishes.
+		int refId = refState;
+		references [refId].points [id].GetComponent<SpriteRenderer> ().DOFade (0.6f, 0.2f).OnComplete (delegate {
+			references [refId].points [id].GetComponent<SpriteRenderer> ().DOFade (0, 0.2f);
 		});
 	}
 }

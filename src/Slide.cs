@@ -56,8 +56,12 @@ public class Slide : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
             onDownSlide.Execute();
     }
 
+    /// <summary>
+    /// The release of a swipe is not a click: the click comes before the end of the drag.
+    /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
-        onClick.Execute();
+        if (!eventData.dragging)
+            onClick.Execute();
     }
 }

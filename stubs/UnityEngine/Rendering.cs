@@ -89,6 +89,7 @@ namespace UnityEngine
         public void Play() { isPlaying = true; played.Add(clip?.name); }
         public void PlayOneShot(AudioClip c) => played.Add(c?.name);
         public void Stop() => isPlaying = false;
+        public float pitch = 1f;
     }
 
     public class RectTransform : Component
