@@ -64,6 +64,49 @@ public class Levels066to077Tests
     static void DragTo(Component c, Vector2 to) => Host.Drag(c.transform.position, to);
 
     [Fact]
+    public void Level066IsWonByTheCodeThatTheAppleTiltedOnTheWaterShowsAndAWrongCodeIsRefused()
+    {
+        Play.NewGame();
+        Entity apple = null;
+        Level066AppleOnWatter water = null;
+        Play.Level(66, level =>
+        {
+            Transform root = level.transform;
+            water = On<Level066AppleOnWatter>("AppleBody", 0, 1, root);
+            water.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            Rigidbody2D body = water.gameObject.AddComponent<Rigidbody2D>();
+            body.gravityScale = 0;
+            body.mass = 0.1f;
+            water.appleOnWater = Sprite("AppleOnWater", 0, 1, water.transform);
+            water.appleOnWater.gameObject.SetActive(false);
+            water.water = Sprite("Water", 0, 1, root);
+            water.number = Sprite("Number", 0, 3, root);
+            foreach (float x in new[] { -2.5f, 2.5f })
+                Hit("Bank", x, 1, root).GetComponent<BoxCollider2D>().size = new Vector2(1, 4);
+            Hit("Bottom", 0, 0, root).GetComponent<BoxCollider2D>().size = new Vector2(6, 1);
+            apple = water.appleEntity = Item("Apple", -1.5f, -3.5f, root, water.water.transform);
+            Play.Add<Level066Keyboard>("Door", 0, -3, root).code = "3170";
+        });
+
+        DragTo(apple, new Vector2(0, 1));
+        Host.Run(1.5f); // held still, the apple rests on the bank
+        Assert.DoesNotContain("Spell", Play.Sounds);
+        foreach (float x in new[] { 1f, -1f, 1f })
+        {
+            Input.acceleration = new Vector3(x, -1, 0);
+            Host.Run(1f);
+        }
+        Assert.Contains("Spell", Play.Sounds);
+
+        Host.Click(new Vector2(0, -3));
+        foreach (string keys in new[] { "3710", "3170" })
+            foreach (char key in keys)
+                UIKeyboardController.Instance.OnKeyClick(key.ToString());
+        Assert.Contains("Error", Play.Sounds);
+        Assert.True(Play.Passed(66));
+    }
+
+    [Fact]
     public void Level067IsWonByStopperingAndShakingTheBarrelThenTheKeyOnTheDoor()
     {
         Play.NewGame();
