@@ -386,4 +386,49 @@ public class Levels088to097Tests
         Host.Run(0.5f);
         Assert.True(Play.Passed(97));
     }
+
+    [Fact]
+    public void Level096IsWonByTheCodeThatTheAssembledMonocleReveals()
+    {
+        Play.NewGame();
+        Level096Monocle monocle = null;
+        Play.Level(96, level =>
+        {
+            Transform t = level.transform;
+            monocle = Play.Add<Level096Monocle>("Monocle", 0, -3, t);
+            monocle.GetComponent<Collider2D>().enabled = false;
+            monocle.linz = Sprite("Lens", 0, -3, t);
+            monocle.stars = new TutorialStar[0];
+            foreach (string part in new[] { "SmallMonocle", "Glass" })
+            {
+                GameObject button = Play.Button(part, part == "Glass" ? 2 : -2, -4, t, null);
+                button.GetComponent<Play.SceneButton>().onClick = () => monocle.AddedPart(button.transform);
+            }
+            var keyboard = Play.Add<Level096Keyboard>("Keyboard", 0, 3, t);
+            keyboard.code = "96";
+            keyboard.monocle = monocle.gameObject;
+            keyboard.numbers = new[] { -2f, 2f }.Select(x =>
+            {
+                var number = Sprite("Number", x, 0, t).gameObject.AddComponent<Level096Number>();
+                number.bigMonocle = monocle;
+                number.dots = new[] { Sprite("Dot", x, 0, number.transform) };
+                return number;
+            }).ToArray();
+        });
+
+        Host.Click(new Vector2(2, -4));
+        Assert.Equal("Error", Play.Sounds.Last());
+        Host.Click(new Vector2(-2, -4));
+        Host.Run(0.6f);
+        Host.Click(new Vector2(2, -4));
+        Host.Run(0.6f);
+        Host.Drag(new Vector2(0, -3), new Vector2(-2, 0));
+        Host.Run(0.6f);
+        Assert.Equal(1, monocle.GetComponent<Level096Monocle>().transform.position.y > -1 ? GameObject.Find("Dot").GetComponent<SpriteRenderer>().color.a : 0);
+
+        Host.Click(new Vector2(0, 3));
+        foreach (char key in "96") UIKeyboardController.Instance.OnKeyClick(key.ToString());
+        Assert.True(Play.Passed(96));
+        Assert.False(monocle.gameObject.activeSelf);
+    }
 }

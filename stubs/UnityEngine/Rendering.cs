@@ -15,6 +15,10 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
+        private readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
+
+        public void SetVector(string name, Vector4 value) => vectors[name] = value;
+        public Vector4 GetVector(string name) => vectors.TryGetValue(name, out Vector4 v) ? v : default;
     }
 
     public class Renderer : Component
@@ -52,7 +56,12 @@ namespace UnityEngine
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
+        public void PlayInFixedTime(string stateName, int layer, float fixedTime) => triggers.Add(stateName);
+        public RuntimeAnimatorController runtimeAnimatorController;
     }
+
+    /// <summary>An animator's state machine asset; here only its name.</summary>
+    public class RuntimeAnimatorController : Object { }
 
     public sealed class ParticleSystem : Component
     {
@@ -89,6 +98,7 @@ namespace UnityEngine
         public void Play() { isPlaying = true; played.Add(clip?.name); }
         public void PlayOneShot(AudioClip c) => played.Add(c?.name);
         public void Stop() => isPlaying = false;
+        public float pitch = 1f;
     }
 
     public class RectTransform : Component
@@ -110,6 +120,10 @@ namespace UnityEngine.UI
     {
         public string text = "";
         public int fontSize = 14;
+        public float lineSpacing = 1f;
+
+        /// <summary>The height the text needs: one line of fontSize per line of the text.</summary>
+        public float preferredHeight => string.IsNullOrEmpty(text) ? 0 : text.Split('\n').Length * fontSize * lineSpacing;
     }
 
     public class Image : Graphic
