@@ -15,7 +15,14 @@ namespace UnityEngine
         internal bool destroyed;
         internal bool destroyQueued;
 
-        public string name { get; set; }
+        private string nameValue;
+
+        /// <summary>A component's name is its GameObject's.</summary>
+        public string name
+        {
+            get => this is Component c && c.gameObjectValue != null ? c.gameObjectValue.name : nameValue;
+            set { if (this is Component c && c.gameObjectValue != null) c.gameObjectValue.name = value; else nameValue = value; }
+        }
 
         public int GetInstanceID() => instanceId;
 
@@ -367,7 +374,7 @@ namespace UnityEngine
         public override bool keepWaiting => !predicate();
     }
 
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
