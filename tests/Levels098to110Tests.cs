@@ -187,4 +187,222 @@ public class Levels098to110Tests
         Host.Run(0.3f);
         Assert.True(Play.Passed(102));
     }
+
+    [Fact]
+    public void Level105IsWonByTiltingTheVaseJoiningItsShardsAndFillingBothFigures()
+    {
+        Play.NewGame();
+        Entity finalPart = null;
+        Play.Level(105, level =>
+        {
+            Transform t = level.transform;
+            var vase = Play.Add<Level105Vase>("Vase", 0, 2, t);
+            vase.dropPos = new Vector3(0, -1, 0);
+            vase.angle = 90;
+            vase.brokenVase = Sprite("BrokenVase", 0, -1, t);
+            vase.part = Piece("Shard", -2, -3, t, null);
+            vase.part.GetComponent<Collider2D>().enabled = false;
+            vase.secondPart = Piece("SecondShard", 2, -3, t, vase.part.transform);
+            vase.finalPart = finalPart = Piece("Triangle", 5, 5, t, null);
+            vase.part.resultEntity = vase.secondPart.resultEntity = finalPart;
+            vase.secondPart.combineWithEntity = vase.part;
+            var door = Sprite("Door", 0, 4, t).gameObject.AddComponent<Level105Door>();
+            door.controller = level;
+            door.circleFigure = Play.Add<Level105DoorFigure>("CircleSlot", -1, 4, t);
+            door.triangleFigure = Play.Add<Level105DoorFigure>("TriangleSlot", 1, 4, t);
+            door.circleFigure.doorController = door.triangleFigure.doorController = door;
+            door.circleFigure.fullFigure = Piece("Circle", -3, 0, t, door.circleFigure.transform);
+            door.triangleFigure.fullFigure = finalPart;
+            finalPart.obj = door.triangleFigure.transform;
+        });
+
+        Host.Drag(new Vector2(-3, 0), new Vector2(-1, 4));
+        Host.Run(0.6f);
+        Input.acceleration = new Vector3(-0.7f, -0.7f, 0);
+        Host.Run(1f);
+        Input.acceleration = new Vector3(0, -1, 0);
+        Host.Drag(new Vector2(-2, -3), new Vector2(2, -3));
+        Assert.Equal(new Vector3(2, -3, 0), finalPart.transform.position);
+        Assert.False(Play.Passed(105));
+
+        Host.Drag(new Vector2(2, -3), new Vector2(1, 4));
+        Host.Run(0.8f);
+        Assert.True(Play.Passed(105));
+    }
+
+    [Fact]
+    public void Level106IsWonByRepeatingTheColoursAndAWrongOneShowsThemAgain()
+    {
+        Play.NewGame();
+        Level106Value code = null;
+        Play.Level(106, level =>
+        {
+            code = Sprite("Code", 0, 4, level.transform).gameObject.AddComponent<Level106Value>();
+            code.controller = level;
+            code.door = code.transform;
+            code.validValue = "RGBY";
+            code.buttons = "RGBY".Select((c, i) =>
+            {
+                GameObject pad = Scenes.Sprite("Pad" + c, new Vector3(i * 1.5f - 2.25f, -2, 0), level.transform);
+                pad.AddComponent<BoxCollider2D>();
+                pad.AddComponent<AudioSource>();
+                var button = pad.AddComponent<Level106Button>();
+                button.value = c.ToString();
+                button.valueController = code;
+                button.star = Scenes.Star(pad.transform);
+                return button;
+            }).ToArray();
+        });
+        Host.Run(3.2f);
+        Assert.Equal(4, code.buttons.Sum(b => b.GetComponent<AudioSource>().played.Count));
+
+        Host.Click(new Vector2(-0.75f, -2));
+        Assert.Equal("Error", Play.Sounds.Last());
+        Host.Run(3.2f);
+        Assert.Equal(9, code.buttons.Sum(b => b.GetComponent<AudioSource>().played.Count));
+
+        for (int i = 0; i < 4; i++)
+            Host.Click(new Vector2(i * 1.5f - 2.25f, -2));
+        Host.Run(0.8f);
+        Assert.True(Play.Passed(106));
+    }
+
+    [Fact]
+    public void Level107IsWonWhenTheCubesHaveShownEachColourTogether()
+    {
+        Play.NewGame();
+        UnityEngine.Random.InitState(107);
+        Level107BoxController box = null;
+        Play.Level(107, level =>
+        {
+            box = Sprite("Box", 0, 4, level.transform).gameObject.AddComponent<Level107BoxController>();
+            box.controller = level;
+            box.door = box.transform;
+            box.lamps = Enumerable.Range(0, 4).Select(i => Sprite("Lamp", i - 1.5f, 3, level.transform)).ToArray();
+            foreach (SpriteRenderer lamp in box.lamps) lamp.color = new Color(1, 1, 1, 0);
+            box.cubes = Enumerable.Range(0, 3).Select(i =>
+            {
+                var cube = Play.Add<Level107Cube>("Cube", i * 2 - 2, -1, level.transform);
+                cube.cubesController = box;
+                cube.cubeFace1 = Sprite("Face1", i * 2 - 2, -1, cube.transform);
+                cube.cubeFace2 = Sprite("Face2", i * 2 - 2, -1, cube.transform);
+                cube.cubeColor = (Level107CubeColor)i;
+                return cube;
+            }).ToArray();
+        });
+
+        // Each turn, every cube is clicked round to the first colour whose lamp is still dark.
+        var lit = new System.Collections.Generic.List<Level107CubeColor>();
+        for (int turn = 0; turn < 40 && !box.IsComplete; turn++)
+        {
+            Level107CubeColor target = Enumerable.Range(0, 4).Select(c => (Level107CubeColor)c).First(c => !lit.Contains(c));
+            for (int i = 0; i < 3 && !box.IsComplete; i++)
+                while (box.cubes[i].cubeColor != target && !box.IsComplete)
+                {
+                    Host.Click(new Vector2(i * 2 - 2, -1));
+                    Host.Run(0.4f);
+                    if (box.cubes.All(c => c.cubeColor != target) || box.lamps.Count(l => l.color.a > 0.1f) > lit.Count) break;
+                }
+            lit = box.lamps.Where(l => l.color.a > 0.1f).Select(l => ColourOf(l.color)).ToList();
+        }
+        Host.Run(0.5f);
+        Assert.True(Play.Passed(107));
+
+        Level107CubeColor ColourOf(Color c) => c.r > 0.9f && c.g > 0.9f ? Level107CubeColor.YELLOW
+            : c.r > 0.9f ? Level107CubeColor.RED : c.b > 0.9f ? Level107CubeColor.BLUE : Level107CubeColor.GREEN;
+    }
+
+    [Fact]
+    public void Level108IsWonByTheKeyUnderTheTileOnceTheWoodIsPulledAway()
+    {
+        Play.NewGame();
+        Play.Level(108, level =>
+        {
+            Transform t = level.transform;
+            var tile = Play.Add<Level108Tile>("Tile", 2, -3, t);
+            tile.door = Sprite("Door", 0, 4, t).transform;
+            var key = Piece("Key", 2, -3.2f, t, null);
+            key.GetComponent<Collider2D>().enabled = false;
+            tile.key = key.GetComponent<Collider2D>();
+            var wood = Play.Add<Level108DragWood>("Wood", -1, 2, t);
+            wood.distance = 2;
+            wood.limit = 0.3f;
+            wood.holder = Sprite("Holder", -1, 2, t);
+            wood.key = key;
+            wood.locker = Sprite("Locker", 0, 4, t).transform;
+            tile.woods = new[] { wood };
+        });
+
+        Host.Click(new Vector2(2, -3));
+        Host.Run(0.3f);
+        Host.Drag(new Vector2(2, -3.2f), new Vector2(0, 4));
+        Host.Run(0.6f);
+        Assert.False(Play.Passed(108));
+
+        Host.Drag(new Vector2(-1, 2), new Vector2(1, 2));
+        Host.Run(0.8f);
+        Host.Drag(new Vector2(2, -3.2f), new Vector2(0, 4));
+        Host.Run(0.3f);
+        Assert.True(Play.Passed(108));
+    }
+
+    [Fact]
+    public void Level109IsWonWhenEveryWispIsInItsLamp()
+    {
+        Play.NewGame();
+        Play.Level(109, level =>
+        {
+            var wisps = new GameObject("Wisps").AddComponent<Level109WispsController>();
+            wisps.controller = level;
+            wisps.wisps = new[] { -2f, 2f }.Select(x =>
+            {
+                Transform lamp = Sprite("Lamp", x, 3, level.transform).transform;
+                Entity entity = Piece("Wisp", x, -3, level.transform, lamp);
+                var wisp = entity.gameObject.AddComponent<Level109Wisp>();
+                wisp.star = Scenes.Star(entity.transform);
+                wisp.wispsController = wisps;
+                return wisp;
+            }).ToArray();
+        });
+
+        Host.Drag(new Vector2(-2, -3), new Vector2(-2, 3));
+        Host.Run(0.4f);
+        Assert.False(Play.Passed(109));
+        Host.Drag(new Vector2(2, -3), new Vector2(2, 3));
+        Host.Run(0.4f);
+        Assert.True(Play.Passed(109));
+    }
+
+    [Fact]
+    public void Level110IsWonBySwappingShieldHalvesUntilEachCellHoldsOneShield()
+    {
+        Play.NewGame();
+        Play.Level(110, level =>
+        {
+            var controller = new GameObject("Cells").AddComponent<Level110CellsController>();
+            controller.controller = level;
+            controller.door = Sprite("Door", 0, 4, level.transform).transform;
+            controller.cells = new[] { (-2f, 1, 2), (2f, 2, 1) }.Select(c =>
+            {
+                var cell = Sprite("Cell", c.Item1, 0, level.transform).gameObject.AddComponent<Level110Cell>();
+                cell.star = Scenes.Star(level.transform);
+                foreach (var (state, id, dx) in new[] { (Level110ShieldPartState.LEFT, c.Item2, -0.25f), (Level110ShieldPartState.RIGHT, c.Item3, 0.25f) })
+                {
+                    var part = Play.Add<Level110ShieldPart>(state.ToString(), c.Item1 + dx, 0, cell.transform);
+                    part.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 1);
+                    part.shieldState = state;
+                    part.id = id;
+                    part.cellsController = controller;
+                }
+                return cell;
+            }).ToArray();
+        });
+
+        Host.Drag(new Vector2(-2.25f, 0), new Vector2(0, -3));
+        Host.Run(0.4f);
+        Assert.False(Play.Passed(110));
+        Host.Drag(new Vector2(-2, 0), new Vector2(2, 0));
+        Host.Run(0.4f);
+        Assert.True(Play.Passed(110));
+    }
 }
