@@ -15,14 +15,7 @@ namespace UnityEngine
         internal bool destroyed;
         internal bool destroyQueued;
 
-        private string nameValue;
-
-        /// <summary>A component's name is its GameObject's.</summary>
-        public string name
-        {
-            get => this is Component c && c.gameObjectValue != null ? c.gameObjectValue.name : nameValue;
-            set { if (this is Component c && c.gameObjectValue != null) c.gameObjectValue.name = value; else nameValue = value; }
-        }
+        public virtual string name { get; set; }
 
         public int GetInstanceID() => instanceId;
 
@@ -160,6 +153,9 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
         public bool CompareTag(string t) => gameObject.tag == t;
+
+        /// <summary>A component's name is its object's name.</summary>
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
     }
 
     public class Behaviour : Component
@@ -374,7 +370,7 @@ namespace UnityEngine
         public override bool keepWaiting => !predicate();
     }
 
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public sealed class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
