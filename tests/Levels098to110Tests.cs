@@ -405,4 +405,76 @@ public class Levels098to110Tests
         Host.Run(0.4f);
         Assert.True(Play.Passed(110));
     }
+
+    [Fact]
+    public void Level098IsWonByTheCodeOnItsKeypadAndAWrongCodeIsRefused()
+    {
+        Play.NewGame();
+        Play.Level(98, level => Play.Add<Level098Keyboard>("Keyboard", 0, 0, level.transform).code = "0998");
+
+        Host.Click(Vector2.zero);
+        Play.Type("1234");
+        Assert.Equal("Error", Play.Sounds.Last());
+        Play.Type("0998");
+        Assert.True(Play.Passed(98));
+    }
+
+    [Fact]
+    public void Level103IsWonByTheCodeTheTurnedGearsShow()
+    {
+        Play.NewGame();
+        Level103Gears gears = null;
+        Play.Level(103, level =>
+        {
+            gears = Play.Add<Level103Gears>("Gears", 0, -2, level.transform);
+            gears.topGear = Sprite("TopGear", 0, -1.5f, level.transform).transform;
+            gears.bottomGear = Sprite("BottomGear", 0, -2.5f, level.transform).transform;
+            Play.Add<Level103Keyboard>("Keyboard", 0, 3, level.transform).code = "270";
+        });
+
+        for (int i = 0; i < 2; i++)
+        {
+            Host.Click(new Vector2(0, -2));
+            Host.Run(0.4f);
+        }
+        Assert.Equal(270, gears.topGear.eulerAngles.z, 2);
+        Host.Click(new Vector2(0, 3));
+        Play.Type("270");
+        Assert.True(Play.Passed(103));
+    }
+
+    [Fact]
+    public void Level104IsWonByTheCodeOnTheTabletThatTheFullBasketDrops()
+    {
+        Play.NewGame();
+        Level104Tablet tablet = null;
+        Play.Level(104, level =>
+        {
+            Transform t = level.transform;
+            var basket = Sprite("Basket", 3, 0, t).gameObject.AddComponent<Level104Basket>();
+            basket.starStones = Scenes.Star(t);
+            basket.starBasket = Scenes.Star(t);
+            basket.stonesEntity = new[] { -3f, -2f }.Select(x => Piece("Stone", x, -4, t, basket.transform)).ToArray();
+            basket.stonesOnBasket = new[] { Sprite("StoneInBasket", 3, 0, t), Sprite("StoneInBasket", 3, 0, t) };
+            basket.tabletRope = new GameObject("TabletRope").transform;
+            basket.basketRope = new GameObject("BasketRope").transform;
+            tablet = Play.Add<Level104Tablet>("Tablet", -2, 3, t);
+            tablet.GetComponent<Collider2D>().enabled = false;
+            tablet.tabletOnFloor = Sprite("TabletOnFloor", -2, -1, t);
+            basket.tablet = tablet.GetComponent<Collider2D>();
+            Play.Add<Level104Keyboard>("Keyboard", 2, 3, t).code = "104";
+        });
+
+        Host.Click(new Vector2(-2, 3));
+        Assert.True(tablet.GetComponent<Collider2D>().enabled == false);
+        Host.Drag(new Vector2(-3, -4), new Vector2(3, 0));
+        Host.Drag(new Vector2(-2, -4), new Vector2(3, 0));
+        Host.Click(new Vector2(-2, 3));
+        Host.Run(0.5f);
+        Assert.Equal(new Vector3(-2, -1, 0), tablet.transform.position);
+
+        Host.Click(new Vector2(2, 3));
+        Play.Type("104");
+        Assert.True(Play.Passed(104));
+    }
 }

@@ -87,6 +87,13 @@ public static class Play
         return button.gameObject;
     }
 
+    /// <summary>Presses the keypad's keys one by one, as its key buttons do.</summary>
+    public static void Type(string keys)
+    {
+        foreach (char key in keys)
+            UIKeyboardController.Instance.OnKeyClick(key.ToString());
+    }
+
     public static bool Passed(int id) => PreferencesManager.Instance.GetPassState(id) > 0;
 
     public static List<string> Sounds => GameManager.Instance.GetComponent<AudioSource>().played;
