@@ -22,7 +22,7 @@ public class FreeDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
     /// <summary>
     /// While true, the object cannot be dragged and no drag event is called.
     /// </summary>
-    protected bool isComplete;
+    public bool isComplete;
 
     private Vector3 grabOffset;
 
