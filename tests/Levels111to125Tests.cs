@@ -406,7 +406,8 @@ public class Levels111to125Tests
             Transform t = level.transform;
             var door = Play.Add<Level118Snowflake>("Door", 0, 3, t);
             door.snowflakesRend = Enumerable.Range(0, 4).Select(i => Sprite("Slot", i * 0.5f - 0.75f, 3, door.transform, 0)).ToArray();
-            door.snowflakesEntity = flakes = Enumerable.Range(0, 4).Select(i => Item("Snowflake", i * 1.4f - 2.1f, 0, t, door.transform, false)).ToArray();
+            door.snowflakesEntity = flakes = Enumerable.Range(0, 4)
+                .Select(i => Item("Snowflake", i * 1.4f - 2.1f, 0, t, door.transform, false)).ToArray();
             for (int i = 0; i < 4; i++)
             {
                 var snow = Make<Level118Snow>("Snow", i * 1.4f - 2.1f, 0, t);
@@ -558,7 +559,8 @@ public class Levels111to125Tests
             var arrow = Play.Add<Level122Arrow>("Arrow", 0, 2, t);
             arrow.starsOnFloor = Enumerable.Range(0, 8).Select(i =>
                 Sprite("Hole", 1.5f * Mathf.Cos(i * Mathf.PI / 4), 2 + 1.5f * Mathf.Sin(i * Mathf.PI / 4), t, 0)).ToArray();
-            arrow.stars = stars = Enumerable.Range(0, 8).Select(i => Item("StarPiece", (i % 4) * 1.4f - 2.1f, i < 4 ? -3.5f : -4.6f, t, null)).ToArray();
+            arrow.stars = stars = Enumerable.Range(0, 8)
+                .Select(i => Item("StarPiece", (i % 4) * 1.4f - 2.1f, i < 4 ? -3.5f : -4.6f, t, null)).ToArray();
             var broom = Play.Add<Level122Broom>("Broom", -2, 0, t);
             broom.snow = Sprite("Snow", 0, -1.5f, t);
             broom.arrow = arrow;
@@ -604,7 +606,8 @@ public class Levels111to125Tests
             var snow = snowman.snowController = Make<Level123Snow>("SnowController", 0, 5, t);
             snow.snowman = snowman;
             SpriteRenderer field = Sprite("SnowField", 0, -2, t);
-            snow.snowballsCollider = Enumerable.Range(0, 5).Select(i => Item("Lump", i * 1.2f - 2.4f, -4.5f, t, field.transform).GetComponent<Collider2D>()).ToArray();
+            snow.snowballsCollider = Enumerable.Range(0, 5)
+                .Select(i => Item("Lump", i * 1.2f - 2.4f, -4.5f, t, field.transform).GetComponent<Collider2D>()).ToArray();
             snow.snowballs = balls = Enumerable.Range(0, 3).Select(i =>
             {
                 GameObject go = Scenes.Sprite("Snowball", new Vector3(0, -2, -0.1f), t);
@@ -639,8 +642,8 @@ public class Levels111to125Tests
         }
         Host.Drag(new Vector2(1.2f, -4.5f), new Vector2(-1, 2));
         Host.Drag(new Vector2(2.4f, -4.5f), new Vector2(1, 2));
-        for (int i = 0; i < 4; i++)
-            Host.Drag(new Vector2(i * 1.4f - 2.1f, -3.2f), new[] { new Vector2(-1.8f, 1.5f), new Vector2(0, 3.6f), new Vector2(0, 2.5f), new Vector2(0.2f, 3) }[i]);
+        var places = new[] { new Vector2(-1.8f, 1.5f), new Vector2(0, 3.6f), new Vector2(0, 2.5f), new Vector2(0.2f, 3) };
+        for (int i = 0; i < 4; i++) Host.Drag(new Vector2(i * 1.4f - 2.1f, -3.2f), places[i]);
         Assert.False(Play.Passed(123));
         Host.Run(1.1f);
         Assert.True(Play.Passed(123));
