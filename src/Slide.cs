@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 /// This class turns a swipe over the current gameObject into a slide left, right, up or down, and
 /// a tap into a click.
 /// </summary>
-public class Slide : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler, IPointerClickHandler
+public class Slide : MonoBehaviour, IBeginDragHandler, IDragHandler, IPointerClickHandler
 {
     public EngineEvent onLeftSlide;
     public EngineEvent onRightSlide;
@@ -13,7 +13,11 @@ public class Slide : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
     public EngineEvent onDownSlide;
     public EngineEvent onClick;
 
+    //на сколько пикселей палец должен сдвинуться, чтобы это был свайп
+    public float swipeDistance = 50f;
+
     private Vector2 beginPosition;
+    private bool isSwiped;
 
     /// <summary>
     /// The events are created in Awake, so subclasses can add to them in their own Start.
@@ -30,19 +34,20 @@ public class Slide : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
     public void OnBeginDrag(PointerEventData eventData)
     {
         beginPosition = eventData.position;
-    }
-
-    public void OnDrag(PointerEventData eventData)
-    {
+        isSwiped = false;
     }
 
     /// <summary>
-    /// The longer side of the swipe gives its direction; a diagonal one at exactly 45 degrees counts
-    /// as vertical.
+    /// A swipe counts once per drag, as soon as the finger has moved swipeDistance pixels, so the
+    /// slide comes before the release. The longer side of the move gives its direction; a diagonal
+    /// one at exactly 45 degrees counts as vertical.
     /// </summary>
-    public void OnEndDrag(PointerEventData eventData)
+    public void OnDrag(PointerEventData eventData)
     {
         Vector2 swipe = eventData.position - beginPosition;
+        if (isSwiped || swipe.magnitude < swipeDistance)
+            return;
+        isSwiped = true;
         if (Mathf.Abs(swipe.x) > Mathf.Abs(swipe.y))
         {
             if (swipe.x > 0)
@@ -56,12 +61,8 @@ public class Slide : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
             onDownSlide.Execute();
     }
 
-    /// <summary>
-    /// The release of a swipe is not a click: the click comes before the end of the drag.
-    /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (!eventData.dragging)
-            onClick.Execute();
+        onClick.Execute();
     }
 }

@@ -401,8 +401,10 @@ public class Levels066to077Tests
         Host.Run(0.7f);
 
         foreach (Vector2 to in new[] { left, right, right, left })
+        {
             Host.Drag(Vector2.zero, to);
-        Host.Run(0.6f);
+            Host.Run(0.6f); // as a player swipes: an earlier flash ending early would let this release through as a click
+        }
         Click(box);
         Assert.True(Play.Passed(73));
     }
