@@ -1,12 +1,11 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using DG.Tweening;
 
 /// <summary>
 /// The kettle collects potion initials through Value and completes the level when the whole value
 /// matches.
 /// </summary>
-public class Level115Kattle : Value, IPointerClickHandler
+public class Level115Kattle : Value
 {
     public Transform kattleCap;
     public SpriteRenderer steam;
@@ -83,14 +82,6 @@ public class Level115Kattle : Value, IPointerClickHandler
         {
             glasses[i].GetComponent<Entity>().obj = transform;
         }
-    }
-
-    /// <summary>
-    /// A tap on the cap (a child of the kettle) reaches the kettle and opens it.
-    /// </summary>
-    public void OnPointerClick(PointerEventData eventData)
-    {
-        OpenKattle();
     }
 
     public Color32 GetColor(Level115PotionType potion)

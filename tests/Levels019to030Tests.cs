@@ -238,13 +238,11 @@ public class Levels019to030Tests
         Host.Click(new Vector2(0, 0));
         Host.Run(0.4f);
         Assert.False(keyboard.star.gameObject.activeSelf);
-        foreach (char key in "1938")
-            UIKeyboardController.Instance.OnKeyClick(key.ToString());
+        Play.Type("1938");
         Assert.Equal("Error", Play.Sounds[^1]);
         Assert.False(Play.Passed(24));
 
-        foreach (char key in "1937")
-            UIKeyboardController.Instance.OnKeyClick(key.ToString());
+        Play.Type("1937");
 
         Assert.True(Play.Passed(24));
         Assert.Contains("Unlock", Play.Sounds);

@@ -42,12 +42,11 @@ public class Levels031to042Tests
             keyboard.code = "1942";
             keyboard.openedDoor = Scenes.Sprite("OpenedDoor", new Vector3(0, 3, 0), level.transform).GetComponent<SpriteRenderer>();
         });
-        Action<string> type = keys => { foreach (char key in keys) UIKeyboardController.Instance.OnKeyClick(key.ToString()); };
 
         Host.Click(new Vector2(0, 0));
-        type("1924");
+        Play.Type("1924");
         Assert.Equal("Error", Play.Sounds[^1]);
-        type("1942");
+        Play.Type("1942");
         Assert.True(Play.Passed(31));
         Assert.False(keyboard.GetComponent<Collider2D>().enabled);
         Assert.Contains("Unlock", Play.Sounds);

@@ -10,12 +10,6 @@ public class Levels043to052Tests
         foreach (Component c in objects) Host.Click(c.transform.position);
     }
 
-    /// <summary>Presses the keypad's keys one by one, as its key buttons do.</summary>
-    private static void Type(string keys)
-    {
-        foreach (char key in keys) UIKeyboardController.Instance.OnKeyClick(key.ToString());
-    }
-
     [Fact]
     public void Level043IsWonWithMoreBlackStonesAndAClickOnTheEnemysTurnIsIgnored()
     {
@@ -144,11 +138,11 @@ public class Levels043to052Tests
         Play.Level(47, level => Play.Add<Level047Keyboard>("Keyboard", 0, 0, level.transform).code = "1947");
 
         Host.Click(new Vector2(0, 0));
-        Type("1974");
+        Play.Type("1974");
         Assert.Equal("Error", Play.Sounds[^1]);
         Assert.False(Play.Passed(47));
 
-        Type("1947");
+        Play.Type("1947");
         Assert.True(Play.Passed(47));
         Assert.False(UIKeyboardController.Instance.keyboardPanel.activeSelf);
     }
@@ -267,9 +261,9 @@ public class Levels043to052Tests
         Assert.True(keyboard.star.gameObject.activeSelf);
 
         Host.Click(new Vector2(0, 0));
-        Type("825");
+        Play.Type("825");
         Assert.False(Play.Passed(52));
-        Type("852");
+        Play.Type("852");
         Host.Run(0.4f);
 
         Assert.True(Play.Passed(52));

@@ -432,11 +432,11 @@ public class Levels053to065Tests
         });
         Host.Click(new Vector2(0, 0));
         Assert.True(UIKeyboardController.Instance.keyboardPanel.activeSelf);
-        foreach (char key in "731") UIKeyboardController.Instance.OnKeyClick(key.ToString());
+        Play.Type("731");
         Assert.Equal("Error", Play.Sounds[^1]);
         Assert.False(Play.Passed(64));
 
-        foreach (char key in "739") UIKeyboardController.Instance.OnKeyClick(key.ToString());
+        Play.Type("739");
         Host.Run(0.4f);
         Assert.True(Play.Passed(64));
         Assert.False(keyboard.star.gameObject.activeSelf);

@@ -8,12 +8,6 @@ using Xunit;
 public class Levels066to077Tests
 {
     /// <summary>The scene's event trigger: a click on its object calls the method the scene names.</summary>
-    public class ClickTrigger : MonoBehaviour, IPointerClickHandler
-    {
-        public Action call;
-        public void OnPointerClick(PointerEventData eventData) => call();
-    }
-
     static SpriteRenderer Sprite(string name, float x, float y, Transform parent) =>
         Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
 
@@ -57,7 +51,7 @@ public class Levels066to077Tests
         return component;
     }
 
-    static void Trigger(Component on, Action call) => on.gameObject.AddComponent<ClickTrigger>().call = call;
+    static void Trigger(Component on, Action call) => on.gameObject.AddComponent<Play.SceneButton>().onClick = call;
 
     static void Click(Component c) => Host.Click(c.transform.position);
 
@@ -100,8 +94,7 @@ public class Levels066to077Tests
 
         Host.Click(new Vector2(0, -3));
         foreach (string keys in new[] { "3710", "3170" })
-            foreach (char key in keys)
-                UIKeyboardController.Instance.OnKeyClick(key.ToString());
+            Play.Type(keys);
         Assert.Contains("Error", Play.Sounds);
         Assert.True(Play.Passed(66));
     }

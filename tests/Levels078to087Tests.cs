@@ -31,13 +31,6 @@ public class Levels078to087Tests
         Host.Frame();
     }
 
-    /// <summary>Presses the keypad's keys one by one, as its key buttons do.</summary>
-    static void Type(string keys)
-    {
-        foreach (char key in keys)
-            UIKeyboardController.Instance.OnKeyClick(key.ToString());
-    }
-
     /// <summary>
     /// Builds level id with a code lock of the level's own Keyboard class at (0, -3) and what build
     /// adds, opens the keypad with a click on the lock and types a wrong code, which is refused.
@@ -54,7 +47,7 @@ public class Levels078to087Tests
         });
         Host.Click(new Vector2(0, -3));
         Assert.True(UIKeyboardController.Instance.keyboardPanel.activeSelf);
-        Type("0000");
+        Play.Type("0000");
         Assert.Equal("Error", Play.Sounds[^1]);
         Assert.False(Play.Passed(id));
     }
@@ -63,7 +56,7 @@ public class Levels078to087Tests
     public void Level078IsWonByTheCodeOnItsKeypad()
     {
         CodeLock<Level078Keyboard>(78, "1357");
-        Type("1357");
+        Play.Type("1357");
         Assert.True(Play.Passed(78));
     }
 
@@ -181,7 +174,7 @@ public class Levels078to087Tests
     public void Level081IsWonByTheCodeOnItsKeypad()
     {
         CodeLock<Level081Keyboard>(81, "2468");
-        Type("2468");
+        Play.Type("2468");
         Assert.True(Play.Passed(81));
     }
 
@@ -316,7 +309,7 @@ public class Levels078to087Tests
         Assert.Equal(0.03f, cell.mainCard.localPosition.z, 3); // the first card went behind
 
         Host.Click(new Vector2(0, -3));
-        Type("3142");
+        Play.Type("3142");
         Assert.True(Play.Passed(84));
         Assert.False(lever.GetComponent<Collider2D>().enabled);
     }
@@ -406,7 +399,7 @@ public class Levels078to087Tests
         Assert.Equal(("5", "2"), (diods[0].number.sprite.name, diods[1].number.sprite.name));
 
         Host.Click(new Vector2(0, -3));
-        Type("52");
+        Play.Type("52");
         Assert.True(Play.Passed(86));
         Assert.False(diods[0].GetComponent<Collider2D>().enabled);
     }

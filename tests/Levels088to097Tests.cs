@@ -427,7 +427,7 @@ public class Levels088to097Tests
         Assert.Equal(1, monocle.GetComponent<Level096Monocle>().transform.position.y > -1 ? GameObject.Find("Dot").GetComponent<SpriteRenderer>().color.a : 0);
 
         Host.Click(new Vector2(0, 3));
-        foreach (char key in "96") UIKeyboardController.Instance.OnKeyClick(key.ToString());
+        Play.Type("96");
         Assert.True(Play.Passed(96));
         Assert.False(monocle.gameObject.activeSelf);
     }

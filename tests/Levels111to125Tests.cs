@@ -237,9 +237,7 @@ public class Levels111to125Tests
             Transform t = level.transform;
             var kattle = Play.Add<Level115Kattle>("Kattle", 0, 2, t);
             kattle.validValue = "PG";
-            GameObject cap = Scenes.Sprite("Cap", new Vector3(0, 3, 0), kattle.transform);
-            cap.AddComponent<BoxCollider2D>();
-            kattle.kattleCap = cap.transform;
+            kattle.kattleCap = Play.Button("Cap", 0, 3, kattle.transform, kattle.OpenKattle).transform;
             kattle.steam = Sprite("Steam", 0, 2.5f, kattle.transform, 0);
             kattle.bubbles = Sprite("Bubbles", 0, 2, kattle.transform, 0);
             kattle.steamParticles = kattle.gameObject.AddComponent<ParticleSystem>();

@@ -17,13 +17,6 @@ using Xunit;
 /// <summary>The windows, the keypad, hints and coins, and levels 003 and 011 that the keypad plays.</summary>
 public class WindowsTests
 {
-    /// <summary>Presses the keypad's keys one by one, as its key buttons do.</summary>
-    private static void Type(string keys)
-    {
-        foreach (char key in keys)
-            UIKeyboardController.Instance.OnKeyClick(key.ToString());
-    }
-
     private static GameObject Child(string name, Transform parent)
     {
         var go = new GameObject(name);
@@ -145,12 +138,12 @@ public class WindowsTests
         Assert.False(TutorialController.Instance.hand.gameObject.activeSelf);
         Assert.True(panel.activeSelf);
 
-        Type("5281");
+        Play.Type("5281");
         Assert.False(Play.Passed(3));
         Assert.Equal("Error", Play.Sounds[^1]);
         Assert.True(panel.activeSelf);
 
-        Type("5284");
+        Play.Type("5284");
         Host.Run(0.4f);
         Assert.True(Play.Passed(3));
         Assert.False(panel.activeSelf);
@@ -496,10 +489,10 @@ public class WindowsTests
         Assert.Contains("Steam", Play.Sounds);
 
         Host.Click(new Vector2(0, -4));
-        Type("3971");
+        Play.Type("3971");
         Assert.False(Play.Passed(11));
         Assert.Equal("Error", Play.Sounds[^1]);
-        Type("3917");
+        Play.Type("3917");
         Host.Run(0.4f);
         Assert.True(Play.Passed(11));
         Assert.False(keyboard.starKeyboard.gameObject.activeSelf);
