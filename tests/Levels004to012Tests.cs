@@ -5,10 +5,6 @@ using Xunit;
 /// <summary>Levels 004 to 012 (011 is the windows issue's): each played to its end by its moves.</summary>
 public class Levels004to012Tests
 {
-    /// <summary>A plain sprite, with no collider, under parent.</summary>
-    private static SpriteRenderer Sprite(string name, float x, float y, Transform parent) =>
-        Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
-
     /// <summary>A draggable entity that is used when dropped on target.</summary>
     private static Entity Key(string name, float x, float y, Transform target, Transform parent, bool grabbable = true)
     {
@@ -57,9 +53,9 @@ public class Levels004to012Tests
             var lockScript = Play.Add<Level005Lock>("Lock", 0, 2, level.transform);
             key = Key("Key", 0, -2, lockScript.transform, level.transform, false);
             lockScript.keyEntity = key;
-            var ball = Sprite("Ball", 0, -2, level.transform).gameObject.AddComponent<Level005GlassBall>();
+            var ball = Play.Sprite("Ball", 0, -2, level.transform).gameObject.AddComponent<Level005GlassBall>();
             ball.key = key.GetComponent<Collider2D>();
-            ball.water = Sprite("Water", 0, -2, ball.transform).transform;
+            ball.water = Play.Sprite("Water", 0, -2, ball.transform).transform;
             Play.Add<Level005BallController>("Balls", 4, 4, level.transform).balls = new[] { ball };
         });
 
@@ -84,7 +80,7 @@ public class Levels004to012Tests
         {
             var door = Play.Add<Level006PartController>("Door", 0, 3.5f, level.transform);
             door.door = door.GetComponent<SpriteRenderer>();
-            door.handlePart = Sprite("Handle", 0, 3, level.transform);
+            door.handlePart = Play.Sprite("Handle", 0, 3, level.transform);
             var leftPart = Play.Add<Level006Part>("PartLeft", -1, 2, level.transform);
             var rightPart = Play.Add<Level006Part>("PartRight", 1, 2, level.transform);
             door.parts = new[] { leftPart, rightPart };
@@ -114,8 +110,8 @@ public class Levels004to012Tests
         {
             var lockScript = Play.Add<Level007Lock>("Lock", 0, 3, level.transform);
             lockScript.door = lockScript.transform;
-            lockScript.closeHead = Sprite("BigHeadClosed", 2, 3, level.transform);
-            lockScript.openHead = Sprite("BigHeadOpen", 2, 3, level.transform);
+            lockScript.closeHead = Play.Sprite("BigHeadClosed", 2, 3, level.transform);
+            lockScript.openHead = Play.Sprite("BigHeadOpen", 2, 3, level.transform);
             lockScript.keyEntity = key = Key("Key", -2, 3, lockScript.transform, level.transform, false);
 
             var sun = Play.Add<Level007Sun>("Sun", 0, -3, level.transform);
@@ -128,11 +124,11 @@ public class Levels004to012Tests
             trigger.heads = new Level007Head[2];
             for (int i = 0; i < 2; i++)
             {
-                SpriteRenderer head = Sprite("Head" + i, 0, 2 * i - 1, level.transform);
+                SpriteRenderer head = Play.Sprite("Head" + i, 0, 2 * i - 1, level.transform);
                 head.gameObject.AddComponent<BoxCollider>();
                 trigger.heads[i] = head.gameObject.AddComponent<Level007Head>();
                 trigger.heads[i].closeHead = head;
-                trigger.heads[i].openHead = Sprite("HeadOpen" + i, 0, 2 * i - 1, head.transform);
+                trigger.heads[i].openHead = Play.Sprite("HeadOpen" + i, 0, 2 * i - 1, head.transform);
             }
         });
 
@@ -161,8 +157,8 @@ public class Levels004to012Tests
             box.lever = lever.GetComponent<SpriteRenderer>();
             lever.GetComponent<Collider2D>().enabled = false;
             lever.closedBox = box.GetComponent<SpriteRenderer>();
-            lever.openedBox = Sprite("BoxOpen", 0, 1, level.transform);
-            lever.doll = Sprite("Doll", 0, 1, level.transform);
+            lever.openedBox = Play.Sprite("BoxOpen", 0, 1, level.transform);
+            lever.doll = Play.Sprite("Doll", 0, 1, level.transform);
             lever.key = door.keyEntity.GetComponent<SpriteRenderer>();
             lever.starBox = box.starBox;
             lever.starKey = door.starKey;
@@ -195,8 +191,8 @@ public class Levels004to012Tests
                 fly.flyersController = flies;
                 fly.animator = fly.gameObject.AddComponent<Animator>();
                 fly.dustParticles = fly.gameObject.AddComponent<ParticleSystem>();
-                fly.dust = Sprite("Dust", fly.transform.position.x, -1, fly.transform);
-                fly.wing = Sprite("Wing", fly.transform.position.x, 0.3f, fly.transform).transform;
+                fly.dust = Play.Sprite("Dust", fly.transform.position.x, -1, fly.transform);
+                fly.wing = Play.Sprite("Wing", fly.transform.position.x, 0.3f, fly.transform).transform;
             }
         });
 
@@ -220,7 +216,7 @@ public class Levels004to012Tests
         Play.Level(10, level =>
         {
             var door = Play.Add<Level010Door>("Door", 0, 3, level.transform);
-            door.openDoor = Sprite("DoorOpen", 0, 3, door.transform);
+            door.openDoor = Play.Sprite("DoorOpen", 0, 3, door.transform);
             door.keyEntity = Key("Key", 0, -2, door.transform, level.transform);
             var shutter = Play.Add<Level010Drag>("Shutter", 0, -2, level.transform);
             shutter.transform.position = new Vector3(0, -2, -1);
@@ -248,18 +244,18 @@ public class Levels004to012Tests
             foreach (Level012Circle c in new[] { left, right })
             {
                 c.circleController = circles;
-                c.circle = Sprite("Ring", c.transform.position.x, 0, c.transform).transform;
+                c.circle = Play.Sprite("Ring", c.transform.position.x, 0, c.transform).transform;
             }
-            y = Sprite("PartY", 0, 0, level.transform).transform;
+            y = Play.Sprite("PartY", 0, 0, level.transform).transform;
             // The left circle's turn takes X onto the centre and Y, now there, above it; the right
             // circle's ring is full, so four turns of it bring everything back.
             circles.parts = new[]
             {
-                Sprite("PartX", -1, -1, left.transform).transform, y, Sprite("PartZ", 1, 1, right.transform).transform,
-                Sprite("PartW", 2, 0, right.transform).transform, Sprite("PartV", 1, -1, right.transform).transform,
+                Play.Sprite("PartX", -1, -1, left.transform).transform, y, Play.Sprite("PartZ", 1, 1, right.transform).transform,
+                Play.Sprite("PartW", 2, 0, right.transform).transform, Play.Sprite("PartV", 1, -1, right.transform).transform,
             };
             var places = new[] { new Vector2(0, 0), new Vector2(-1, 1), new Vector2(1, 1), new Vector2(2, 0), new Vector2(1, -1) };
-            circles.places = System.Array.ConvertAll(places, p => Sprite("Place", p.x, p.y, level.transform).transform);
+            circles.places = System.Array.ConvertAll(places, p => Play.Sprite("Place", p.x, p.y, level.transform).transform);
             circles.center = circles.places[0];
         });
 

@@ -7,10 +7,6 @@ public class Levels019to030Tests
 {
     private static readonly Vector3 Upright = new Vector3(0, -1, 0);
 
-    /// <summary>A sprite without a collider: a picture that a level fades or moves.</summary>
-    private static SpriteRenderer Picture(string name, float x, float y, Transform parent) =>
-        Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
-
     /// <summary>A quick jerk of the phone and back, a frame each.</summary>
     private static void Shake()
     {
@@ -29,15 +25,15 @@ public class Levels019to030Tests
         {
             var door = Play.Add<Level019BirdController>("Door", 0, 3, level.transform);
             door.validValue = "213";
-            door.locker = Picture("Lock", 0, 2.5f, door.transform);
-            door.birdOnDoor = Picture("BirdOnDoor", 0, 3.5f, door.transform);
+            door.locker = Play.Sprite("Lock", 0, 2.5f, door.transform);
+            door.birdOnDoor = Play.Sprite("BirdOnDoor", 0, 3.5f, door.transform);
             for (int i = 0; i < 3; i++)
             {
                 birds[i] = Play.Add<Level019Bird>("Bird", i - 1.5f, -2, level.transform);
                 birds[i].value = (i + 1).ToString();
                 birds[i].birdController = door;
                 birds[i].silentBird = birds[i].GetComponent<SpriteRenderer>();
-                birds[i].singingBird = Picture("Singing", i - 1.5f, -2, birds[i].transform);
+                birds[i].singingBird = Play.Sprite("Singing", i - 1.5f, -2, birds[i].transform);
             }
             door.birds = birds.Select(b => b.GetComponent<Collider2D>()).ToArray();
         });
@@ -63,7 +59,7 @@ public class Levels019to030Tests
         Play.Level(20, level =>
         {
             var shelf = Play.Add<Level020BooksController>("Shelf", 0, 3, level.transform);
-            shelf.shadow = Picture("Shadow", 0, 3, shelf.transform);
+            shelf.shadow = Play.Sprite("Shadow", 0, 3, shelf.transform);
             float[] slots = { 0, -1, 1 }; // the first two books stand swapped
             for (int i = 0; i < 3; i++)
             {
@@ -111,14 +107,14 @@ public class Levels019to030Tests
         {
             table = Play.Add<Level021CardController>("Table", 0, 4, level.transform);
             table.gameObject.AddComponent<Animator>();
-            key = Picture("Key", 0, 4, level.transform).gameObject;
+            key = Play.Sprite("Key", 0, 4, level.transform).gameObject;
             table.key = key.transform;
             table.cards = new Level021Card[3];
             for (int i = 0; i < 3; i++)
             {
                 Level021Card card = table.cards[i] = Play.Add<Level021Card>("Card", 1.5f * (i - 1), 0, level.transform);
                 card.cardController = table;
-                card.emptyCard = Picture("Empty", 1.5f * (i - 1), 0, card.transform).gameObject;
+                card.emptyCard = Play.Sprite("Empty", 1.5f * (i - 1), 0, card.transform).gameObject;
             }
         });
 
@@ -149,7 +145,7 @@ public class Levels019to030Tests
         {
             var panel = Play.Add<Level022ButtonController>("Panel", 0, -3, level.transform);
             panel.validValue = "312";
-            panel.door = Picture("Door", 0, 2, level.transform).transform;
+            panel.door = Play.Sprite("Door", 0, 2, level.transform).transform;
             for (int i = 0; i < 3; i++)
             {
                 buttons[i] = Play.Add<Level022Button>("Button", i - 1, 0, level.transform);
@@ -179,14 +175,14 @@ public class Levels019to030Tests
         Collider2D keyCollider = null;
         Play.Level(23, level =>
         {
-            Transform player = Picture("Player", 1.5f, 2, level.transform).transform;
+            Transform player = Play.Sprite("Player", 1.5f, 2, level.transform).transform;
             var record = Play.Add<Entity>("Record", -2, -3, level.transform);
             record.obj = player;
             var sleeper = Play.Add<Level023ShakePhone>("Shaltai", 0, 0, level.transform);
-            sleeper.sleepZzz = Picture("Zzz", 0.5f, 1, level.transform);
-            sleeper.closedEyes = Picture("ClosedEyes", 0, 0.2f, level.transform);
+            sleeper.sleepZzz = Play.Sprite("Zzz", 0.5f, 1, level.transform);
+            sleeper.closedEyes = Play.Sprite("ClosedEyes", 0, 0.2f, level.transform);
             sleeper.shaltaiSits = sleeper.GetComponent<SpriteRenderer>();
-            sleeper.shaltaiSleeps = Picture("ShaltaiSleeps", 0, -0.5f, level.transform);
+            sleeper.shaltaiSleeps = Play.Sprite("ShaltaiSleeps", 0, -0.5f, level.transform);
             var key = Play.Add<Entity>("Key", 1, -2, level.transform);
             sleeper.key = key.GetComponent<SpriteRenderer>();
             keyCollider = key.GetComponent<Collider2D>();
@@ -194,8 +190,8 @@ public class Levels019to030Tests
 
             var music = Play.Add<Level023Vinil>("Music", 2, 4, level.transform);
             music.vinilEntity = record;
-            music.vinilOn = Picture("VinilOn", 1.5f, 2, level.transform);
-            music.openedEyes = Picture("OpenedEyes", 0, 0.2f, level.transform);
+            music.vinilOn = Play.Sprite("VinilOn", 1.5f, 2, level.transform);
+            music.openedEyes = Play.Sprite("OpenedEyes", 0, 0.2f, level.transform);
             music.closedEyes = sleeper.closedEyes;
             music.sleepZzz = sleeper.sleepZzz;
             music.player = player;
@@ -232,7 +228,7 @@ public class Levels019to030Tests
         {
             keyboard = Play.Add<Level024Keyboard>("Keyboard", 0, 0, level.transform);
             keyboard.code = "1937";
-            keyboard.door = Picture("Door", 0, 3, level.transform).transform;
+            keyboard.door = Play.Sprite("Door", 0, 3, level.transform).transform;
         });
 
         Host.Click(new Vector2(0, 0));
@@ -259,9 +255,9 @@ public class Levels019to030Tests
             var guard = Play.Add<Level025Gardian>("Gardian", 0, 0, level.transform);
             guard.bucketEntity = Play.Add<Entity>("Bucket", -2, -3, level.transform);
             guard.bucketEntity.obj = guard.transform;
-            guard.puddle = Picture("Puddle", 0, -1, level.transform);
-            guard.ballonText = Picture("Ballon", 1, 1.5f, level.transform);
-            guard.fallenGardian = Picture("FallenGardian", 0, -0.5f, level.transform);
+            guard.puddle = Play.Sprite("Puddle", 0, -1, level.transform);
+            guard.ballonText = Play.Sprite("Ballon", 1, 1.5f, level.transform);
+            guard.fallenGardian = Play.Sprite("FallenGardian", 0, -0.5f, level.transform);
 
             lever = Play.Add<Level025Lever>("Lever", 0, 2, level.transform);
             lever.GetComponent<Collider2D>().enabled = false;
@@ -331,10 +327,10 @@ public class Levels019to030Tests
         {
             var horse = Play.Add<Level027Horse>("Horse", -1.5f, 0, level.transform);
             horse.horse = horse.GetComponent<SpriteRenderer>();
-            horse.brokenHorse = Picture("BrokenHorse", -1.5f, 0, level.transform);
+            horse.brokenHorse = Play.Sprite("BrokenHorse", -1.5f, 0, level.transform);
             horse.hammerEntity = Play.Add<Entity>("Hammer", -2, -3, level.transform);
             horse.hammerEntity.obj = horse.transform;
-            horse.hammerShadow = Picture("HammerShadow", -2, -3.5f, level.transform);
+            horse.hammerShadow = Play.Sprite("HammerShadow", -2, -3.5f, level.transform);
             var wheels = Play.Add<Entity>("Wheels", -1.5f, -1.5f, level.transform);
             wheels.GetComponent<Collider2D>().enabled = false;
             horse.wheels = wheels.GetComponent<SpriteRenderer>();
@@ -342,8 +338,8 @@ public class Levels019to030Tests
             var throne = Play.Add<Level027Throne>("Throne", 1.5f, 0, level.transform);
             throne.whellsEntity = wheels;
             wheels.obj = throne.transform;
-            throne.wheels = new[] { Picture("Wheel", 1.2f, -0.5f, level.transform), Picture("Wheel", 1.8f, -0.5f, level.transform) };
-            throne.face = Picture("Face", 1.5f, 0.3f, level.transform);
+            throne.wheels = new[] { Play.Sprite("Wheel", 1.2f, -0.5f, level.transform), Play.Sprite("Wheel", 1.8f, -0.5f, level.transform) };
+            throne.face = Play.Sprite("Face", 1.5f, 0.3f, level.transform);
             throne.starWheel = horse.starWheel;
             horse.throne = throne;
 
@@ -453,7 +449,7 @@ public class Levels019to030Tests
             GameObject aquarium = Scenes.Sprite("Aquarium", new Vector3(0, 3, 0), level.transform);
             var tank = Play.Add<Level030Tank>("Tank", 0, 3, aquarium.transform);
             tank.spriteOnMove = new Sprite("MouseRuns");
-            tank.door = Picture("Door", 2, 3, level.transform).transform;
+            tank.door = Play.Sprite("Door", 2, 3, level.transform).transform;
             for (int i = 0; i < 10; i++)
                 Play.Add<Level030Mouse>("Mouse", i % 5 - 2, -2 - i / 5, level.transform).tankController = tank;
         });

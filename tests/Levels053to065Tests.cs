@@ -13,9 +13,6 @@ public class Levels053to065Tests
         return component;
     }
 
-    private static SpriteRenderer Sprite(string name, float x, float y, Transform parent) =>
-        Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
-
     [Fact]
     public void Level053IsWonByPaintingTheStonesInOrderAndAWrongColourResetsThem()
     {
@@ -25,7 +22,7 @@ public class Levels053to065Tests
         Play.Level(53, level =>
         {
             stones = Off(Play.Add<Level053Stones>("Stones", 0, 4, level.transform));
-            stones.arrow = Sprite("Arrow", -1, 4.6f, level.transform).transform;
+            stones.arrow = Play.Sprite("Arrow", -1, 4.6f, level.transform).transform;
             Color32[] valid = { green, red, blue };
             stones.stones = new Level053Stone[3];
             for (int i = 0; i < 3; i++)
@@ -139,7 +136,7 @@ public class Levels053to065Tests
             }
             var machine = Off(Play.Add<Level056RotateButton>("Machine", 0, -5, level.transform));
             machine.wheels = wheels;
-            machine.select = Sprite("Select", 2.5f, 1.42f, level.transform).transform;
+            machine.select = Play.Sprite("Select", 2.5f, 1.42f, level.transform).transform;
             Play.Button("Next", -2, -4, level.transform, machine.NextWheel);
             Play.Button("Rotate", 2, -4, level.transform, machine.RotateWheel);
         });
@@ -171,9 +168,9 @@ public class Levels053to065Tests
             mortar.vial = Off(Play.Add<Entity>("Vial", 2, -3, level.transform));
             pestle.objects = mortar.vial.objects = new Transform[0];
             Play.Add<Level057Patch>("Patch", 2, -3, level.transform).vial = mortar.vial.GetComponent<Collider2D>();
-            mortar.branchOnMortar = Sprite("BranchOnMortar", 0, 0.3f, level.transform);
-            mortar.posionOnMortar = Sprite("Potion", 0, 0.3f, level.transform);
-            mortar.blur = Sprite("Blur", 0, 0, level.transform);
+            mortar.branchOnMortar = Play.Sprite("BranchOnMortar", 0, 0.3f, level.transform);
+            mortar.posionOnMortar = Play.Sprite("Potion", 0, 0.3f, level.transform);
+            mortar.blur = Play.Sprite("Blur", 0, 0, level.transform);
             mortar.branchWrapper = mortar.branchOnMortar.transform;
             GameObject door = Play.Button("Door", 0, 3, level.transform, mortar.OpenDoor);
             mortar.door = Off(door.transform).GetComponent<Collider2D>();
@@ -206,13 +203,13 @@ public class Levels053to065Tests
         Play.Level(58, level =>
         {
             var controller = Off(Play.Add<Level058Controller>("Totems", 0, 4, level.transform));
-            controller.leftTotem = Sprite("LeftTotem", -1, 4, level.transform).transform;
-            controller.rightTotem = Sprite("RightTotem", 1, 4, level.transform).transform;
+            controller.leftTotem = Play.Sprite("LeftTotem", -1, 4, level.transform).transform;
+            controller.rightTotem = Play.Sprite("RightTotem", 1, 4, level.transform).transform;
             controller.dreamcatchers = new Level058Dreamcatcher[2];
             for (int i = 0; i < 2; i++)
             {
                 controller.dreamcatchers[i] = Play.Add<Level058Dreamcatcher>("Dreamcatcher", 4 * i - 2, -3, level.transform);
-                controller.dreamcatchers[i].catcher = Sprite("Catcher", 4 * i - 2, 2, level.transform);
+                controller.dreamcatchers[i].catcher = Play.Sprite("Catcher", 4 * i - 2, 2, level.transform);
                 controller.dreamcatchers[i].controller = controller;
             }
         });
@@ -246,13 +243,13 @@ public class Levels053to065Tests
                     cell.transform.position = new Vector3(id % 6 * 0.5f - 1.25f, 4 - id / 6 * 0.5f, 0);
                     if (f == 0 ? id == 1 || id == 7 : id == 0) cell.state = CellState.WALL;
                     if (f == 1 && id == 8) cell.state = CellState.EXIT;
-                    if (cell.state == CellState.WALL) Sprite("Wall", 0, 0, cell.transform).transform.localPosition = Vector3.zero;
+                    if (cell.state == CellState.WALL) Play.Sprite("Wall", 0, 0, cell.transform).transform.localPosition = Vector3.zero;
                 }
             }
-            sun = Sprite("Sun", -1.25f, 4, fields[0].transform.GetChild(0)).transform;
+            sun = Play.Sprite("Sun", -1.25f, 4, fields[0].transform.GetChild(0)).transform;
             var switcher = Play.Add<Level059Switch>("Switch", 2, -4, level.transform);
             switcher.fields = fields;
-            switcher.sprites = new[] { Sprite("Maze0", 0, 2, level.transform), Sprite("Maze1", 0, 2, level.transform) };
+            switcher.sprites = new[] { Play.Sprite("Maze0", 0, 2, level.transform), Play.Sprite("Maze1", 0, 2, level.transform) };
             switcher.sun = sun;
             var slide = Play.Add<Level059Sun>("SunArea", 0, -2, level.transform);
             slide.sun = sun;
@@ -285,8 +282,8 @@ public class Levels053to065Tests
             {
                 idols[i] = Play.Add<Level060Idol>("Idol", 2 * i - 3, 0, level.transform);
                 idols[i].id = i % 2;
-                idols[i].emptyIdol = Sprite("EmptyIdol", 2 * i - 3, 0, idols[i].transform);
-                idols[i].glow = Sprite("Glow", 2 * i - 3, 0, idols[i].transform);
+                idols[i].emptyIdol = Play.Sprite("EmptyIdol", 2 * i - 3, 0, idols[i].transform);
+                idols[i].glow = Play.Sprite("Glow", 2 * i - 3, 0, idols[i].transform);
                 idols[i].idolsController = controller;
             }
         });
@@ -343,14 +340,14 @@ public class Levels053to065Tests
         Play.Level(62, level =>
         {
             var bag = Play.Add<Level062Bag>("Bag", -2, 0, level.transform);
-            bag.openedBug = Sprite("OpenedBag", -2, 0, level.transform);
-            bag.closedBug = Sprite("ClosedBag", -2, 0, level.transform);
-            bag.coverBug = Sprite("CoverBag", -2, 0, level.transform);
+            bag.openedBug = Play.Sprite("OpenedBag", -2, 0, level.transform);
+            bag.closedBug = Play.Sprite("ClosedBag", -2, 0, level.transform);
+            bag.coverBug = Play.Sprite("CoverBag", -2, 0, level.transform);
             var knife = Off(Play.Add<Level062DragKnife>("Knife", -2, -3, level.transform));
             knife.distance = 2;
             knife.limit = 0.3f;
             knife.bag = bag;
-            knife.door = Sprite("Cut", 2, 2, level.transform);
+            knife.door = Play.Sprite("Cut", 2, 2, level.transform);
             var entity = knife.gameObject.AddComponent<Entity>();
             entity.enabled = false;
             entity.obj = knife.door.transform;
@@ -375,19 +372,19 @@ public class Levels053to065Tests
             var parts = new Level063Part[5];
             for (int i = 0; i < 5; i++)
             {
-                door.partsOnDoor[i] = Sprite("PartOnDoor", i - 2, 4, level.transform);
+                door.partsOnDoor[i] = Play.Sprite("PartOnDoor", i - 2, 4, level.transform);
                 door.partsOnDoor[i].enabled = false;
                 parts[i] = Off(Play.Add<Level063Part>("Part", i < 4 ? 1.2f * i - 2.4f : 2, i < 4 ? 1 : -2, level.transform));
                 parts[i].partOnDoor = door.partsOnDoor[i];
                 parts[i].doorController = door;
             }
             var knife = Play.Add<Level063Knife>("Knife", 0, -4, level.transform);
-            knife.parts = new[] { Sprite("Seat", -2.4f, -1, level.transform).transform, Sprite("Tent", -1.2f, -1, level.transform).transform,
-                Sprite("Rope", 0, -1, level.transform).transform };
+            knife.parts = new[] { Play.Sprite("Seat", -2.4f, -1, level.transform).transform, Play.Sprite("Tent", -1.2f, -1, level.transform).transform,
+                Play.Sprite("Rope", 0, -1, level.transform).transform };
             knife.partsRend = new[] { parts[0].GetComponent<SpriteRenderer>(), parts[1].GetComponent<SpriteRenderer>(), parts[2].GetComponent<SpriteRenderer>() };
-            knife.seatPatch = Sprite("SeatPatch", -2.4f, -1, level.transform);
-            knife.tentPatch = Sprite("TentPatch", -1.2f, -1, level.transform);
-            knife.dreamcatcher = Sprite("Dreamcatcher", 0, -0.5f, level.transform);
+            knife.seatPatch = Play.Sprite("SeatPatch", -2.4f, -1, level.transform);
+            knife.tentPatch = Play.Sprite("TentPatch", -1.2f, -1, level.transform);
+            knife.dreamcatcher = Play.Sprite("Dreamcatcher", 0, -0.5f, level.transform);
             knife.gameObject.AddComponent<Entity>().objects = (Transform[])knife.parts.Clone();
 
             var stone = Play.Add<Level063Stone>("Stone", 1.2f, 1, level.transform);
@@ -399,11 +396,11 @@ public class Levels053to065Tests
             var cauldron = Off(Play.Add<Level063Cauldron>("Cauldron", 2, -2, level.transform));
             cauldron.spoon = Play.Add<Entity>("Spoon", -2, -4, level.transform);
             cauldron.spoon.obj = cauldron.transform;
-            cauldron.spoonWithPart = Sprite("SpoonWithPart", 2, -1.5f, level.transform);
+            cauldron.spoonWithPart = Play.Sprite("SpoonWithPart", 2, -1.5f, level.transform);
             cauldron.partRend = parts[4].GetComponent<SpriteRenderer>();
             cauldron.part = parts[4];
-            cauldron.steam = Sprite("Steam", 2, -1, level.transform);
-            cauldron.cap = Sprite("Cap", 2, -1.6f, level.transform).transform;
+            cauldron.steam = Play.Sprite("Steam", 2, -1, level.transform);
+            cauldron.cap = Play.Sprite("Cap", 2, -1.6f, level.transform).transform;
         });
         foreach (float x in new[] { -2.4f, -1.2f, 0f }) { Host.Drag(new Vector2(0, -4), new Vector2(x, -1)); Host.Run(0.6f); }
         foreach (float x in new[] { -2.4f, -1.2f, 0f }) Host.Click(new Vector2(x, 1));
@@ -458,10 +455,10 @@ public class Levels053to065Tests
             hammer.objects = new Transform[0];
             Entity key = Off(Play.Add<Entity>("Key", 0, 1, pot.transform));
             pot.key = key.GetComponent<SpriteRenderer>();
-            pot.brokenPot = Sprite("BrokenPot", 0, 1, pot.transform);
-            pot.tongsOnOven = Sprite("TongsOnOven", 1, 1, level.transform);
-            pot.tongsShadow = Sprite("TongsShadow", 2, -4, level.transform);
-            pot.hammerShadow = Sprite("HammerShadow", 2, -2, level.transform);
+            pot.brokenPot = Play.Sprite("BrokenPot", 0, 1, pot.transform);
+            pot.tongsOnOven = Play.Sprite("TongsOnOven", 1, 1, level.transform);
+            pot.tongsShadow = Play.Sprite("TongsShadow", 2, -4, level.transform);
+            pot.hammerShadow = Play.Sprite("HammerShadow", 2, -2, level.transform);
             var door = Play.Add<Level065Door>("Door", 2, 3.5f, level.transform);
             door.keyEntity = key;
             key.obj = door.transform;

@@ -7,14 +7,10 @@ using Xunit;
 /// <summary>Levels 066 to 077, each played to its end as its scene holds it.</summary>
 public class Levels066to077Tests
 {
-    /// <summary>The scene's event trigger: a click on its object calls the method the scene names.</summary>
-    static SpriteRenderer Sprite(string name, float x, float y, Transform parent) =>
-        Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
-
     /// <summary>T on a new sprite without a collider; its empty hint-star and level fields are filled as Play.Add fills them.</summary>
     static T On<T>(string name, float x, float y, Transform parent) where T : Component
     {
-        T component = Sprite(name, x, y, parent).gameObject.AddComponent<T>();
+        T component = Play.Sprite(name, x, y, parent).gameObject.AddComponent<T>();
         foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             if (field.GetValue(component) != null) continue;
@@ -37,7 +33,7 @@ public class Levels066to077Tests
     /// <summary>A sprite with a box collider, which a pointer can hit.</summary>
     static SpriteRenderer Hit(string name, float x, float y, Transform parent)
     {
-        SpriteRenderer sprite = Sprite(name, x, y, parent);
+        SpriteRenderer sprite = Play.Sprite(name, x, y, parent);
         sprite.gameObject.AddComponent<BoxCollider2D>();
         return sprite;
     }
@@ -71,10 +67,10 @@ public class Levels066to077Tests
             Rigidbody2D body = water.gameObject.AddComponent<Rigidbody2D>();
             body.gravityScale = 0;
             body.mass = 0.1f;
-            water.appleOnWater = Sprite("AppleOnWater", 0, 1, water.transform);
+            water.appleOnWater = Play.Sprite("AppleOnWater", 0, 1, water.transform);
             water.appleOnWater.gameObject.SetActive(false);
-            water.water = Sprite("Water", 0, 1, root);
-            water.number = Sprite("Number", 0, 3, root);
+            water.water = Play.Sprite("Water", 0, 1, root);
+            water.number = Play.Sprite("Number", 0, 3, root);
             foreach (float x in new[] { -2.5f, 2.5f })
                 Hit("Bank", x, 1, root).GetComponent<BoxCollider2D>().size = new Vector2(1, 4);
             Hit("Bottom", 0, 0, root).GetComponent<BoxCollider2D>().size = new Vector2(6, 1);
@@ -115,12 +111,12 @@ public class Levels066to077Tests
             shake.barell = barrel;
             shake.starKey = Scenes.Star(barrel.transform);
             barrel.shakeController = shake;
-            barrel.power = Sprite("Power", -2, 3, root);
+            barrel.power = Play.Sprite("Power", -2, 3, root);
             barrel.power.transform.localScale = new Vector3(0.65f, 0, 1);
-            barrel.cover = Sprite("Cover", 0, 0.5f, barrel.transform);
-            barrel.chop = Sprite("Chop", 0, 0.8f, barrel.transform);
-            barrel.crow = Sprite("Crow", -1.5f, 4.2f, root);
-            barrel.crowKey = Sprite("CrowKey", -1.5f, 4, root);
+            barrel.cover = Play.Sprite("Cover", 0, 0.5f, barrel.transform);
+            barrel.chop = Play.Sprite("Chop", 0, 0.8f, barrel.transform);
+            barrel.crow = Play.Sprite("Crow", -1.5f, 4.2f, root);
+            barrel.crowKey = Play.Sprite("CrowKey", -1.5f, 4, root);
             Level067Door door = On<Level067Door>("Door", 1.5f, -4, root);
             key = Item("Key", -1.5f, 3.8f, root, door.transform, false);
             door.keyEntity = barrel.keyEntity = key;
@@ -163,7 +159,7 @@ public class Levels066to077Tests
             head = On<Level068Head>("Head", 0, 3, root);
             head.gameObject.AddComponent<AudioSource>();
             head.headAnimator = head.gameObject.AddComponent<Animator>();
-            head.key = Sprite("KeyOnHead", 1, 3, root);
+            head.key = Play.Sprite("KeyOnHead", 1, 3, root);
             heater = head.heatherEntity = Item("Heater", -2, 1, root, head.transform);
             Level068Locker locker = On<Level068Locker>("Locker", 0, -2, root);
             locker.parts = parts;
@@ -232,28 +228,28 @@ public class Levels066to077Tests
             Level070DoorController door = On<Level070DoorController>("Door", 0, 0, root);
             door.door = door.transform;
             door.parts = parts;
-            door.hiddenElements = new[] { Sprite("Chains", 0, 0.5f, root) };
+            door.hiddenElements = new[] { Play.Sprite("Chains", 0, 0.5f, root) };
             float[,] at = { { 2, -3.5f }, { -0.7f, -3.5f }, { 1, 3 }, { -2, -3.5f } };
             for (int i = 0; i < 4; i++)
             {
                 parts[i] = Play.Add<Level070Part>("Part" + i, at[i, 0], at[i, 1], root);
                 parts[i].doorController = door;
-                parts[i].partOnDoor = Sprite("PartOnDoor" + i, -0.3f + 0.2f * i, 0, door.transform);
+                parts[i].partOnDoor = Play.Sprite("PartOnDoor" + i, -0.3f + 0.2f * i, 0, door.transform);
                 if (i > 0) Off(parts[i]);
             }
             lever = Play.Add<Level070Lever>("Lever", -2, 2, root);
             lever.distance = 1.5f;
             lever.limit = 0.3f;
-            lever.doorCover = Sprite("DoorCover", 0, 0, root).transform;
+            lever.doorCover = Play.Sprite("DoorCover", 0, 0, root).transform;
             lever.twoEntity = parts[1].GetComponent<Collider2D>();
             Level070Gem gem = On<Level070Gem>("Gem", 0, 2.5f, root);
             gem.gem = gem.GetComponent<SpriteRenderer>();
-            gem.ravenTree = Sprite("RavenTree", 1, 4, root);
-            gem.ravenFly = Sprite("RavenFly", 1, 4, root);
+            gem.ravenTree = Play.Sprite("RavenTree", 1, 4, root);
+            gem.ravenFly = Play.Sprite("RavenFly", 1, 4, root);
             gem.threeEntiry = parts[2].GetComponent<SpriteRenderer>();
             knife = gem.knife = Item("Knife", 2, 0.5f, root, gem.transform);
             Level070ShakePhone chest = On<Level070ShakePhone>("Chest", -2, 0, root);
-            chest.openedChest = Sprite("OpenedChest", -2, -1.7f, root);
+            chest.openedChest = Play.Sprite("OpenedChest", -2, -1.7f, root);
             chest.fourEntity = parts[3].GetComponent<SpriteRenderer>();
         });
 
@@ -319,23 +315,23 @@ public class Levels066to077Tests
         {
             Transform root = level.transform;
             chest = Off(Play.Add<Level072Chest>("Chest", 1.5f, -1, root));
-            chest.box = Sprite("Box", 0, -3, root);
-            chest.boxCover = Sprite("BoxCover", 0, -2.6f, root);
+            chest.box = Play.Sprite("Box", 0, -3, root);
+            chest.boxCover = Play.Sprite("BoxCover", 0, -2.6f, root);
             chest.boxEgg = Off(Hit("BoxEgg", 0.8f, -3, root));
-            chest.locker = Sprite("Locker", -0.8f, -3, root).transform;
+            chest.locker = Play.Sprite("Locker", -0.8f, -3, root).transform;
             Level072ShakePhone tree = On<Level072ShakePhone>("Tree", -1.5f, 3, root);
             tree.chestOnGround = chest.GetComponent<Collider2D>();
-            tree.keyChain = Sprite("KeyChain", -1.5f, 1.5f, root);
+            tree.keyChain = Play.Sprite("KeyChain", -1.5f, 1.5f, root);
             key = chest.keyEntity = Item("Key", -1.5f, 1.5f, tree.keyChain.transform, null, false);
             tree.keyEntity = key.GetComponent<SpriteRenderer>();
             table = On<Level072Table>("Table", 0, 0, root);
             table.boxEgg = chest.boxEgg.GetComponent<Collider2D>();
             table.egg = Off(Hit("Egg", 0, 1, table.transform)).GetComponent<Collider2D>();
-            table.leftEggPart = Sprite("LeftEggPart", -0.2f, 1, table.egg.transform).transform;
-            table.rightEggPart = Sprite("RightEggPart", 0.2f, 1, table.egg.transform).transform;
+            table.leftEggPart = Play.Sprite("LeftEggPart", -0.2f, 1, table.egg.transform).transform;
+            table.rightEggPart = Play.Sprite("RightEggPart", 0.2f, 1, table.egg.transform).transform;
             table.nidle = Off(Hit("Needle", 1.5f, 1, root));
-            table.koshei = Sprite("Koshei", 0, 4, root);
-            table.crow = Sprite("Crow", 2, 4, root);
+            table.koshei = Play.Sprite("Koshei", 0, 4, root);
+            table.crow = Play.Sprite("Crow", 2, 4, root);
             Trigger(chest.boxEgg, table.ShowTable);
             Trigger(table.egg, table.TapEgg);
             Trigger(table.nidle, table.TapNidle);
@@ -376,10 +372,10 @@ public class Levels066to077Tests
             box = Play.Add<Level073Box>("Box", 0, 0, root);
             box.GetComponent<BoxCollider2D>().size = new Vector2(2, 2);
             box.box = box.GetComponent<SpriteRenderer>();
-            box.frameBox = Sprite("Frame", 0, 0, box.transform);
-            box.closedDoor = Sprite("ClosedDoor", 0, 0, box.transform);
-            box.openedDoor = Sprite("OpenedDoor", 0, 0, box.transform);
-            box.bunny = Sprite("Bunny", 0, 0, box.transform);
+            box.frameBox = Play.Sprite("Frame", 0, 0, box.transform);
+            box.closedDoor = Play.Sprite("ClosedDoor", 0, 0, box.transform);
+            box.openedDoor = Play.Sprite("OpenedDoor", 0, 0, box.transform);
+            box.bunny = Play.Sprite("Bunny", 0, 0, box.transform);
             box.valueController = On<Level073Value>("Code", 0, 3, root);
             box.valueController.box = box;
             box.valueController.validValue = "0110";
@@ -416,7 +412,7 @@ public class Levels066to077Tests
             code = On<Level074ButtonController>("Panel", 0, 3, root);
             code.validValue = "231";
             code.buttons = buttons;
-            code.bunnyAnim = Sprite("Bunny", 2, 3, root).gameObject.AddComponent<Animator>();
+            code.bunnyAnim = Play.Sprite("Bunny", 2, 3, root).gameObject.AddComponent<Animator>();
             for (int i = 0; i < 3; i++)
             {
                 buttons[i] = Play.Add<Level074Button>("Button" + (i + 1), -1.5f + 1.5f * i, 1, root);
@@ -424,7 +420,7 @@ public class Levels066to077Tests
                 buttons[i].value = (i + 1).ToString();
             }
             door = On<Level074Door>("Door", 1, -3.5f, root);
-            door.locker = Sprite("Locker", 1, -3, root);
+            door.locker = Play.Sprite("Locker", 1, -3, root);
             key = door.keyEntity = Item("Key", -1, -1, root, door.locker.transform, false);
             code.key = key.GetComponent<SpriteRenderer>();
         });
@@ -456,13 +452,13 @@ public class Levels066to077Tests
             Level075Reference shape = new GameObject("Shape").AddComponent<Level075Reference>();
             shape.transform.SetParent(root);
             for (int i = 0; i < 3; i++)
-                points[i] = Sprite("Point" + i, i, 0, shape.transform).gameObject.AddComponent<Level075Point>();
+                points[i] = Play.Sprite("Point" + i, i, 0, shape.transform).gameObject.AddComponent<Level075Point>();
             points[0].direct = new[] { points[1], points[1] };
             points[1].direct = new[] { points[0], points[2] };
             points[2].direct = new[] { points[1], points[1] };
             shape.points = points;
             board.references = new[] { shape };
-            board.sumbols = new[] { Sprite("Symbol", 0, 3, root) };
+            board.sumbols = new[] { Play.Sprite("Symbol", 0, 3, root) };
             board.magicSick = Hit("MagicStick", 2, -3, root).transform;
             Trigger(board.magicSick, board.ClickMagicStick);
         });
@@ -495,7 +491,7 @@ public class Levels066to077Tests
             Level076Cloth cloth = Play.Add<Level076Cloth>("Cloth", 0, 2, root);
             cloth.cloth = cloth.GetComponent<SpriteRenderer>();
             cloth.saw = saw.transform;
-            door = cloth.door = Sprite("Door", 1.5f, -4, root).transform;
+            door = cloth.door = Play.Sprite("Door", 1.5f, -4, root).transform;
             knife = cloth.knifeEntity = Item("Knife", -2, -0.5f, root, cloth.transform);
             sawItem = cloth.sawEntity = saw.sawEntity = Item("SawItem", 2, -0.5f, root, null);
             crate = Play.Add<Level076DragCrate>("Crate", -1, -2, root);
@@ -539,7 +535,7 @@ public class Levels066to077Tests
                 for (int column = 0; column < 7; column++)
                 {
                     Level077Cell cell = cells[row, column] = On<Level077Cell>("Cell", -2.4f + 0.8f * column, 2.4f - 0.8f * row, field.transform);
-                    Sprite("Line", cell.transform.position.x, cell.transform.position.y, cell.transform);
+                    Play.Sprite("Line", cell.transform.position.x, cell.transform.position.y, cell.transform);
                     cell.cellType = row == 0 && column % 2 == 0 && column < 4 ? Level077CellType.FAIRY : Level077CellType.PASS;
                     if (cell.cellType == Level077CellType.FAIRY)
                         Play.Add<Level077Fairy>("Fairy", cell.transform.position.x, cell.transform.position.y, cell.transform).fairyType = Level077Fairy.FairyType.GREEN;

@@ -5,10 +5,6 @@ using Xunit;
 /// <summary>Levels 078 to 087: each is played to its end by the moves a player makes.</summary>
 public class Levels078to087Tests
 {
-    /// <summary>A sprite without a collider: a part that the level's scripts fade or move.</summary>
-    static SpriteRenderer Part(string name, float x, float y, Transform parent) =>
-        Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
-
     /// <summary>Like Play.Add, with its collider off until the level turns it on.</summary>
     static T Hidden<T>(string name, float x, float y, Transform parent) where T : Component
     {
@@ -70,26 +66,26 @@ public class Levels078to087Tests
         Play.Level(79, level =>
         {
             Transform t = level.transform;
-            door = Part("Door", 0, 0, t).transform;
+            door = Play.Sprite("Door", 0, 0, t).transform;
             time = Play.Add<Level079TimeController>("Time", 0, 6, t);
-            time.nightParts = new[] { Part("NightTree", 2, 5, t) };
-            time.dayParts = new[] { Part("DayTree", 2, 5, t) };
-            time.nightBg = Part("NightBg", 0, 7, t);
-            time.sun = Part("Sun", 1, 7, t);
+            time.nightParts = new[] { Play.Sprite("NightTree", 2, 5, t) };
+            time.dayParts = new[] { Play.Sprite("DayTree", 2, 5, t) };
+            time.nightBg = Play.Sprite("NightBg", 0, 7, t);
+            time.sun = Play.Sprite("Sun", 1, 7, t);
             time.door = door;
             sun = time.leftBtn = Play.Add<Level079SlideButton>("SunButton", -2, 2, t);
             time.rightBtn = Play.Add<Level079SlideButton>("MoonButton", 2, 3.3f, t);
             foreach (var button in new[] { time.leftBtn, time.rightBtn })
             {
                 button.timeController = time;
-                button.secondLightPart = Part("Light", button.transform.position.x, 5.3f - button.transform.position.y, t).transform;
+                button.secondLightPart = Play.Sprite("Light", button.transform.position.x, 5.3f - button.transform.position.y, t).transform;
             }
             sun.isSun = true;
 
             var chest = Play.Add<Level079Chest>("Chest", 0, -2, t);
-            chest.openChest = Part("OpenChest", 0, -2, t);
+            chest.openChest = Play.Sprite("OpenChest", 0, -2, t);
             var chestKey = Hidden<Entity>("ChestKey", 0, -2, t);
-            chestKey.obj = Part("Pillar", -1.5f, 0, t).transform;
+            chestKey.obj = Play.Sprite("Pillar", -1.5f, 0, t).transform;
             var pillarKey = Hidden<Entity>("PillarKey", -1.5f, 1, t);
             chest.key = chestKey.GetComponent<SpriteRenderer>();
             chest.keyOnChest = chestKey;
@@ -127,7 +123,7 @@ public class Levels078to087Tests
         {
             Transform t = level.transform;
             var lever = Play.Add<Level080Lever>("Lever", 0, 3, t);
-            lever.lever = Part("Handle", 0, 3, lever.transform).transform;
+            lever.lever = Play.Sprite("Handle", 0, 3, lever.transform).transform;
             var half1 = Hidden<Entity>("KeyPart1", -1.5f, 0, t);
             var half2 = Hidden<Entity>("KeyPart2", 1.5f, 0, t);
             var fullKey = Play.Add<Entity>("FullKey", 0, 6, t);
@@ -140,19 +136,19 @@ public class Levels078to087Tests
 
             var down = lever.downPocket = Play.Add<Level080DownPocket>("DownPocket", -1.5f, 0, t);
             down.closedPocket = down.GetComponent<SpriteRenderer>();
-            down.openedPocket = Part("OpenedPocket", -1.5f, 0, t);
+            down.openedPocket = Play.Sprite("OpenedPocket", -1.5f, 0, t);
             down.key = half1.GetComponent<SpriteRenderer>();
             down.leverController = lever;
             top = lever.topPocket = Play.Add<Level080TopPocket>("TopPocket", 1.5f, 0, t);
-            top.patch = Part("Patch", 1.5f, 0, t).transform;
+            top.patch = Play.Sprite("Patch", 1.5f, 0, t).transform;
             top.key = half2.GetComponent<Collider2D>();
             top.leverController = lever;
 
             var slideLock = Play.Add<Level080SlideLock>("SlideLock", 0, -3, t);
-            slideLock.openedButton = Part("OpenedButton", 0, -3, t);
+            slideLock.openedButton = Play.Sprite("OpenedButton", 0, -3, t);
             slideLock.keyEntity = fullKey;
-            slideLock.hiddenObjects = new[] { Part("BoxLid", 0, -3.5f, t) };
-            slideLock.box = Part("Box", 0, -3.5f, t).transform;
+            slideLock.hiddenObjects = new[] { Play.Sprite("BoxLid", 0, -3.5f, t) };
+            slideLock.box = Play.Sprite("Box", 0, -3.5f, t).transform;
         });
 
         Host.Drag(new Vector2(1.5f, 0), new Vector2(1.5f, 1)); // the lever is down: the top pocket stays shut
@@ -226,19 +222,19 @@ public class Levels078to087Tests
         {
             Transform t = level.transform;
             lever = Play.Add<Level083Lever>("Lever", 0, 0, t);
-            Transform gear = lever.mainGear = Part("MainGear", 2, 0, lever.transform).transform;
+            Transform gear = lever.mainGear = Play.Sprite("MainGear", 2, 0, lever.transform).transform;
             var valve = lever.value = Play.Add<Level083Valve>("Valve", 0, -3.5f, t);
             valve.gameObject.AddComponent<Animator>();
             valve.mainGear = gear;
             valve.lever = lever;
 
             var box = Play.Add<Level083Box>("Box", At(82).x, At(82).y, t);
-            box.boxDoor = Part("BoxDoor", At(82).x, At(82).y, box.transform).transform;
-            var holder = Part("Holder", At(4).x, At(4).y, t).transform;
+            box.boxDoor = Play.Sprite("BoxDoor", At(82).x, At(82).y, box.transform).transform;
+            var holder = Play.Sprite("Holder", At(4).x, At(4).y, t).transform;
             moving = Play.Add<Level083MovingButton>("MovingButton", At(4).x, At(4).y, holder);
             moving.isClosed = true;
-            moving.switcherOn = Part("SwitcherOn", 2, 0, moving.transform);
-            moving.SwitcherOff = Part("SwitcherOff", 2, 0, moving.transform);
+            moving.switcherOn = Play.Sprite("SwitcherOn", 2, 0, moving.transform);
+            moving.SwitcherOff = Play.Sprite("SwitcherOff", 2, 0, moving.transform);
             moving.box = box.transform;
             var gearEntity = Hidden<Entity>("MovingGear", At(82).x, At(82).y, box.transform);
             gearEntity.transform.position += new Vector3(0, 0, -1);
@@ -248,8 +244,8 @@ public class Levels078to087Tests
             box.movingButton = moving;
 
             var crate = Play.Add<Level083Crate>("CrateButton", 0, -2, t);
-            crate.crate = Part("Crate", 0.46f, 5, t).transform;
-            crate.gears = new[] { Part("G0", -1, 5, t).transform, Part("G1", -1, 5, t).transform, Part("G2", -1, 5, t).transform, Part("G3", -1, 5, t).transform };
+            crate.crate = Play.Sprite("Crate", 0.46f, 5, t).transform;
+            crate.gears = new[] { Play.Sprite("G0", -1, 5, t).transform, Play.Sprite("G1", -1, 5, t).transform, Play.Sprite("G2", -1, 5, t).transform, Play.Sprite("G3", -1, 5, t).transform };
 
             lever.buttons = new Level083Button[] { box, Play.Add<Level083Button>("Button", At(20).x, At(20).y, t), moving, crate };
             foreach (Level083Button button in lever.buttons)
@@ -289,12 +285,12 @@ public class Levels078to087Tests
         CodeLock<Level084Keyboard>(84, "3142", (t, keyboard) =>
         {
             keyboard.lever = lever = Play.Add<Level084Lever>("Lever", 0, 0, t);
-            cell = Part("Cell", 0, 3, t).gameObject.AddComponent<Level084Cell>();
+            cell = Play.Sprite("Cell", 0, 3, t).gameObject.AddComponent<Level084Cell>();
             cell.cardCount = 3;
             cell.direction = 2;
-            cell.mainCard = Part("Card1", 0, 3, cell.transform).transform;
-            cell.secondCard = Part("Card2", 0, 3, cell.transform).transform;
-            cell.thirdCard = Part("Card3", 0, 3, cell.transform).transform;
+            cell.mainCard = Play.Sprite("Card1", 0, 3, cell.transform).transform;
+            cell.secondCard = Play.Sprite("Card2", 0, 3, cell.transform).transform;
+            cell.thirdCard = Play.Sprite("Card3", 0, 3, cell.transform).transform;
             lever.cells = new[] { cell };
         });
 
@@ -335,9 +331,9 @@ public class Levels078to087Tests
             var button = Hidden<Level085Button>("Button", -1.5f, 1, t);
             phone.button = button.GetComponent<Collider2D>();
             button.keyEntity = key;
-            button.locker = Part("Locker", -1.5f, 2.5f, t).transform;
-            button.door = Part("Door", -1.5f, 2.5f, t).transform;
-            button.stoneDoorParts = new[] { Part("S0", -1, 3, t).transform, Part("S1", 1, 3, t).transform, Part("S2", -1, 4, t).transform, Part("S3", 1, 4, t).transform };
+            button.locker = Play.Sprite("Locker", -1.5f, 2.5f, t).transform;
+            button.door = Play.Sprite("Door", -1.5f, 2.5f, t).transform;
+            button.stoneDoorParts = new[] { Play.Sprite("S0", -1, 3, t).transform, Play.Sprite("S1", 1, 3, t).transform, Play.Sprite("S2", -1, 4, t).transform, Play.Sprite("S3", 1, 4, t).transform };
         });
 
         Input.acceleration = new Vector3(0.7f, -0.7f, 0); // the stone still holds the phone
@@ -365,7 +361,7 @@ public class Levels078to087Tests
         Level086Diod[] diods = new Level086Diod[2];
         CodeLock<Level086Keyboard>(86, "52", (t, keyboard) =>
         {
-            var cells = Part("Cells", 0, 6, t).gameObject.AddComponent<Level086Cells>();
+            var cells = Play.Sprite("Cells", 0, 6, t).gameObject.AddComponent<Level086Cells>();
             cells.numbers = new[] { new Sprite("1"), new Sprite("2"), new Sprite("3"), new Sprite("4"), new Sprite("5") };
             cells.cells = new Level086Cell[2];
             var button = Hidden<Level086Button>("Button", 0, 3, t);
@@ -376,15 +372,15 @@ public class Levels078to087Tests
             curtain.button = button.GetComponent<Collider2D>();
             for (int i = 0; i < 2; i++)
             {
-                var cell = cells.cells[i] = Part("Cell", 2 * i - 1, 0, t).gameObject.AddComponent<Level086Cell>();
+                var cell = cells.cells[i] = Play.Sprite("Cell", 2 * i - 1, 0, t).gameObject.AddComponent<Level086Cell>();
                 cell.state = i + 1;
                 var diod = diods[i] = Play.Add<Level086Diod>("Diod", 2 * i - 1, 0, cell.transform);
                 diod.transform.localPosition = new Vector3(0, 0, -0.01f);
                 diod.cellsController = cells;
                 diod.validState = 2 - i;
                 diod.validValue = 5 - 3 * i;
-                diod.number = Part("Number", 2 * i - 1, 0, diod.transform);
-                diod.light = Part("Light", 2 * i - 1, 0, diod.transform);
+                diod.number = Play.Sprite("Number", 2 * i - 1, 0, diod.transform);
+                diod.light = Play.Sprite("Light", 2 * i - 1, 0, diod.transform);
                 diod.button = button;
             }
             keyboard.cellsController = cells;
@@ -413,14 +409,14 @@ public class Levels078to087Tests
             Transform t = level.transform;
             var monitor = Play.Add<Level087Monitor>("Monitor", 1, -1, t);
             monitor.icons = new[] { new Sprite("Unlock"), new Sprite("Door"), new Sprite("Lines") };
-            monitor.pic = Part("Pic", 1, -1, monitor.transform);
-            monitor.holder = Part("Holder", 1, -1, t);
-            monitor.door = Part("ExitDoor", 0, 4, t).transform;
+            monitor.pic = Play.Sprite("Pic", 1, -1, monitor.transform);
+            monitor.holder = Play.Sprite("Holder", 1, -1, t);
+            monitor.door = Play.Sprite("ExitDoor", 0, 4, t).transform;
             monitor.button = Hidden<Level087Button>("ExitButton", 1, -3, t).GetComponent<Collider2D>();
             var doorway = monitor.doorway = Play.Add<Level087Doorway>("Doorway", -1, 2, t);
             doorway.monitorController = monitor;
-            doorway.openedDoor = Part("OpenedDoor", -1, 2, t);
-            doorway.gearAnimator = Part("Gears", 0, 5, t).gameObject.AddComponent<Animator>();
+            doorway.openedDoor = Play.Sprite("OpenedDoor", -1, 2, t);
+            doorway.gearAnimator = Play.Sprite("Gears", 0, 5, t).gameObject.AddComponent<Animator>();
             doorway.buttonOnDoor = Hidden<Level087Button>("GearButton", -1, 2, t).GetComponent<Collider2D>();
         });
 

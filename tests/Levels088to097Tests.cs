@@ -7,9 +7,6 @@ using Xunit;
 /// <summary>Levels 088 to 097, each played to its end through its own classes.</summary>
 public class Levels088to097Tests
 {
-    private static SpriteRenderer Sprite(string name, float x, float y, Transform parent) =>
-        Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
-
     /// <summary>A quick swipe: the pointer goes down, past the drag threshold, and up within a frame.</summary>
     private static void Swipe(Vector2 from, Vector2 to)
     {
@@ -33,17 +30,17 @@ public class Levels088to097Tests
             buttons = Enumerable.Range(0, 3).Select(i =>
             {
                 var b = Play.Add<Level088ButtonInFrontOfBox>("Button" + i, i - 1, -2, t);
-                b.lampOn = Sprite("On", i - 1, -1, t);
-                b.lampOff = Sprite("Off", i - 1, -1, t);
+                b.lampOn = Play.Sprite("On", i - 1, -1, t);
+                b.lampOff = Play.Sprite("Off", i - 1, -1, t);
                 return b;
             }).ToArray();
             var red = Play.Add<Level088RedButton>("Red", 0, 1.5f, t);
             red.buttons = buttons;
             red.lamps = lamps = Enumerable.Range(0, 3).Select(i =>
             {
-                var lamp = Sprite("Lamp" + i, i - 1, 3, t).gameObject.AddComponent<Level088Lamp>();
-                lamp.onLamp = Sprite("On", i - 1, 3, t);
-                lamp.offLamp = Sprite("Off", i - 1, 3, t);
+                var lamp = Play.Sprite("Lamp" + i, i - 1, 3, t).gameObject.AddComponent<Level088Lamp>();
+                lamp.onLamp = Play.Sprite("On", i - 1, 3, t);
+                lamp.offLamp = Play.Sprite("Off", i - 1, 3, t);
                 return lamp;
             }).ToArray();
             red.validValues = new[] { "100", "011", "111" };
@@ -87,8 +84,8 @@ public class Levels088to097Tests
                 line.validValue = valid;
                 line.cells = letters.Select((c, i) =>
                 {
-                    var cell = Sprite("Cell", x + (vertical ? 0 : i * 0.1f), vertical ? 1.5f - i : 0, line.transform).gameObject.AddComponent<Level089Cell>();
-                    Sprite(c.ToString(), 0, 0, cell.transform).gameObject.AddComponent<Level089Letter>().value = c.ToString();
+                    var cell = Play.Sprite("Cell", x + (vertical ? 0 : i * 0.1f), vertical ? 1.5f - i : 0, line.transform).gameObject.AddComponent<Level089Cell>();
+                    Play.Sprite(c.ToString(), 0, 0, cell.transform).gameObject.AddComponent<Level089Letter>().value = c.ToString();
                     cell.transform.GetChild(0).localPosition = Vector3.zero;
                     return cell;
                 }).ToArray();
@@ -98,7 +95,7 @@ public class Levels088to097Tests
             Level089Line h = Line("Horizontal", 2, "FGB", "EFG", false);
             v.enemyLine = h;
             h.enemyLine = v;
-            v.door = h.door = Sprite("Door", 0, 3, level.transform);
+            v.door = h.door = Play.Sprite("Door", 0, 3, level.transform);
         });
 
         Swipe(new Vector2(-2, 0), new Vector2(-2, -1));
@@ -120,8 +117,8 @@ public class Levels088to097Tests
             var weight = Play.Add<Level090Weight>("Weight", 0, -2, level.transform);
             frame.weight = weight;
             weight.frameController = frame;
-            weight.numberOfWeight = Sprite("WeightNumber", 0, -2, level.transform);
-            frame.numberOfFrame = Sprite("FrameNumber", 0, 1, level.transform);
+            weight.numberOfWeight = Play.Sprite("WeightNumber", 0, -2, level.transform);
+            frame.numberOfFrame = Play.Sprite("FrameNumber", 0, 1, level.transform);
             frame.numbers = Enumerable.Range(0, 6).Select(n => new Sprite(n.ToString())).ToArray();
             frame.value = new[] { 2, 2, 2, 2, 2, 2 };
             frame.validValue = new[] { 3, 2, 2, 2, 2, 4 };
@@ -129,7 +126,7 @@ public class Levels088to097Tests
             frame.leftDoor = new GameObject("LeftDoor").transform;
             frame.rightDoor = new GameObject("RightDoor").transform;
             frame.particles = new[] { new GameObject("Sparks").AddComponent<ParticleSystem>() };
-            Sprite("Dot", 0, 1, level.transform).gameObject.AddComponent<Level090Dot>().frameController = frame;
+            Play.Sprite("Dot", 0, 1, level.transform).gameObject.AddComponent<Level090Dot>().frameController = frame;
         });
 
         Host.Click(new Vector2(0, -2));
@@ -157,7 +154,7 @@ public class Levels088to097Tests
             {
                 var circle = Play.Add<Level091Circle>("Circle", x, 2, level.transform);
                 circle.circleController = controller;
-                circle.elements = Enumerable.Range(0, 3).Select(i => Sprite("Element", x, 2, circle.transform)).ToArray();
+                circle.elements = Enumerable.Range(0, 3).Select(i => Play.Sprite("Element", x, 2, circle.transform)).ToArray();
                 circle.entityElements = Enumerable.Range(0, 3).Select(i =>
                 {
                     var element = Play.Add<Entity>("Piece", x - 1 + i, -2 - Math.Abs(x), level.transform);
@@ -189,8 +186,8 @@ public class Levels088to097Tests
             puzzle.controller = level;
             puzzle.cells = Enumerable.Range(0, 12).Select(i =>
             {
-                var cell = Sprite("Cell", i - 6, 2, level.transform).gameObject.AddComponent<Level092Cell>();
-                cell.validItem = Sprite("Item" + i, i - 6, 2, cell.transform).transform;
+                var cell = Play.Sprite("Cell", i - 6, 2, level.transform).gameObject.AddComponent<Level092Cell>();
+                cell.validItem = Play.Sprite("Item" + i, i - 6, 2, cell.transform).transform;
                 return cell;
             }).ToArray();
             puzzle.buttons = buttons = Enumerable.Range(0, 10).Select(k =>
@@ -221,7 +218,7 @@ public class Levels088to097Tests
         Play.Level(93, level =>
         {
             var jar = Play.Add<Level093Jar>("Jar", -3, -3, level.transform);
-            jar.shadow = Sprite("Shadow", -3, -3.5f, level.transform);
+            jar.shadow = Play.Sprite("Shadow", -3, -3.5f, level.transform);
             var jarEntity = jar.gameObject.AddComponent<Entity>();
             jarEntity.enabled = false;
             var bee = Play.Add<Level093Bee>("Bee", 3, 3, level.transform);
@@ -234,7 +231,7 @@ public class Levels088to097Tests
             var key = Play.Add<Entity>("Key", 3, -3, level.transform);
             key.GetComponent<Collider2D>().enabled = false;
             stone.key = key.GetComponent<Collider2D>();
-            stone.door = Sprite("Door", 0, 4, level.transform).transform;
+            stone.door = Play.Sprite("Door", 0, 4, level.transform).transform;
             key.obj = stone.door;
         });
         Host.Run(2.5f);
@@ -266,18 +263,18 @@ public class Levels088to097Tests
         {
             var clock = Play.Add<Level094Clock>("Clock", -2, 0, level.transform);
             clock.sandParticles = clock.gameObject.AddComponent<ParticleSystem>();
-            clock.clockLamp = Sprite("Lamp", -2, 1, level.transform);
+            clock.clockLamp = Play.Sprite("Lamp", -2, 1, level.transform);
             clock.leftHolder = new GameObject("LeftHolder").transform;
             clock.rightHolder = new GameObject("RightHolder").transform;
-            shield = Sprite("Shield", 2, 2, level.transform).gameObject.AddComponent<Level094Shield>();
+            shield = Play.Sprite("Shield", 2, 2, level.transform).gameObject.AddComponent<Level094Shield>();
             shield.clockController = clock;
             shield.starBtn = Scenes.Star(shield.transform);
             var button = Play.Add<Level094Button>("Button", 2, 2, level.transform);
             button.GetComponent<Collider2D>().enabled = false;
             shield.button = button.GetComponent<Collider2D>();
             button.hiddenSmallDoor = new GameObject("SmallDoor").transform;
-            button.door = Sprite("Door", 0, 4, level.transform).transform;
-            button.hiddenElements = new[] { Sprite("Hidden", 0, 4, level.transform) };
+            button.door = Play.Sprite("Door", 0, 4, level.transform).transform;
+            button.hiddenElements = new[] { Play.Sprite("Hidden", 0, 4, level.transform) };
             var key = Play.Add<Entity>("Key", 2, -3, level.transform);
             key.GetComponent<Collider2D>().enabled = false;
             key.obj = button.door;
@@ -325,12 +322,12 @@ public class Levels088to097Tests
             grid.starField = Scenes.Star(level.transform);
             grid.starKey = Scenes.Star(level.transform);
             for (int i = 0; i < 16; i++)
-                Sprite("Cell", i % 4 - 1.5f, 1.5f - i / 4, grid.transform).gameObject.AddComponent<Level095Cell>();
+                Play.Sprite("Cell", i % 4 - 1.5f, 1.5f - i / 4, grid.transform).gameObject.AddComponent<Level095Cell>();
             grid.stages = Enumerable.Range(0, 7).Select(n => new Sprite("Stage" + n)).ToArray();
             grid.stackWrapper = new GameObject("Stack").transform;
-            grid.seventhStagePartTwo = Sprite("SeventhStagePartTwo", 0, 0, level.transform);
-            grid.door = Sprite("Door", 0, 4, level.transform).transform;
-            grid.key = Sprite("Key", 3, -4, level.transform);
+            grid.seventhStagePartTwo = Play.Sprite("SeventhStagePartTwo", 0, 0, level.transform);
+            grid.door = Play.Sprite("Door", 0, 4, level.transform).transform;
+            grid.key = Play.Sprite("Key", 3, -4, level.transform);
             grid.key.sortingOrder = 1;
             grid.key.gameObject.AddComponent<BoxCollider2D>();
             grid.key.gameObject.AddComponent<Entity>().obj = grid.door;
@@ -361,7 +358,7 @@ public class Levels088to097Tests
         Level097Key key = null;
         Play.Level(97, level =>
         {
-            var rabbit = Sprite("Rabbit", 0, -2, level.transform).gameObject.AddComponent<Level097Rabbit>();
+            var rabbit = Play.Sprite("Rabbit", 0, -2, level.transform).gameObject.AddComponent<Level097Rabbit>();
             rabbit.rabbit = rabbit.gameObject.AddComponent<Animator>();
             var clock = Play.Add<Level097Clock>("Clock", -3, 3, level.transform);
             clock.rabbitController = rabbit;
@@ -372,7 +369,7 @@ public class Levels088to097Tests
             key.rabbit = rabbit.transform;
             key.main = level.transform;
             key.clockController = clock;
-            key.door = Sprite("Door", 3, 3, level.transform).transform;
+            key.door = Play.Sprite("Door", 3, 3, level.transform).transform;
             key.obj = key.door;
         });
         Host.Run(0.5f);
@@ -397,7 +394,7 @@ public class Levels088to097Tests
             Transform t = level.transform;
             monocle = Play.Add<Level096Monocle>("Monocle", 0, -3, t);
             monocle.GetComponent<Collider2D>().enabled = false;
-            monocle.linz = Sprite("Lens", 0, -3, t);
+            monocle.linz = Play.Sprite("Lens", 0, -3, t);
             monocle.stars = new TutorialStar[0];
             foreach (string part in new[] { "SmallMonocle", "Glass" })
             {
@@ -409,9 +406,9 @@ public class Levels088to097Tests
             keyboard.monocle = monocle.gameObject;
             keyboard.numbers = new[] { -2f, 2f }.Select(x =>
             {
-                var number = Sprite("Number", x, 0, t).gameObject.AddComponent<Level096Number>();
+                var number = Play.Sprite("Number", x, 0, t).gameObject.AddComponent<Level096Number>();
                 number.bigMonocle = monocle;
-                number.dots = new[] { Sprite("Dot", x, 0, number.transform) };
+                number.dots = new[] { Play.Sprite("Dot", x, 0, number.transform) };
                 return number;
             }).ToArray();
         });

@@ -6,9 +6,6 @@ using Xunit;
 /// <summary>Levels 098 to 110, each played to its end through its own classes.</summary>
 public class Levels098to110Tests
 {
-    private static SpriteRenderer Sprite(string name, float x, float y, Transform parent) =>
-        Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
-
     /// <summary>An entity whose drop targets the scene would set: obj, or none (an empty objects list).</summary>
     private static Entity Piece(string name, float x, float y, Transform parent, Transform target)
     {
@@ -36,9 +33,9 @@ public class Levels098to110Tests
             controller.keyEntity = key = Piece("Key", 3, -1.6f, t, null);
             key.GetComponent<Collider2D>().enabled = false;
             controller.secretPanel.key = key.GetComponent<Collider2D>();
-            controller.chain = Sprite("Chain", -1.5f, 2, t).transform;
-            controller.chain2 = Sprite("Chain2", 1.5f, 2, t).transform;
-            controller.locker = locker = Sprite("Locker", 0, 4, t).transform;
+            controller.chain = Play.Sprite("Chain", -1.5f, 2, t).transform;
+            controller.chain2 = Play.Sprite("Chain2", 1.5f, 2, t).transform;
+            controller.locker = locker = Play.Sprite("Locker", 0, 4, t).transform;
         });
 
         Host.Drag(new Vector2(-3, -4), new Vector2(3, -1));
@@ -64,7 +61,7 @@ public class Levels098to110Tests
         Play.NewGame();
         Play.Level(100, level =>
         {
-            var door = Sprite("Door", 0, 4, level.transform).gameObject.AddComponent<Level100Door>();
+            var door = Play.Sprite("Door", 0, 4, level.transform).gameObject.AddComponent<Level100Door>();
             door.controller = level;
             door.pic_1 = door.pic_2 = door.pic1_1 = door.pic1_2 = new GameObject("Picture1").transform;
             door.pic2_1 = door.pic2_2 = door.pic3_1 = door.pic3_2 = new GameObject("Picture2").transform;
@@ -95,11 +92,11 @@ public class Levels098to110Tests
         Play.NewGame();
         Play.Level(101, level =>
         {
-            var cells = Sprite("Cells", 0, 0, level.transform).gameObject.AddComponent<Level101Cells>();
+            var cells = Play.Sprite("Cells", 0, 0, level.transform).gameObject.AddComponent<Level101Cells>();
             cells.controller = level;
             cells.cells = Enumerable.Range(0, 3).Select(i => new GameObject("Cell" + i).transform).ToArray();
             for (int i = 0; i < 3; i++) cells.cells[i].position = new Vector3(i * 2 - 2, 2, 0);
-            cells.lightPoints = new[] { Sprite("Light", 0, 3, level.transform) };
+            cells.lightPoints = new[] { Play.Sprite("Light", 0, 3, level.transform) };
             cells.startLaserRay = new GameObject("StartRay").transform;
             cells.firstLaserRay = new GameObject("FirstRay").transform;
             cells.endLaserRay = new GameObject("EndRay").transform;
@@ -135,19 +132,19 @@ public class Levels098to110Tests
         Play.Level(102, level =>
         {
             Transform t = level.transform;
-            var bottle = Sprite("Bottle", 0, 0, t).gameObject.AddComponent<Level102Bottle>();
+            var bottle = Play.Sprite("Bottle", 0, 0, t).gameObject.AddComponent<Level102Bottle>();
             bottle.controller = level;
             bottle.starLock = Scenes.Star(t);
             bottle.starKey = Scenes.Star(t);
             bottle.starTorch = Scenes.Star(t);
             bottle.starJar = Scenes.Star(t);
             foreach (string name in new[] { "bottleHeated", "jarWater", "glassShatters", "bottleCraked", "bottleTopPart" })
-                typeof(Level102Bottle).GetField(name).SetValue(bottle, Sprite(name, 0, 0, t));
+                typeof(Level102Bottle).GetField(name).SetValue(bottle, Play.Sprite(name, 0, 0, t));
             var torch = Play.Add<Level102Torch>("Torch", -3, -3, t);
             torch.bottle = bottle;
             bottle.torch = torch.GetComponent<SpriteRenderer>();
             bottle.jarEntity = Piece("Jar", 3, -3, t, null);
-            bottle.door = Sprite("Door", 0, 4, t).transform;
+            bottle.door = Play.Sprite("Door", 0, 4, t).transform;
             bottle.steam = bottle.gameObject.AddComponent<ParticleSystem>();
 
             GameObject keyObject = Scenes.Sprite("Key", new Vector3(0, 0.5f, -0.1f), t);
@@ -159,7 +156,7 @@ public class Levels098to110Tests
             key.obj = bottle.door;
             bottle.keyEntity = key;
             Scenes.Sprite("BottleBottom", new Vector3(0, -0.6f, 0), t).AddComponent<BoxCollider2D>().size = new Vector2(2, 0.2f);
-            var shake = Sprite("Phone", 5, 5, t).gameObject.AddComponent<Level102ShakePhone>();
+            var shake = Play.Sprite("Phone", 5, 5, t).gameObject.AddComponent<Level102ShakePhone>();
             shake.bottleController = bottle;
             bottle.shakeController = shake;
             shake.keyController = keyObject.AddComponent<Level102Key>();
@@ -199,14 +196,14 @@ public class Levels098to110Tests
             var vase = Play.Add<Level105Vase>("Vase", 0, 2, t);
             vase.dropPos = new Vector3(0, -1, 0);
             vase.angle = 90;
-            vase.brokenVase = Sprite("BrokenVase", 0, -1, t);
+            vase.brokenVase = Play.Sprite("BrokenVase", 0, -1, t);
             vase.part = Piece("Shard", -2, -3, t, null);
             vase.part.GetComponent<Collider2D>().enabled = false;
             vase.secondPart = Piece("SecondShard", 2, -3, t, vase.part.transform);
             vase.finalPart = finalPart = Piece("Triangle", 5, 5, t, null);
             vase.part.resultEntity = vase.secondPart.resultEntity = finalPart;
             vase.secondPart.combineWithEntity = vase.part;
-            var door = Sprite("Door", 0, 4, t).gameObject.AddComponent<Level105Door>();
+            var door = Play.Sprite("Door", 0, 4, t).gameObject.AddComponent<Level105Door>();
             door.controller = level;
             door.circleFigure = Play.Add<Level105DoorFigure>("CircleSlot", -1, 4, t);
             door.triangleFigure = Play.Add<Level105DoorFigure>("TriangleSlot", 1, 4, t);
@@ -237,7 +234,7 @@ public class Levels098to110Tests
         Level106Value code = null;
         Play.Level(106, level =>
         {
-            code = Sprite("Code", 0, 4, level.transform).gameObject.AddComponent<Level106Value>();
+            code = Play.Sprite("Code", 0, 4, level.transform).gameObject.AddComponent<Level106Value>();
             code.controller = level;
             code.door = code.transform;
             code.validValue = "RGBY";
@@ -275,17 +272,17 @@ public class Levels098to110Tests
         Level107BoxController box = null;
         Play.Level(107, level =>
         {
-            box = Sprite("Box", 0, 4, level.transform).gameObject.AddComponent<Level107BoxController>();
+            box = Play.Sprite("Box", 0, 4, level.transform).gameObject.AddComponent<Level107BoxController>();
             box.controller = level;
             box.door = box.transform;
-            box.lamps = Enumerable.Range(0, 4).Select(i => Sprite("Lamp", i - 1.5f, 3, level.transform)).ToArray();
+            box.lamps = Enumerable.Range(0, 4).Select(i => Play.Sprite("Lamp", i - 1.5f, 3, level.transform)).ToArray();
             foreach (SpriteRenderer lamp in box.lamps) lamp.color = new Color(1, 1, 1, 0);
             box.cubes = Enumerable.Range(0, 3).Select(i =>
             {
                 var cube = Play.Add<Level107Cube>("Cube", i * 2 - 2, -1, level.transform);
                 cube.cubesController = box;
-                cube.cubeFace1 = Sprite("Face1", i * 2 - 2, -1, cube.transform);
-                cube.cubeFace2 = Sprite("Face2", i * 2 - 2, -1, cube.transform);
+                cube.cubeFace1 = Play.Sprite("Face1", i * 2 - 2, -1, cube.transform);
+                cube.cubeFace2 = Play.Sprite("Face2", i * 2 - 2, -1, cube.transform);
                 cube.cubeColor = (Level107CubeColor)i;
                 return cube;
             }).ToArray();
@@ -320,16 +317,16 @@ public class Levels098to110Tests
         {
             Transform t = level.transform;
             var tile = Play.Add<Level108Tile>("Tile", 2, -3, t);
-            tile.door = Sprite("Door", 0, 4, t).transform;
+            tile.door = Play.Sprite("Door", 0, 4, t).transform;
             var key = Piece("Key", 2, -3.2f, t, null);
             key.GetComponent<Collider2D>().enabled = false;
             tile.key = key.GetComponent<Collider2D>();
             var wood = Play.Add<Level108DragWood>("Wood", -1, 2, t);
             wood.distance = 2;
             wood.limit = 0.3f;
-            wood.holder = Sprite("Holder", -1, 2, t);
+            wood.holder = Play.Sprite("Holder", -1, 2, t);
             wood.key = key;
-            wood.locker = Sprite("Locker", 0, 4, t).transform;
+            wood.locker = Play.Sprite("Locker", 0, 4, t).transform;
             tile.woods = new[] { wood };
         });
 
@@ -356,7 +353,7 @@ public class Levels098to110Tests
             wisps.controller = level;
             wisps.wisps = new[] { -2f, 2f }.Select(x =>
             {
-                Transform lamp = Sprite("Lamp", x, 3, level.transform).transform;
+                Transform lamp = Play.Sprite("Lamp", x, 3, level.transform).transform;
                 Entity entity = Piece("Wisp", x, -3, level.transform, lamp);
                 var wisp = entity.gameObject.AddComponent<Level109Wisp>();
                 wisp.star = Scenes.Star(entity.transform);
@@ -381,10 +378,10 @@ public class Levels098to110Tests
         {
             var controller = new GameObject("Cells").AddComponent<Level110CellsController>();
             controller.controller = level;
-            controller.door = Sprite("Door", 0, 4, level.transform).transform;
+            controller.door = Play.Sprite("Door", 0, 4, level.transform).transform;
             controller.cells = new[] { (-2f, 1, 2), (2f, 2, 1) }.Select(c =>
             {
-                var cell = Sprite("Cell", c.Item1, 0, level.transform).gameObject.AddComponent<Level110Cell>();
+                var cell = Play.Sprite("Cell", c.Item1, 0, level.transform).gameObject.AddComponent<Level110Cell>();
                 cell.star = Scenes.Star(level.transform);
                 foreach (var (state, id, dx) in new[] { (Level110ShieldPartState.LEFT, c.Item2, -0.25f), (Level110ShieldPartState.RIGHT, c.Item3, 0.25f) })
                 {
@@ -427,8 +424,8 @@ public class Levels098to110Tests
         Play.Level(103, level =>
         {
             gears = Play.Add<Level103Gears>("Gears", 0, -2, level.transform);
-            gears.topGear = Sprite("TopGear", 0, -1.5f, level.transform).transform;
-            gears.bottomGear = Sprite("BottomGear", 0, -2.5f, level.transform).transform;
+            gears.topGear = Play.Sprite("TopGear", 0, -1.5f, level.transform).transform;
+            gears.bottomGear = Play.Sprite("BottomGear", 0, -2.5f, level.transform).transform;
             Play.Add<Level103Keyboard>("Keyboard", 0, 3, level.transform).code = "270";
         });
 
@@ -451,16 +448,16 @@ public class Levels098to110Tests
         Play.Level(104, level =>
         {
             Transform t = level.transform;
-            var basket = Sprite("Basket", 3, 0, t).gameObject.AddComponent<Level104Basket>();
+            var basket = Play.Sprite("Basket", 3, 0, t).gameObject.AddComponent<Level104Basket>();
             basket.starStones = Scenes.Star(t);
             basket.starBasket = Scenes.Star(t);
             basket.stonesEntity = new[] { -3f, -2f }.Select(x => Piece("Stone", x, -4, t, basket.transform)).ToArray();
-            basket.stonesOnBasket = new[] { Sprite("StoneInBasket", 3, 0, t), Sprite("StoneInBasket", 3, 0, t) };
+            basket.stonesOnBasket = new[] { Play.Sprite("StoneInBasket", 3, 0, t), Play.Sprite("StoneInBasket", 3, 0, t) };
             basket.tabletRope = new GameObject("TabletRope").transform;
             basket.basketRope = new GameObject("BasketRope").transform;
             tablet = Play.Add<Level104Tablet>("Tablet", -2, 3, t);
             tablet.GetComponent<Collider2D>().enabled = false;
-            tablet.tabletOnFloor = Sprite("TabletOnFloor", -2, -1, t);
+            tablet.tabletOnFloor = Play.Sprite("TabletOnFloor", -2, -1, t);
             basket.tablet = tablet.GetComponent<Collider2D>();
             Play.Add<Level104Keyboard>("Keyboard", 2, 3, t).code = "104";
         });

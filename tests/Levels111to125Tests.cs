@@ -6,13 +6,6 @@ using Xunit;
 /// <summary>Levels 111 to 125, each played to its end through its own classes.</summary>
 public class Levels111to125Tests
 {
-    private static SpriteRenderer Sprite(string name, float x, float y, Transform parent, float alpha = 1)
-    {
-        var rend = Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
-        rend.color = new Color(1, 1, 1, alpha);
-        return rend;
-    }
-
     /// <summary>A behaviour on a sprite without a collider (a controller or a drop target).</summary>
     private static T Make<T>(string name, float x, float y, Transform parent) where T : Component =>
         Scenes.Sprite(name, new Vector3(x, y, 0), parent).AddComponent<T>();
@@ -61,9 +54,9 @@ public class Levels111to125Tests
             Transform t = level.transform;
             var lamp = Play.Add<Level111Lamp>("Lamp", 0, -3, t);
             lamp.GetComponent<Collider2D>().enabled = false;
-            lamp.lampLight = Sprite("Light", 0, -3, lamp.transform, 0);
-            lamp.lampDoor = Sprite("LampDoor", 0, -3, lamp.transform);
-            lamp.fog = Sprite("Fog", 0, 1, t);
+            lamp.lampLight = Play.Sprite("Light", 0, -3, lamp.transform, 0);
+            lamp.lampDoor = Play.Sprite("LampDoor", 0, -3, lamp.transform);
+            lamp.fog = Play.Sprite("Fog", 0, 1, t);
             wisps = Enumerable.Range(0, 3).Select(i => Play.Add<Level111WillOWisp>("Wisp", i * 2 - 2, 3.5f, t)).ToArray();
             foreach (var wisp in wisps) wisp.lamp = lamp;
         });
@@ -89,16 +82,16 @@ public class Levels111to125Tests
             Transform t = level.transform;
             var floor = Play.Add<Level112BowOnFloor>("BowOnFloor", 0, -2, t);
             floor.GetComponent<Collider2D>().enabled = false;
-            floor.arrow = Sprite("FloorArrow", 0, -2, floor.transform, 0);
-            floor.bowString = Sprite("FloorString", 0, -2, floor.transform, 0);
+            floor.arrow = Play.Sprite("FloorArrow", 0, -2, floor.transform, 0);
+            floor.bowString = Play.Sprite("FloorString", 0, -2, floor.transform, 0);
             floor.arrowEntity = Item("Arrow", -2, -4, t, floor.transform);
             floor.ropeEntity = Item("Rope", 2, -4, t, floor.transform);
             bow = floor.bow = Play.Add<Level112Bow>("Bow", 0, -2, t);
             bow.GetComponent<Collider2D>().enabled = false;
-            bow.bow = Sprite("BowBody", 0, -2, bow.transform, 0);
-            bow.bowString = Sprite("String", 0, -2, bow.transform, 0);
-            bow.tautBowString = Sprite("TautString", 0, -2, bow.transform, 0);
-            bow.arrows = Enumerable.Range(0, 3).Select(i => Sprite("BowArrow", 0, -1.52f, bow.transform, 0)).ToArray();
+            bow.bow = Play.Sprite("BowBody", 0, -2, bow.transform, 0);
+            bow.bowString = Play.Sprite("String", 0, -2, bow.transform, 0);
+            bow.tautBowString = Play.Sprite("TautString", 0, -2, bow.transform, 0);
+            bow.arrows = Enumerable.Range(0, 3).Select(i => Play.Sprite("BowArrow", 0, -1.52f, bow.transform, 0)).ToArray();
             var area = Play.Add<Level112Targets>("Targets", 0, 3, t);
             area.GetComponent<BoxCollider2D>().size = new Vector2(5, 3);
             area.GetComponent<Collider2D>().enabled = false;
@@ -110,7 +103,7 @@ public class Levels111to125Tests
                 target.GetComponent<Collider2D>().enabled = false;
                 target.hitRadius = 0.5f;
                 target.arrowScale = 0.6f;
-                target.rune = Sprite("Rune", i * 1.5f - 1.5f, 3.5f, target.transform, 0);
+                target.rune = Play.Sprite("Rune", i * 1.5f - 1.5f, 3.5f, target.transform, 0);
                 return target;
             }).ToArray();
             bow.gameObject.SetActive(false);
@@ -185,13 +178,13 @@ public class Levels111to125Tests
         {
             Transform t = level.transform;
             var tube = Play.Add<Level114Tube>("Tube", 1.5f, 1, t);
-            tube.waterParts = Enumerable.Range(0, 7).Select(i => Sprite("Water", 1.5f, 1, tube.transform, 0)).ToArray();
+            tube.waterParts = Enumerable.Range(0, 7).Select(i => Play.Sprite("Water", 1.5f, 1, tube.transform, 0)).ToArray();
             var ball = Play.Add<Level114Ball>("Ball", 1.5f, 0.5f, tube.transform);
             ball.GetComponent<Collider2D>().enabled = false;
             tube.ball = ball.GetComponent<Collider2D>();
             ball.crackedBall = new Sprite("Cracked");
             ball.brokenBall = new Sprite("Broken");
-            ball.door = Sprite("Door", 0, 4, t).transform;
+            ball.door = Play.Sprite("Door", 0, 4, t).transform;
             ball.key = Item("Key", 1.5f, 0.5f, ball.transform, ball.door, false).GetComponent<SpriteRenderer>();
             ball.key.color = new Color(1, 1, 1, 0);
 
@@ -201,7 +194,7 @@ public class Levels111to125Tests
             well.tube = tube;
             well.emptyBucket = new Sprite("EmptyBucket");
             well.fullBucket = new Sprite("FullBucket");
-            well.waterBucket = Sprite("WaterBucket", 1.5f, 2, t, 0);
+            well.waterBucket = Play.Sprite("WaterBucket", 1.5f, 2, t, 0);
             Transform rope = Scenes.Sprite("Rope", new Vector3(-1.5f, 0.5f, 0), well.transform).transform;
             well.bucket = Item("Bucket", -1.5f, 0.5f, rope, tube.transform, false).GetComponent<SpriteRenderer>();
             well.bucket.color = new Color(1, 1, 1, 0);
@@ -238,14 +231,14 @@ public class Levels111to125Tests
             var kattle = Play.Add<Level115Kattle>("Kattle", 0, 2, t);
             kattle.validValue = "PG";
             kattle.kattleCap = Play.Button("Cap", 0, 3, kattle.transform, kattle.OpenKattle).transform;
-            kattle.steam = Sprite("Steam", 0, 2.5f, kattle.transform, 0);
-            kattle.bubbles = Sprite("Bubbles", 0, 2, kattle.transform, 0);
+            kattle.steam = Play.Sprite("Steam", 0, 2.5f, kattle.transform, 0);
+            kattle.bubbles = Play.Sprite("Bubbles", 0, 2, kattle.transform, 0);
             kattle.steamParticles = kattle.gameObject.AddComponent<ParticleSystem>();
             kattle.glasses = glasses = new[] { -1, 1 }.Select(x =>
             {
                 var glass = Play.Add<Level115EmptyGlass>("Glass", x, -1, t);
                 glass.gameObject.AddComponent<Entity>().objects = new Transform[0];
-                glass.mixture = Sprite("Mixture", x, -1, glass.transform, 0);
+                glass.mixture = Play.Sprite("Mixture", x, -1, glass.transform, 0);
                 glass.kattle = kattle;
                 return glass;
             }).ToArray();
@@ -302,7 +295,7 @@ public class Levels111to125Tests
             }
             var crow = Play.Add<Level116Crow>("Crow", 0, 3.5f, t);
             crow.GetComponent<Collider2D>().enabled = false;
-            crow.flyingCrow = Sprite("FlyingCrow", 0, 3.5f, crow.transform, 0);
+            crow.flyingCrow = Play.Sprite("FlyingCrow", 0, 3.5f, crow.transform, 0);
             crow.firstWisp = Wisp(-2, 4, true);
             crow.crowWisp = Wisp(2, 4, false);
             var stone = Play.Add<Level116Stone>("Stone", -2, 0, t);
@@ -321,7 +314,7 @@ public class Levels111to125Tests
             stone.fogWisp = fog.fogWisp = Wisp(1, -4, false);
             var last = Play.Add<Level116LastWisp>("LastWisp", -1, -4, t);
             last.GetComponent<Collider2D>().enabled = false;
-            last.door = Sprite("Door", 0, 1.5f, t).transform;
+            last.door = Play.Sprite("Door", 0, 1.5f, t).transform;
             fog.lastWisp = last;
         });
 
@@ -352,12 +345,12 @@ public class Levels111to125Tests
             var water = Play.Add<Level117Water>("Water", -2, 3.5f, t);
             var fire = Play.Add<Level117Fireplace>("Fireplace", 0, 2, t);
             fire.fireplace = fire.GetComponent<SpriteRenderer>();
-            fire.jarOnFire = Sprite("JarOnFire", 0, 2, fire.transform, 0);
+            fire.jarOnFire = Play.Sprite("JarOnFire", 0, 2, fire.transform, 0);
             fire.steamParticles = fire.gameObject.AddComponent<ParticleSystem>();
-            fire.portraitPieceInFire = Sprite("PieceInFire", 0, 1.5f, t);
-            fire.openedPortraitPiece1 = Sprite("Piece1", -1, -1, t, 0);
-            fire.openedPortraitPiece2 = Sprite("Piece2", -1, -1, t, 0);
-            fire.framedPortrait = Sprite("Framed", 2, 3.5f, t, 0);
+            fire.portraitPieceInFire = Play.Sprite("PieceInFire", 0, 1.5f, t);
+            fire.openedPortraitPiece1 = Play.Sprite("Piece1", -1, -1, t, 0);
+            fire.openedPortraitPiece2 = Play.Sprite("Piece2", -1, -1, t, 0);
+            fire.framedPortrait = Play.Sprite("Framed", 2, 3.5f, t, 0);
             fire.portraitFixed = Item("PortraitFixed", 1, -1, t, fire.framedPortrait.transform, false).GetComponent<SpriteRenderer>();
             fire.portraitFixed.color = new Color(1, 1, 1, 0);
             water.jar = Item("Jar", -2, 0.5f, t, water.transform);
@@ -403,7 +396,7 @@ public class Levels111to125Tests
         {
             Transform t = level.transform;
             var door = Play.Add<Level118Snowflake>("Door", 0, 3, t);
-            door.snowflakesRend = Enumerable.Range(0, 4).Select(i => Sprite("Slot", i * 0.5f - 0.75f, 3, door.transform, 0)).ToArray();
+            door.snowflakesRend = Enumerable.Range(0, 4).Select(i => Play.Sprite("Slot", i * 0.5f - 0.75f, 3, door.transform, 0)).ToArray();
             door.snowflakesEntity = flakes = Enumerable.Range(0, 4)
                 .Select(i => Item("Snowflake", i * 1.4f - 2.1f, 0, t, door.transform, false)).ToArray();
             for (int i = 0; i < 4; i++)
@@ -441,17 +434,17 @@ public class Levels111to125Tests
             bear.controller = animals;
             bear.honey = Item("Honey", -2, 4, t, bear.transform, false);
             bear.honey.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
-            bear.honeyOnBear = Sprite("HoneyOnBear", -2, 2, bear.transform, 0);
+            bear.honeyOnBear = Play.Sprite("HoneyOnBear", -2, 2, bear.transform, 0);
             var fox = animals.fox = Play.Add<Level119Fox>("Fox", -1, 0, t);
             fox.controller = animals;
-            Transform pond = Sprite("Pond", 2, 3, t).transform;
+            Transform pond = Play.Sprite("Pond", 2, 3, t).transform;
             fox.netEntity = Item("Net", 0, -1.5f, t, pond);
             fox.fishEntity = Item("Fish", 2, 3, pond, fox.transform, false);
-            fox.fishOnFox = Sprite("FishOnFox", -1, 0, fox.transform, 0);
+            fox.fishOnFox = Play.Sprite("FishOnFox", -1, 0, fox.transform, 0);
             var rabbit = animals.rabbit = Play.Add<Level119Rabbit>("Rabbit", 2, -3, t);
             rabbit.controller = animals;
             rabbit.carrotsEntity = Enumerable.Range(0, 3).Select(i => Item("Carrot", i - 2, -4.5f, t, rabbit.transform)).ToArray();
-            rabbit.carrotsRend = Enumerable.Range(0, 3).Select(i => Sprite("CarrotOnRabbit", 2, -3, rabbit.transform, 0)).ToArray();
+            rabbit.carrotsRend = Enumerable.Range(0, 3).Select(i => Play.Sprite("CarrotOnRabbit", 2, -3, rabbit.transform, 0)).ToArray();
         });
 
         Shake();
@@ -479,15 +472,15 @@ public class Levels111to125Tests
             jar = Play.Add<Level120Jar>("Jar", 0, -2, t);
             jar.jarWithGas = new Sprite("JarWithGas");
             jar.jarWithFlame = new Sprite("JarWithFlame");
-            jar.pouringKerosin = Sprite("Pouring", 0, -1.5f, jar.transform, 0);
-            jar.topIcicles = Enumerable.Range(0, 3).Select(i => Sprite("TopIcicle", i * 1.5f - 1.5f, 3.5f, t)).ToArray();
+            jar.pouringKerosin = Play.Sprite("Pouring", 0, -1.5f, jar.transform, 0);
+            jar.topIcicles = Enumerable.Range(0, 3).Select(i => Play.Sprite("TopIcicle", i * 1.5f - 1.5f, 3.5f, t)).ToArray();
             jar.kerosinEntity = Item("Kerosene", -2, -4.5f, t, jar.transform);
             jar.matchesEntity = Item("Matches", 2, -4.5f, t, null);
             var bottom = jar.bottomIcicles = Make<Level120BottomIcicles>("BottomIcicles", 0, 1, t);
             bottom.jar = jar;
-            bottom.brokenIcicles = Sprite("Broken", 0, 0.5f, t, 0);
+            bottom.brokenIcicles = Play.Sprite("Broken", 0, 0.5f, t, 0);
             bottom.hammerEntity = Item("Hammer", -2, -3.2f, t, null);
-            bottom.hammerEntity.objects = Enumerable.Range(0, 4).Select(i => Sprite("Icicle", i * 1.3f - 1.95f, 1, t).transform).ToArray();
+            bottom.hammerEntity.objects = Enumerable.Range(0, 4).Select(i => Play.Sprite("Icicle", i * 1.3f - 1.95f, 1, t).transform).ToArray();
         });
 
         Host.Drag(new Vector2(2, -4.5f), new Vector2(0, -2));
@@ -526,7 +519,7 @@ public class Levels111to125Tests
             {
                 var clock = Play.Add<Level121SandClock>("SandClock", i * 1.5f - 1.5f, 0, level.transform);
                 clock.validRotationState = valid;
-                clock.secondClock = Sprite("Flipped", i * 1.5f - 1.5f, 0, clock.transform, 0);
+                clock.secondClock = Play.Sprite("Flipped", i * 1.5f - 1.5f, 0, clock.transform, 0);
                 clock.controller = clocks;
                 return clock;
             }).ToArray();
@@ -556,11 +549,11 @@ public class Levels111to125Tests
             Transform t = level.transform;
             var arrow = Play.Add<Level122Arrow>("Arrow", 0, 2, t);
             arrow.starsOnFloor = Enumerable.Range(0, 8).Select(i =>
-                Sprite("Hole", 1.5f * Mathf.Cos(i * Mathf.PI / 4), 2 + 1.5f * Mathf.Sin(i * Mathf.PI / 4), t, 0)).ToArray();
+                Play.Sprite("Hole", 1.5f * Mathf.Cos(i * Mathf.PI / 4), 2 + 1.5f * Mathf.Sin(i * Mathf.PI / 4), t, 0)).ToArray();
             arrow.stars = stars = Enumerable.Range(0, 8)
                 .Select(i => Item("StarPiece", (i % 4) * 1.4f - 2.1f, i < 4 ? -3.5f : -4.6f, t, null)).ToArray();
             var broom = Play.Add<Level122Broom>("Broom", -2, 0, t);
-            broom.snow = Sprite("Snow", 0, -1.5f, t);
+            broom.snow = Play.Sprite("Snow", 0, -1.5f, t);
             broom.arrow = arrow;
         });
 
@@ -586,24 +579,24 @@ public class Levels111to125Tests
             Transform t = level.transform;
             var snowman = Make<Level123Snowman>("Snowman", 0, 2, t);
             snowman.controller = level;
-            snowman.bottomSnowball = Sprite("Bottom", 0, 1, t, 0);
-            snowman.middleSnowball = Sprite("Middle", 0, 2, t, 0);
-            snowman.topSnowball = Sprite("Top", 0, 3, t, 0);
-            snowman.leftHand = Sprite("LeftHand", -1, 2, t, 0);
-            snowman.rightHand = Sprite("RightHand", 1, 2, t, 0);
-            snowman.broom = Sprite("Broom", -1.8f, 1.5f, t, 0);
-            snowman.hat = Sprite("Hat", 0, 3.6f, t, 0);
-            snowman.scarf = Sprite("Scarf", 0, 2.5f, t, 0);
-            snowman.face = Sprite("Face", 0, 3, t, 0);
-            snowman.nose = Sprite("Nose", 0.2f, 3, t, 0);
-            snowman.pondCrack = Sprite("PondCrack", 0, -0.5f, t);
+            snowman.bottomSnowball = Play.Sprite("Bottom", 0, 1, t, 0);
+            snowman.middleSnowball = Play.Sprite("Middle", 0, 2, t, 0);
+            snowman.topSnowball = Play.Sprite("Top", 0, 3, t, 0);
+            snowman.leftHand = Play.Sprite("LeftHand", -1, 2, t, 0);
+            snowman.rightHand = Play.Sprite("RightHand", 1, 2, t, 0);
+            snowman.broom = Play.Sprite("Broom", -1.8f, 1.5f, t, 0);
+            snowman.hat = Play.Sprite("Hat", 0, 3.6f, t, 0);
+            snowman.scarf = Play.Sprite("Scarf", 0, 2.5f, t, 0);
+            snowman.face = Play.Sprite("Face", 0, 3, t, 0);
+            snowman.nose = Play.Sprite("Nose", 0.2f, 3, t, 0);
+            snowman.pondCrack = Play.Sprite("PondCrack", 0, -0.5f, t);
             Entity[] things = Enumerable.Range(0, 4).Select(i => Item("Thing", i * 1.4f - 2.1f, -3.2f, t, null)).ToArray();
             (snowman.broomEntity, snowman.hatEntity, snowman.scarfEntity, snowman.noseEntity) = (things[0], things[1], things[2], things[3]);
             hat = things[1];
 
             var snow = snowman.snowController = Make<Level123Snow>("SnowController", 0, 5, t);
             snow.snowman = snowman;
-            SpriteRenderer field = Sprite("SnowField", 0, -2, t);
+            SpriteRenderer field = Play.Sprite("SnowField", 0, -2, t);
             snow.snowballsCollider = Enumerable.Range(0, 5)
                 .Select(i => Item("Lump", i * 1.2f - 2.4f, -4.5f, t, field.transform).GetComponent<Collider2D>()).ToArray();
             snow.snowballs = balls = Enumerable.Range(0, 3).Select(i =>

@@ -52,6 +52,14 @@ public static class Play
         return level;
     }
 
+    /// <summary>A sprite without a collider: a picture that a level fades or moves; alpha 0 for one that waits hidden.</summary>
+    public static SpriteRenderer Sprite(string name, float x, float y, Transform parent, float alpha = 1)
+    {
+        var rend = Scenes.Sprite(name, new Vector3(x, y, 0), parent).GetComponent<SpriteRenderer>();
+        rend.color = new Color(1, 1, 1, alpha);
+        return rend;
+    }
+
     /// <summary>
     /// An object with a sprite, a box collider and the behaviour T under parent. Its empty hint-star
     /// fields get stars, and its empty LocationController field gets the level above it.
