@@ -5,15 +5,6 @@ using Xunit;
 /// <summary>Levels 004 to 012 (011 is the windows issue's): each played to its end by its moves.</summary>
 public class Levels004to012Tests
 {
-    /// <summary>A draggable entity that is used when dropped on target.</summary>
-    private static Entity Key(string name, float x, float y, Transform target, Transform parent, bool grabbable = true)
-    {
-        Entity key = Play.Add<Entity>(name, x, y, parent);
-        key.obj = target;
-        key.GetComponent<Collider2D>().enabled = grabbable;
-        return key;
-    }
-
     [Fact]
     public void Level004IsWonWhenBothLocksAreDraggedAside()
     {
@@ -51,7 +42,7 @@ public class Levels004to012Tests
         Play.Level(5, level =>
         {
             var lockScript = Play.Add<Level005Lock>("Lock", 0, 2, level.transform);
-            key = Key("Key", 0, -2, lockScript.transform, level.transform, false);
+            key = Play.Piece("Key", 0, -2, level.transform, lockScript.transform, false);
             lockScript.keyEntity = key;
             var ball = Play.Sprite("Ball", 0, -2, level.transform).gameObject.AddComponent<Level005GlassBall>();
             ball.key = key.GetComponent<Collider2D>();
@@ -84,8 +75,8 @@ public class Levels004to012Tests
             var leftPart = Play.Add<Level006Part>("PartLeft", -1, 2, level.transform);
             var rightPart = Play.Add<Level006Part>("PartRight", 1, 2, level.transform);
             door.parts = new[] { leftPart, rightPart };
-            leftPart.partEntity = left = Key("PieceLeft", -1, -2, leftPart.transform, level.transform);
-            rightPart.partEntity = right = Key("PieceRight", 1, -2, rightPart.transform, level.transform);
+            leftPart.partEntity = left = Play.Piece("PieceLeft", -1, -2, level.transform, leftPart.transform);
+            rightPart.partEntity = right = Play.Piece("PieceRight", 1, -2, level.transform, rightPart.transform);
             leftPart.partController = rightPart.partController = door;
         });
 
@@ -112,7 +103,7 @@ public class Levels004to012Tests
             lockScript.door = lockScript.transform;
             lockScript.closeHead = Play.Sprite("BigHeadClosed", 2, 3, level.transform);
             lockScript.openHead = Play.Sprite("BigHeadOpen", 2, 3, level.transform);
-            lockScript.keyEntity = key = Key("Key", -2, 3, lockScript.transform, level.transform, false);
+            lockScript.keyEntity = key = Play.Piece("Key", -2, 3, level.transform, lockScript.transform, false);
 
             var sun = Play.Add<Level007Sun>("Sun", 0, -3, level.transform);
             sun.startBorder = -3.5f;
@@ -152,8 +143,8 @@ public class Levels004to012Tests
             var lever = Play.Add<Level008Lever>("Lever", 1.5f, 1, level.transform);
             var door = Play.Add<Level008Door>("Door", 0, 3.5f, level.transform);
             door.door = door.transform;
-            door.keyEntity = Key("Key", 0, -1, door.transform, level.transform, false);
-            box.leverEntity = Key("LeverPiece", -2, -3, box.transform, level.transform);
+            door.keyEntity = Play.Piece("Key", 0, -1, level.transform, door.transform, false);
+            box.leverEntity = Play.Piece("LeverPiece", -2, -3, level.transform, box.transform);
             box.lever = lever.GetComponent<SpriteRenderer>();
             lever.GetComponent<Collider2D>().enabled = false;
             lever.closedBox = box.GetComponent<SpriteRenderer>();
@@ -217,7 +208,7 @@ public class Levels004to012Tests
         {
             var door = Play.Add<Level010Door>("Door", 0, 3, level.transform);
             door.openDoor = Play.Sprite("DoorOpen", 0, 3, door.transform);
-            door.keyEntity = Key("Key", 0, -2, door.transform, level.transform);
+            door.keyEntity = Play.Piece("Key", 0, -2, level.transform, door.transform);
             var shutter = Play.Add<Level010Drag>("Shutter", 0, -2, level.transform);
             shutter.transform.position = new Vector3(0, -2, -1);
             shutter.startBorder = -2;

@@ -7,15 +7,6 @@ public class Levels019to030Tests
 {
     private static readonly Vector3 Upright = new Vector3(0, -1, 0);
 
-    /// <summary>A quick jerk of the phone and back, a frame each.</summary>
-    private static void Shake()
-    {
-        Input.acceleration = new Vector3(2.5f, -1, 0);
-        Host.Frame();
-        Input.acceleration = Upright;
-        Host.Frame();
-    }
-
     [Fact]
     public void Level019IsWonByTheBirdsInTheirOrderAndAWrongBirdStartsAgain()
     {
@@ -202,13 +193,13 @@ public class Levels019to030Tests
             key.obj = door.transform;
         });
 
-        Shake();
+        Play.Shake();
         Host.Run(1f);
         Assert.False(keyCollider.enabled);
 
         Host.Drag(new Vector2(-2, -3), new Vector2(1.5f, 2));
         Host.Run(4f);
-        Shake();
+        Play.Shake();
         Host.Run(1.1f);
         Assert.True(keyCollider.enabled);
         Assert.Contains("Blow", Play.Sounds);
@@ -351,7 +342,7 @@ public class Levels019to030Tests
             key.obj = door.transform;
         });
 
-        Shake();
+        Play.Shake();
         Host.Run(1f);
         Assert.False(keyCollider.enabled);
 
@@ -359,7 +350,7 @@ public class Levels019to030Tests
         Host.Run(1f);
         Host.Drag(new Vector2(-1.5f, -1.5f), new Vector2(1.5f, 0));
         Host.Run(0.6f);
-        Shake();
+        Play.Shake();
         Host.Run(1.1f);
         Assert.True(keyCollider.enabled);
 

@@ -6,13 +6,6 @@ using Xunit;
 /// <summary>Levels 053 to 065, each played to its end.</summary>
 public class Levels053to065Tests
 {
-    /// <summary>Turns off the object's collider, as for an object that is not clickable yet.</summary>
-    private static T Off<T>(T component) where T : Component
-    {
-        component.GetComponent<Collider2D>().enabled = false;
-        return component;
-    }
-
     [Fact]
     public void Level053IsWonByPaintingTheStonesInOrderAndAWrongColourResetsThem()
     {
@@ -21,16 +14,16 @@ public class Levels053to065Tests
         Level053Stones stones = null;
         Play.Level(53, level =>
         {
-            stones = Off(Play.Add<Level053Stones>("Stones", 0, 4, level.transform));
+            stones = Play.Off(Play.Add<Level053Stones>("Stones", 0, 4, level.transform));
             stones.arrow = Play.Sprite("Arrow", -1, 4.6f, level.transform).transform;
             Color32[] valid = { green, red, blue };
             stones.stones = new Level053Stone[3];
             for (int i = 0; i < 3; i++)
             {
-                stones.stones[i] = Off(Play.Add<Level053Stone>("Stone", i - 1, 4, level.transform));
+                stones.stones[i] = Play.Off(Play.Add<Level053Stone>("Stone", i - 1, 4, level.transform));
                 stones.stones[i].validColor = valid[i];
             }
-            Entity key = Off(Play.Add<Entity>("Key", 2, 0, level.transform));
+            Entity key = Play.Off(Play.Add<Entity>("Key", 2, 0, level.transform));
             var door = Play.Add<Level053Door>("Door", -2, -2, level.transform);
             door.keyEntity = key;
             key.obj = door.transform;
@@ -44,7 +37,7 @@ public class Levels053to065Tests
                 paints[i].color = colors[i];
                 paints[i].stonesController = stones;
             }
-            Play.Add<Level053ShopDoor>("ShopDoor", -2, 2, level.transform).greenPaint = Off(paints[2]).GetComponent<Collider2D>();
+            Play.Add<Level053ShopDoor>("ShopDoor", -2, 2, level.transform).greenPaint = Play.Off(paints[2]).GetComponent<Collider2D>();
         });
         Host.Click(new Vector2(-2, 2));
         Host.Run(0.8f);
@@ -65,7 +58,7 @@ public class Levels053to065Tests
         Play.NewGame();
         Play.Level(54, level =>
         {
-            var controller = Off(Play.Add<Level054Controller>("Door", 0, 3, level.transform));
+            var controller = Play.Off(Play.Add<Level054Controller>("Door", 0, 3, level.transform));
             controller.door = controller.GetComponent<SpriteRenderer>();
             controller.parts = new Level054Part[2];
             for (int i = 0; i < 2; i++)
@@ -92,7 +85,7 @@ public class Levels053to065Tests
         Play.NewGame();
         Play.Level(55, level =>
         {
-            var value = Off(Play.Add<Level055ButtonController>("Lock", 0, 4, level.transform));
+            var value = Play.Off(Play.Add<Level055ButtonController>("Lock", 0, 4, level.transform));
             value.validValue = "312";
             value.buttons = new Level055Button[3];
             for (int i = 0; i < 3; i++)
@@ -134,7 +127,7 @@ public class Levels053to065Tests
                     wheels[w].values[k].value = values[w][k];
                 }
             }
-            var machine = Off(Play.Add<Level056RotateButton>("Machine", 0, -5, level.transform));
+            var machine = Play.Off(Play.Add<Level056RotateButton>("Machine", 0, -5, level.transform));
             machine.wheels = wheels;
             machine.select = Play.Sprite("Select", 2.5f, 1.42f, level.transform).transform;
             Play.Button("Next", -2, -4, level.transform, machine.NextWheel);
@@ -161,11 +154,11 @@ public class Levels053to065Tests
         Entity pestle = null;
         Play.Level(57, level =>
         {
-            var mortar = Off(Play.Add<Level057Mortar>("Mortar", 0, 0, level.transform));
+            var mortar = Play.Off(Play.Add<Level057Mortar>("Mortar", 0, 0, level.transform));
             mortar.branch = Play.Add<Entity>("Branch", -2, -3, level.transform);
             mortar.branch.obj = mortar.transform;
             pestle = mortar.pestle = Play.Add<Entity>("Pestle", 0, -3, level.transform);
-            mortar.vial = Off(Play.Add<Entity>("Vial", 2, -3, level.transform));
+            mortar.vial = Play.Off(Play.Add<Entity>("Vial", 2, -3, level.transform));
             pestle.objects = mortar.vial.objects = new Transform[0];
             Play.Add<Level057Patch>("Patch", 2, -3, level.transform).vial = mortar.vial.GetComponent<Collider2D>();
             mortar.branchOnMortar = Play.Sprite("BranchOnMortar", 0, 0.3f, level.transform);
@@ -173,7 +166,7 @@ public class Levels053to065Tests
             mortar.blur = Play.Sprite("Blur", 0, 0, level.transform);
             mortar.branchWrapper = mortar.branchOnMortar.transform;
             GameObject door = Play.Button("Door", 0, 3, level.transform, mortar.OpenDoor);
-            mortar.door = Off(door.transform).GetComponent<Collider2D>();
+            mortar.door = Play.Off(door.transform).GetComponent<Collider2D>();
         });
         Host.Drag(new Vector2(0, -3), new Vector2(0, 0));
         Host.Run(0.6f);
@@ -202,7 +195,7 @@ public class Levels053to065Tests
         Play.NewGame();
         Play.Level(58, level =>
         {
-            var controller = Off(Play.Add<Level058Controller>("Totems", 0, 4, level.transform));
+            var controller = Play.Off(Play.Add<Level058Controller>("Totems", 0, 4, level.transform));
             controller.leftTotem = Play.Sprite("LeftTotem", -1, 4, level.transform).transform;
             controller.rightTotem = Play.Sprite("RightTotem", 1, 4, level.transform).transform;
             controller.dreamcatchers = new Level058Dreamcatcher[2];
@@ -276,7 +269,7 @@ public class Levels053to065Tests
         Level060Idol[] idols = new Level060Idol[4];
         Play.Level(60, level =>
         {
-            var controller = Off(Play.Add<Level060IdolsController>("Idols", 0, 4, level.transform));
+            var controller = Play.Off(Play.Add<Level060IdolsController>("Idols", 0, 4, level.transform));
             controller.idols = idols;
             for (int i = 0; i < 4; i++)
             {
@@ -307,7 +300,7 @@ public class Levels053to065Tests
         Level061Tamtam[] tamtams = new Level061Tamtam[2];
         Play.Level(61, level =>
         {
-            var controller = Off(Play.Add<Level061ButtonController>("Drums", 0, 4, level.transform));
+            var controller = Play.Off(Play.Add<Level061ButtonController>("Drums", 0, 4, level.transform));
             controller.validValue = new[] { "01", "10" };
             controller.tamtams = tamtams;
             for (int i = 0; i < 2; i++)
@@ -343,7 +336,7 @@ public class Levels053to065Tests
             bag.openedBug = Play.Sprite("OpenedBag", -2, 0, level.transform);
             bag.closedBug = Play.Sprite("ClosedBag", -2, 0, level.transform);
             bag.coverBug = Play.Sprite("CoverBag", -2, 0, level.transform);
-            var knife = Off(Play.Add<Level062DragKnife>("Knife", -2, -3, level.transform));
+            var knife = Play.Off(Play.Add<Level062DragKnife>("Knife", -2, -3, level.transform));
             knife.distance = 2;
             knife.limit = 0.3f;
             knife.bag = bag;
@@ -367,14 +360,14 @@ public class Levels053to065Tests
         Play.NewGame();
         Play.Level(63, level =>
         {
-            var door = Off(Play.Add<Level063Door>("Door", 0, 4, level.transform));
+            var door = Play.Off(Play.Add<Level063Door>("Door", 0, 4, level.transform));
             door.partsOnDoor = new SpriteRenderer[5];
             var parts = new Level063Part[5];
             for (int i = 0; i < 5; i++)
             {
                 door.partsOnDoor[i] = Play.Sprite("PartOnDoor", i - 2, 4, level.transform);
                 door.partsOnDoor[i].enabled = false;
-                parts[i] = Off(Play.Add<Level063Part>("Part", i < 4 ? 1.2f * i - 2.4f : 2, i < 4 ? 1 : -2, level.transform));
+                parts[i] = Play.Off(Play.Add<Level063Part>("Part", i < 4 ? 1.2f * i - 2.4f : 2, i < 4 ? 1 : -2, level.transform));
                 parts[i].partOnDoor = door.partsOnDoor[i];
                 parts[i].doorController = door;
             }
@@ -393,7 +386,7 @@ public class Levels053to065Tests
             stone.limit = 0.3f;
             stone.part = parts[3].GetComponent<Collider2D>();
 
-            var cauldron = Off(Play.Add<Level063Cauldron>("Cauldron", 2, -2, level.transform));
+            var cauldron = Play.Off(Play.Add<Level063Cauldron>("Cauldron", 2, -2, level.transform));
             cauldron.spoon = Play.Add<Entity>("Spoon", -2, -4, level.transform);
             cauldron.spoon.obj = cauldron.transform;
             cauldron.spoonWithPart = Play.Sprite("SpoonWithPart", 2, -1.5f, level.transform);
@@ -446,14 +439,14 @@ public class Levels053to065Tests
         Entity hammer = null;
         Play.Level(65, level =>
         {
-            var pot = Off(Play.Add<Level065Pot>("Pot", 0, 1, level.transform));
+            var pot = Play.Off(Play.Add<Level065Pot>("Pot", 0, 1, level.transform));
             pot.distance = -1.5f;
             pot.limit = 0.3f;
             pot.tongsEntity = Play.Add<Entity>("Tongs", 2, -4, level.transform);
             pot.tongsEntity.obj = pot.transform;
             hammer = pot.hammerEntity = Play.Add<Entity>("Hammer", 2, -2, level.transform);
             hammer.objects = new Transform[0];
-            Entity key = Off(Play.Add<Entity>("Key", 0, 1, pot.transform));
+            Entity key = Play.Off(Play.Add<Entity>("Key", 0, 1, pot.transform));
             pot.key = key.GetComponent<SpriteRenderer>();
             pot.brokenPot = Play.Sprite("BrokenPot", 0, 1, pot.transform);
             pot.tongsOnOven = Play.Sprite("TongsOnOven", 1, 1, level.transform);

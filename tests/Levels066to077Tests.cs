@@ -20,16 +20,6 @@ public class Levels066to077Tests
         return component;
     }
 
-    /// <summary>An entity to drop on target; its collider is off when the level turns it on later.</summary>
-    static Entity Item(string name, float x, float y, Transform parent, Transform target, bool on = true)
-    {
-        Entity entity = Play.Add<Entity>(name, x, y, parent);
-        entity.obj = target;
-        entity.objects = new Transform[0];
-        entity.GetComponent<Collider2D>().enabled = on;
-        return entity;
-    }
-
     /// <summary>A sprite with a box collider, which a pointer can hit.</summary>
     static SpriteRenderer Hit(string name, float x, float y, Transform parent)
     {
@@ -40,12 +30,6 @@ public class Levels066to077Tests
 
     static void At(Vector2 expected, Component c) =>
         Assert.True(Vector2.Distance(expected, c.transform.position) < 1e-3f, "at " + c.transform.position);
-
-    static T Off<T>(T component) where T : Component
-    {
-        component.GetComponent<Collider2D>().enabled = false;
-        return component;
-    }
 
     static void Trigger(Component on, Action call) => on.gameObject.AddComponent<Play.SceneButton>().onClick = call;
 
@@ -74,7 +58,7 @@ public class Levels066to077Tests
             foreach (float x in new[] { -2.5f, 2.5f })
                 Hit("Bank", x, 1, root).GetComponent<BoxCollider2D>().size = new Vector2(1, 4);
             Hit("Bottom", 0, 0, root).GetComponent<BoxCollider2D>().size = new Vector2(6, 1);
-            apple = water.appleEntity = Item("Apple", -1.5f, -3.5f, root, water.water.transform);
+            apple = water.appleEntity = Play.Piece("Apple", -1.5f, -3.5f, root, water.water.transform);
             Play.Add<Level066Keyboard>("Door", 0, -3, root).code = "3170";
         });
 
@@ -104,7 +88,7 @@ public class Levels066to077Tests
         Play.Level(67, level =>
         {
             Transform root = level.transform;
-            barrel = Off(Play.Add<Level067Barell>("Barrel", 0, 0, root));
+            barrel = Play.Off(Play.Add<Level067Barell>("Barrel", 0, 0, root));
             barrel.distance = 2;
             barrel.limit = 0.3f;
             Level067ShakeBarell shake = barrel.gameObject.AddComponent<Level067ShakeBarell>();
@@ -118,11 +102,11 @@ public class Levels066to077Tests
             barrel.crow = Play.Sprite("Crow", -1.5f, 4.2f, root);
             barrel.crowKey = Play.Sprite("CrowKey", -1.5f, 4, root);
             Level067Door door = On<Level067Door>("Door", 1.5f, -4, root);
-            key = Item("Key", -1.5f, 3.8f, root, door.transform, false);
+            key = Play.Piece("Key", -1.5f, 3.8f, root, door.transform, false);
             door.keyEntity = barrel.keyEntity = key;
             barrel.key = key.GetComponent<SpriteRenderer>();
-            cover = barrel.coverEntity = Item("CoverItem", -2, -3, root, barrel.transform);
-            chop = barrel.chopEntity = Item("ChopItem", 2, -3, root, null);
+            cover = barrel.coverEntity = Play.Piece("CoverItem", -2, -3, root, barrel.transform);
+            chop = barrel.chopEntity = Play.Piece("ChopItem", 2, -3, root, null);
         });
 
         DragTo(chop, new Vector2(0, 0.8f)); // the chop before the cover has nowhere to go
@@ -160,7 +144,7 @@ public class Levels066to077Tests
             head.gameObject.AddComponent<AudioSource>();
             head.headAnimator = head.gameObject.AddComponent<Animator>();
             head.key = Play.Sprite("KeyOnHead", 1, 3, root);
-            heater = head.heatherEntity = Item("Heater", -2, 1, root, head.transform);
+            heater = head.heatherEntity = Play.Piece("Heater", -2, 1, root, head.transform);
             Level068Locker locker = On<Level068Locker>("Locker", 0, -2, root);
             locker.parts = parts;
             int[] valid = { 2, 1, 1 };
@@ -235,7 +219,7 @@ public class Levels066to077Tests
                 parts[i] = Play.Add<Level070Part>("Part" + i, at[i, 0], at[i, 1], root);
                 parts[i].doorController = door;
                 parts[i].partOnDoor = Play.Sprite("PartOnDoor" + i, -0.3f + 0.2f * i, 0, door.transform);
-                if (i > 0) Off(parts[i]);
+                if (i > 0) Play.Off(parts[i]);
             }
             lever = Play.Add<Level070Lever>("Lever", -2, 2, root);
             lever.distance = 1.5f;
@@ -247,7 +231,7 @@ public class Levels066to077Tests
             gem.ravenTree = Play.Sprite("RavenTree", 1, 4, root);
             gem.ravenFly = Play.Sprite("RavenFly", 1, 4, root);
             gem.threeEntiry = parts[2].GetComponent<SpriteRenderer>();
-            knife = gem.knife = Item("Knife", 2, 0.5f, root, gem.transform);
+            knife = gem.knife = Play.Piece("Knife", 2, 0.5f, root, gem.transform);
             Level070ShakePhone chest = On<Level070ShakePhone>("Chest", -2, 0, root);
             chest.openedChest = Play.Sprite("OpenedChest", -2, -1.7f, root);
             chest.fourEntity = parts[3].GetComponent<SpriteRenderer>();
@@ -314,22 +298,22 @@ public class Levels066to077Tests
         Play.Level(72, level =>
         {
             Transform root = level.transform;
-            chest = Off(Play.Add<Level072Chest>("Chest", 1.5f, -1, root));
+            chest = Play.Off(Play.Add<Level072Chest>("Chest", 1.5f, -1, root));
             chest.box = Play.Sprite("Box", 0, -3, root);
             chest.boxCover = Play.Sprite("BoxCover", 0, -2.6f, root);
-            chest.boxEgg = Off(Hit("BoxEgg", 0.8f, -3, root));
+            chest.boxEgg = Play.Off(Hit("BoxEgg", 0.8f, -3, root));
             chest.locker = Play.Sprite("Locker", -0.8f, -3, root).transform;
             Level072ShakePhone tree = On<Level072ShakePhone>("Tree", -1.5f, 3, root);
             tree.chestOnGround = chest.GetComponent<Collider2D>();
             tree.keyChain = Play.Sprite("KeyChain", -1.5f, 1.5f, root);
-            key = chest.keyEntity = Item("Key", -1.5f, 1.5f, tree.keyChain.transform, null, false);
+            key = chest.keyEntity = Play.Piece("Key", -1.5f, 1.5f, tree.keyChain.transform, null, false);
             tree.keyEntity = key.GetComponent<SpriteRenderer>();
             table = On<Level072Table>("Table", 0, 0, root);
             table.boxEgg = chest.boxEgg.GetComponent<Collider2D>();
-            table.egg = Off(Hit("Egg", 0, 1, table.transform)).GetComponent<Collider2D>();
+            table.egg = Play.Off(Hit("Egg", 0, 1, table.transform)).GetComponent<Collider2D>();
             table.leftEggPart = Play.Sprite("LeftEggPart", -0.2f, 1, table.egg.transform).transform;
             table.rightEggPart = Play.Sprite("RightEggPart", 0.2f, 1, table.egg.transform).transform;
-            table.nidle = Off(Hit("Needle", 1.5f, 1, root));
+            table.nidle = Play.Off(Hit("Needle", 1.5f, 1, root));
             table.koshei = Play.Sprite("Koshei", 0, 4, root);
             table.crow = Play.Sprite("Crow", 2, 4, root);
             Trigger(chest.boxEgg, table.ShowTable);
@@ -421,7 +405,7 @@ public class Levels066to077Tests
             }
             door = On<Level074Door>("Door", 1, -3.5f, root);
             door.locker = Play.Sprite("Locker", 1, -3, root);
-            key = door.keyEntity = Item("Key", -1, -1, root, door.locker.transform, false);
+            key = door.keyEntity = Play.Piece("Key", -1, -1, root, door.locker.transform, false);
             code.key = key.GetComponent<SpriteRenderer>();
         });
 
@@ -485,21 +469,21 @@ public class Levels066to077Tests
         Play.Level(76, level =>
         {
             Transform root = level.transform;
-            saw = Off(Play.Add<Level076Saw>("Saw", 0, 2, root));
+            saw = Play.Off(Play.Add<Level076Saw>("Saw", 0, 2, root));
             saw.gameObject.AddComponent<AudioSource>();
             saw.holdY = true;
             Level076Cloth cloth = Play.Add<Level076Cloth>("Cloth", 0, 2, root);
             cloth.cloth = cloth.GetComponent<SpriteRenderer>();
             cloth.saw = saw.transform;
             door = cloth.door = Play.Sprite("Door", 1.5f, -4, root).transform;
-            knife = cloth.knifeEntity = Item("Knife", -2, -0.5f, root, cloth.transform);
-            sawItem = cloth.sawEntity = saw.sawEntity = Item("SawItem", 2, -0.5f, root, null);
+            knife = cloth.knifeEntity = Play.Piece("Knife", -2, -0.5f, root, cloth.transform);
+            sawItem = cloth.sawEntity = saw.sawEntity = Play.Piece("SawItem", 2, -0.5f, root, null);
             crate = Play.Add<Level076DragCrate>("Crate", -1, -2, root);
             crate.distance = 1.5f;
             crate.limit = 0.3f;
-            key = cloth.keyEntity = Item("Key", -1, -3.5f, root, door, false);
+            key = cloth.keyEntity = Play.Piece("Key", -1, -3.5f, root, door, false);
             crate.keyEntity = key.GetComponent<Collider2D>();
-            saw.crateRight = Off(crate).GetComponent<Collider2D>();
+            saw.crateRight = Play.Off(crate).GetComponent<Collider2D>();
         });
 
         DragTo(sawItem, saw.transform.position); // the cloth still hangs there

@@ -5,14 +5,6 @@ using Xunit;
 /// <summary>Levels 078 to 087: each is played to its end by the moves a player makes.</summary>
 public class Levels078to087Tests
 {
-    /// <summary>Like Play.Add, with its collider off until the level turns it on.</summary>
-    static T Hidden<T>(string name, float x, float y, Transform parent) where T : Component
-    {
-        T component = Play.Add<T>(name, x, y, parent);
-        component.GetComponent<Collider2D>().enabled = false;
-        return component;
-    }
-
     /// <summary>Holds the pointer on from and moves it 0.2 a frame of dt along dir for the given time, then lets go.</summary>
     static void Turn(Vector2 from, Vector2 dir, float seconds, float dt = 0.1f)
     {
@@ -84,9 +76,9 @@ public class Levels078to087Tests
 
             var chest = Play.Add<Level079Chest>("Chest", 0, -2, t);
             chest.openChest = Play.Sprite("OpenChest", 0, -2, t);
-            var chestKey = Hidden<Entity>("ChestKey", 0, -2, t);
+            var chestKey = Play.Off(Play.Add<Entity>("ChestKey", 0, -2, t));
             chestKey.obj = Play.Sprite("Pillar", -1.5f, 0, t).transform;
-            var pillarKey = Hidden<Entity>("PillarKey", -1.5f, 1, t);
+            var pillarKey = Play.Off(Play.Add<Entity>("PillarKey", -1.5f, 1, t));
             chest.key = chestKey.GetComponent<SpriteRenderer>();
             chest.keyOnChest = chestKey;
             chest.keyOnPillar = pillarKey.GetComponent<SpriteRenderer>();
@@ -124,8 +116,8 @@ public class Levels078to087Tests
             Transform t = level.transform;
             var lever = Play.Add<Level080Lever>("Lever", 0, 3, t);
             lever.lever = Play.Sprite("Handle", 0, 3, lever.transform).transform;
-            var half1 = Hidden<Entity>("KeyPart1", -1.5f, 0, t);
-            var half2 = Hidden<Entity>("KeyPart2", 1.5f, 0, t);
+            var half1 = Play.Off(Play.Add<Entity>("KeyPart1", -1.5f, 0, t));
+            var half2 = Play.Off(Play.Add<Entity>("KeyPart2", 1.5f, 0, t));
             var fullKey = Play.Add<Entity>("FullKey", 0, 6, t);
             half1.combineWithEntity = half2;
             half2.combineWithEntity = half1;
@@ -236,7 +228,7 @@ public class Levels078to087Tests
             moving.switcherOn = Play.Sprite("SwitcherOn", 2, 0, moving.transform);
             moving.SwitcherOff = Play.Sprite("SwitcherOff", 2, 0, moving.transform);
             moving.box = box.transform;
-            var gearEntity = Hidden<Entity>("MovingGear", At(82).x, At(82).y, box.transform);
+            var gearEntity = Play.Off(Play.Add<Entity>("MovingGear", At(82).x, At(82).y, box.transform));
             gearEntity.transform.position += new Vector3(0, 0, -1);
             gearEntity.obj = moving.transform;
             moving.movingGearEntity = gearEntity;
@@ -328,7 +320,7 @@ public class Levels078to087Tests
             stone.distance = 2;
             stone.limit = 0.3f;
             stone.tillController = phone;
-            var button = Hidden<Level085Button>("Button", -1.5f, 1, t);
+            var button = Play.Off(Play.Add<Level085Button>("Button", -1.5f, 1, t));
             phone.button = button.GetComponent<Collider2D>();
             button.keyEntity = key;
             button.locker = Play.Sprite("Locker", -1.5f, 2.5f, t).transform;
@@ -364,7 +356,7 @@ public class Levels078to087Tests
             var cells = Play.Sprite("Cells", 0, 6, t).gameObject.AddComponent<Level086Cells>();
             cells.numbers = new[] { new Sprite("1"), new Sprite("2"), new Sprite("3"), new Sprite("4"), new Sprite("5") };
             cells.cells = new Level086Cell[2];
-            var button = Hidden<Level086Button>("Button", 0, 3, t);
+            var button = Play.Off(Play.Add<Level086Button>("Button", 0, 3, t));
             button.cellsController = cells;
             var curtain = Play.Add<Level086Curtain>("Curtain", 0, 3, t);
             curtain.distance = 2;
@@ -412,12 +404,12 @@ public class Levels078to087Tests
             monitor.pic = Play.Sprite("Pic", 1, -1, monitor.transform);
             monitor.holder = Play.Sprite("Holder", 1, -1, t);
             monitor.door = Play.Sprite("ExitDoor", 0, 4, t).transform;
-            monitor.button = Hidden<Level087Button>("ExitButton", 1, -3, t).GetComponent<Collider2D>();
+            monitor.button = Play.Off(Play.Add<Level087Button>("ExitButton", 1, -3, t)).GetComponent<Collider2D>();
             var doorway = monitor.doorway = Play.Add<Level087Doorway>("Doorway", -1, 2, t);
             doorway.monitorController = monitor;
             doorway.openedDoor = Play.Sprite("OpenedDoor", -1, 2, t);
             doorway.gearAnimator = Play.Sprite("Gears", 0, 5, t).gameObject.AddComponent<Animator>();
-            doorway.buttonOnDoor = Hidden<Level087Button>("GearButton", -1, 2, t).GetComponent<Collider2D>();
+            doorway.buttonOnDoor = Play.Off(Play.Add<Level087Button>("GearButton", -1, 2, t)).GetComponent<Collider2D>();
         });
 
         Host.Click(new Vector2(-1, 2));

@@ -6,15 +6,6 @@ using Xunit;
 /// <summary>Levels 098 to 110, each played to its end through its own classes.</summary>
 public class Levels098to110Tests
 {
-    /// <summary>An entity whose drop targets the scene would set: obj, or none (an empty objects list).</summary>
-    private static Entity Piece(string name, float x, float y, Transform parent, Transform target)
-    {
-        Entity entity = Play.Add<Entity>(name, x, y, parent);
-        entity.obj = target;
-        entity.objects = new Transform[0];
-        return entity;
-    }
-
     [Fact]
     public void Level099IsWonByBreakingTheRocksAndThePanelWithThePick()
     {
@@ -28,9 +19,9 @@ public class Levels098to110Tests
             var controller = Play.Add<Level099RocksController>("Rocks", 0, 4, t);
             controller.rocks = Enumerable.Range(0, 4).Select(i => Play.Add<Level099FlyRock>("Rock", i * 1.5f - 2.25f, 1, t)).ToArray();
             controller.secretPanel = Play.Add<Level099SecretPanel>("Panel", 3, -1, t);
-            controller.pickEntity = Piece("Pick", -3, -4, t, null);
+            controller.pickEntity = Play.Piece("Pick", -3, -4, t, null);
             controller.pickEntity.objects = controller.rocks.Select(r => r.transform).Append(controller.secretPanel.transform).ToArray();
-            controller.keyEntity = key = Piece("Key", 3, -1.6f, t, null);
+            controller.keyEntity = key = Play.Piece("Key", 3, -1.6f, t, null);
             key.GetComponent<Collider2D>().enabled = false;
             controller.secretPanel.key = key.GetComponent<Collider2D>();
             controller.chain = Play.Sprite("Chain", -1.5f, 2, t).transform;
@@ -143,7 +134,7 @@ public class Levels098to110Tests
             var torch = Play.Add<Level102Torch>("Torch", -3, -3, t);
             torch.bottle = bottle;
             bottle.torch = torch.GetComponent<SpriteRenderer>();
-            bottle.jarEntity = Piece("Jar", 3, -3, t, null);
+            bottle.jarEntity = Play.Piece("Jar", 3, -3, t, null);
             bottle.door = Play.Sprite("Door", 0, 4, t).transform;
             bottle.steam = bottle.gameObject.AddComponent<ParticleSystem>();
 
@@ -197,10 +188,10 @@ public class Levels098to110Tests
             vase.dropPos = new Vector3(0, -1, 0);
             vase.angle = 90;
             vase.brokenVase = Play.Sprite("BrokenVase", 0, -1, t);
-            vase.part = Piece("Shard", -2, -3, t, null);
+            vase.part = Play.Piece("Shard", -2, -3, t, null);
             vase.part.GetComponent<Collider2D>().enabled = false;
-            vase.secondPart = Piece("SecondShard", 2, -3, t, vase.part.transform);
-            vase.finalPart = finalPart = Piece("Triangle", 5, 5, t, null);
+            vase.secondPart = Play.Piece("SecondShard", 2, -3, t, vase.part.transform);
+            vase.finalPart = finalPart = Play.Piece("Triangle", 5, 5, t, null);
             vase.part.resultEntity = vase.secondPart.resultEntity = finalPart;
             vase.secondPart.combineWithEntity = vase.part;
             var door = Play.Sprite("Door", 0, 4, t).gameObject.AddComponent<Level105Door>();
@@ -208,7 +199,7 @@ public class Levels098to110Tests
             door.circleFigure = Play.Add<Level105DoorFigure>("CircleSlot", -1, 4, t);
             door.triangleFigure = Play.Add<Level105DoorFigure>("TriangleSlot", 1, 4, t);
             door.circleFigure.doorController = door.triangleFigure.doorController = door;
-            door.circleFigure.fullFigure = Piece("Circle", -3, 0, t, door.circleFigure.transform);
+            door.circleFigure.fullFigure = Play.Piece("Circle", -3, 0, t, door.circleFigure.transform);
             door.triangleFigure.fullFigure = finalPart;
             finalPart.obj = door.triangleFigure.transform;
         });
@@ -318,7 +309,7 @@ public class Levels098to110Tests
             Transform t = level.transform;
             var tile = Play.Add<Level108Tile>("Tile", 2, -3, t);
             tile.door = Play.Sprite("Door", 0, 4, t).transform;
-            var key = Piece("Key", 2, -3.2f, t, null);
+            var key = Play.Piece("Key", 2, -3.2f, t, null);
             key.GetComponent<Collider2D>().enabled = false;
             tile.key = key.GetComponent<Collider2D>();
             var wood = Play.Add<Level108DragWood>("Wood", -1, 2, t);
@@ -354,7 +345,7 @@ public class Levels098to110Tests
             wisps.wisps = new[] { -2f, 2f }.Select(x =>
             {
                 Transform lamp = Play.Sprite("Lamp", x, 3, level.transform).transform;
-                Entity entity = Piece("Wisp", x, -3, level.transform, lamp);
+                Entity entity = Play.Piece("Wisp", x, -3, level.transform, lamp);
                 var wisp = entity.gameObject.AddComponent<Level109Wisp>();
                 wisp.star = Scenes.Star(entity.transform);
                 wisp.wispsController = wisps;
@@ -451,7 +442,7 @@ public class Levels098to110Tests
             var basket = Play.Sprite("Basket", 3, 0, t).gameObject.AddComponent<Level104Basket>();
             basket.starStones = Scenes.Star(t);
             basket.starBasket = Scenes.Star(t);
-            basket.stonesEntity = new[] { -3f, -2f }.Select(x => Piece("Stone", x, -4, t, basket.transform)).ToArray();
+            basket.stonesEntity = new[] { -3f, -2f }.Select(x => Play.Piece("Stone", x, -4, t, basket.transform)).ToArray();
             basket.stonesOnBasket = new[] { Play.Sprite("StoneInBasket", 3, 0, t), Play.Sprite("StoneInBasket", 3, 0, t) };
             basket.tabletRope = new GameObject("TabletRope").transform;
             basket.basketRope = new GameObject("BasketRope").transform;

@@ -10,16 +10,6 @@ public class Levels111to125Tests
     private static T Make<T>(string name, float x, float y, Transform parent) where T : Component =>
         Scenes.Sprite(name, new Vector3(x, y, 0), parent).AddComponent<T>();
 
-    /// <summary>An entity dropped on target; its unused objects array is empty, as the scene leaves it.</summary>
-    private static Entity Item(string name, float x, float y, Transform parent, Transform target, bool on = true)
-    {
-        var entity = Play.Add<Entity>(name, x, y, parent);
-        entity.obj = target;
-        entity.objects = new Transform[0];
-        entity.GetComponent<Collider2D>().enabled = on;
-        return entity;
-    }
-
     /// <summary>Drags from a point to another and keeps moving there, a little back and forth, a frame each move.</summary>
     private static void Rub(Vector2 from, Vector2 at, int moves)
     {
@@ -33,14 +23,6 @@ public class Levels111to125Tests
             Host.Frame();
         }
         EventSystem.PointerUp();
-        Host.Frame();
-    }
-
-    private static void Shake()
-    {
-        Input.acceleration = new Vector3(2.5f, -1, 0);
-        Host.Frame();
-        Input.acceleration = new Vector3(0, -1, 0);
         Host.Frame();
     }
 
@@ -84,8 +66,8 @@ public class Levels111to125Tests
             floor.GetComponent<Collider2D>().enabled = false;
             floor.arrow = Play.Sprite("FloorArrow", 0, -2, floor.transform, 0);
             floor.bowString = Play.Sprite("FloorString", 0, -2, floor.transform, 0);
-            floor.arrowEntity = Item("Arrow", -2, -4, t, floor.transform);
-            floor.ropeEntity = Item("Rope", 2, -4, t, floor.transform);
+            floor.arrowEntity = Play.Piece("Arrow", -2, -4, t, floor.transform);
+            floor.ropeEntity = Play.Piece("Rope", 2, -4, t, floor.transform);
             bow = floor.bow = Play.Add<Level112Bow>("Bow", 0, -2, t);
             bow.GetComponent<Collider2D>().enabled = false;
             bow.bow = Play.Sprite("BowBody", 0, -2, bow.transform, 0);
@@ -185,7 +167,7 @@ public class Levels111to125Tests
             ball.crackedBall = new Sprite("Cracked");
             ball.brokenBall = new Sprite("Broken");
             ball.door = Play.Sprite("Door", 0, 4, t).transform;
-            ball.key = Item("Key", 1.5f, 0.5f, ball.transform, ball.door, false).GetComponent<SpriteRenderer>();
+            ball.key = Play.Piece("Key", 1.5f, 0.5f, ball.transform, ball.door, false).GetComponent<SpriteRenderer>();
             ball.key.color = new Color(1, 1, 1, 0);
 
             var well = tube.wellController = Play.Add<Level114Well>("Well", -1.5f, -1, t);
@@ -196,9 +178,9 @@ public class Levels111to125Tests
             well.fullBucket = new Sprite("FullBucket");
             well.waterBucket = Play.Sprite("WaterBucket", 1.5f, 2, t, 0);
             Transform rope = Scenes.Sprite("Rope", new Vector3(-1.5f, 0.5f, 0), well.transform).transform;
-            well.bucket = Item("Bucket", -1.5f, 0.5f, rope, tube.transform, false).GetComponent<SpriteRenderer>();
+            well.bucket = Play.Piece("Bucket", -1.5f, 0.5f, rope, tube.transform, false).GetComponent<SpriteRenderer>();
             well.bucket.color = new Color(1, 1, 1, 0);
-            well.bucketEntityOnFloor = Item("FloorBucket", -2, -4, t, well.bucket.transform);
+            well.bucketEntityOnFloor = Play.Piece("FloorBucket", -2, -4, t, well.bucket.transform);
         });
 
         Host.Drag(new Vector2(-2, -4), new Vector2(-1.5f, 0.5f));
@@ -351,15 +333,15 @@ public class Levels111to125Tests
             fire.openedPortraitPiece1 = Play.Sprite("Piece1", -1, -1, t, 0);
             fire.openedPortraitPiece2 = Play.Sprite("Piece2", -1, -1, t, 0);
             fire.framedPortrait = Play.Sprite("Framed", 2, 3.5f, t, 0);
-            fire.portraitFixed = Item("PortraitFixed", 1, -1, t, fire.framedPortrait.transform, false).GetComponent<SpriteRenderer>();
+            fire.portraitFixed = Play.Piece("PortraitFixed", 1, -1, t, fire.framedPortrait.transform, false).GetComponent<SpriteRenderer>();
             fire.portraitFixed.color = new Color(1, 1, 1, 0);
-            water.jar = Item("Jar", -2, 0.5f, t, water.transform);
-            water.jarOnFloor = fire.jarWithWaterEntity = Item("JarWithWater", -2, -2, t, fire.transform, false);
+            water.jar = Play.Piece("Jar", -2, 0.5f, t, water.transform);
+            water.jarOnFloor = fire.jarWithWaterEntity = Play.Piece("JarWithWater", -2, -2, t, fire.transform, false);
             water.jarOnFloor.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
-            poker = fire.pokerEntity = Item("Poker", 2, -4.5f, t, null);
-            fire.needleOnFireplace = Item("NeedleOnFireplace", 1.5f, 1.5f, t, null, false);
+            poker = fire.pokerEntity = Play.Piece("Poker", 2, -4.5f, t, null);
+            fire.needleOnFireplace = Play.Piece("NeedleOnFireplace", 1.5f, 1.5f, t, null, false);
             fire.needleOnFireplace.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
-            fire.needleOnFloor = Item("Needle", -1, -3, t, fire.needleOnFireplace.transform, false);
+            fire.needleOnFloor = Play.Piece("Needle", -1, -3, t, fire.needleOnFireplace.transform, false);
             var leaf = Play.Add<Level117Leaf>("Leaf", -2, -4, t);
             leaf.distance = 1.5f;
             leaf.limit = 0.3f;
@@ -398,7 +380,7 @@ public class Levels111to125Tests
             var door = Play.Add<Level118Snowflake>("Door", 0, 3, t);
             door.snowflakesRend = Enumerable.Range(0, 4).Select(i => Play.Sprite("Slot", i * 0.5f - 0.75f, 3, door.transform, 0)).ToArray();
             door.snowflakesEntity = flakes = Enumerable.Range(0, 4)
-                .Select(i => Item("Snowflake", i * 1.4f - 2.1f, 0, t, door.transform, false)).ToArray();
+                .Select(i => Play.Piece("Snowflake", i * 1.4f - 2.1f, 0, t, door.transform, false)).ToArray();
             for (int i = 0; i < 4; i++)
             {
                 var snow = Make<Level118Snow>("Snow", i * 1.4f - 2.1f, 0, t);
@@ -408,14 +390,14 @@ public class Levels111to125Tests
             }
         });
 
-        Shake();
+        Play.Shake();
         Host.Run(0.3f);
         Assert.Equal(new[] { true, true, false, false }, flakes.Select(f => f.GetComponent<Collider2D>().enabled));
 
         Host.Click(new Vector2(0.7f, -3));
         Host.Click(new Vector2(2.1f, -3));
         Host.Run(0.6f);
-        Shake();
+        Play.Shake();
         Host.Run(0.3f);
         for (int i = 0; i < 4; i++) Host.Drag(new Vector2(i * 1.4f - 2.1f, 0), new Vector2(0, 3));
         Host.Run(0.6f);
@@ -432,22 +414,22 @@ public class Levels111to125Tests
             var animals = Play.Add<Level119AnimalsController>("Animals", 0, 5, t);
             var bear = animals.bear = Play.Add<Level119Bear>("Bear", -2, 2, t);
             bear.controller = animals;
-            bear.honey = Item("Honey", -2, 4, t, bear.transform, false);
+            bear.honey = Play.Piece("Honey", -2, 4, t, bear.transform, false);
             bear.honey.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
             bear.honeyOnBear = Play.Sprite("HoneyOnBear", -2, 2, bear.transform, 0);
             var fox = animals.fox = Play.Add<Level119Fox>("Fox", -1, 0, t);
             fox.controller = animals;
             Transform pond = Play.Sprite("Pond", 2, 3, t).transform;
-            fox.netEntity = Item("Net", 0, -1.5f, t, pond);
-            fox.fishEntity = Item("Fish", 2, 3, pond, fox.transform, false);
+            fox.netEntity = Play.Piece("Net", 0, -1.5f, t, pond);
+            fox.fishEntity = Play.Piece("Fish", 2, 3, pond, fox.transform, false);
             fox.fishOnFox = Play.Sprite("FishOnFox", -1, 0, fox.transform, 0);
             var rabbit = animals.rabbit = Play.Add<Level119Rabbit>("Rabbit", 2, -3, t);
             rabbit.controller = animals;
-            rabbit.carrotsEntity = Enumerable.Range(0, 3).Select(i => Item("Carrot", i - 2, -4.5f, t, rabbit.transform)).ToArray();
+            rabbit.carrotsEntity = Enumerable.Range(0, 3).Select(i => Play.Piece("Carrot", i - 2, -4.5f, t, rabbit.transform)).ToArray();
             rabbit.carrotsRend = Enumerable.Range(0, 3).Select(i => Play.Sprite("CarrotOnRabbit", 2, -3, rabbit.transform, 0)).ToArray();
         });
 
-        Shake();
+        Play.Shake();
         Host.Run(0.4f);
         Host.Drag(new Vector2(-2, 4), new Vector2(-2, 2));
         Host.Drag(new Vector2(0, -1.5f), new Vector2(2, 3));
@@ -474,12 +456,12 @@ public class Levels111to125Tests
             jar.jarWithFlame = new Sprite("JarWithFlame");
             jar.pouringKerosin = Play.Sprite("Pouring", 0, -1.5f, jar.transform, 0);
             jar.topIcicles = Enumerable.Range(0, 3).Select(i => Play.Sprite("TopIcicle", i * 1.5f - 1.5f, 3.5f, t)).ToArray();
-            jar.kerosinEntity = Item("Kerosene", -2, -4.5f, t, jar.transform);
-            jar.matchesEntity = Item("Matches", 2, -4.5f, t, null);
+            jar.kerosinEntity = Play.Piece("Kerosene", -2, -4.5f, t, jar.transform);
+            jar.matchesEntity = Play.Piece("Matches", 2, -4.5f, t, null);
             var bottom = jar.bottomIcicles = Make<Level120BottomIcicles>("BottomIcicles", 0, 1, t);
             bottom.jar = jar;
             bottom.brokenIcicles = Play.Sprite("Broken", 0, 0.5f, t, 0);
-            bottom.hammerEntity = Item("Hammer", -2, -3.2f, t, null);
+            bottom.hammerEntity = Play.Piece("Hammer", -2, -3.2f, t, null);
             bottom.hammerEntity.objects = Enumerable.Range(0, 4).Select(i => Play.Sprite("Icicle", i * 1.3f - 1.95f, 1, t).transform).ToArray();
         });
 
@@ -551,7 +533,7 @@ public class Levels111to125Tests
             arrow.starsOnFloor = Enumerable.Range(0, 8).Select(i =>
                 Play.Sprite("Hole", 1.5f * Mathf.Cos(i * Mathf.PI / 4), 2 + 1.5f * Mathf.Sin(i * Mathf.PI / 4), t, 0)).ToArray();
             arrow.stars = stars = Enumerable.Range(0, 8)
-                .Select(i => Item("StarPiece", (i % 4) * 1.4f - 2.1f, i < 4 ? -3.5f : -4.6f, t, null)).ToArray();
+                .Select(i => Play.Piece("StarPiece", (i % 4) * 1.4f - 2.1f, i < 4 ? -3.5f : -4.6f, t, null)).ToArray();
             var broom = Play.Add<Level122Broom>("Broom", -2, 0, t);
             broom.snow = Play.Sprite("Snow", 0, -1.5f, t);
             broom.arrow = arrow;
@@ -590,7 +572,7 @@ public class Levels111to125Tests
             snowman.face = Play.Sprite("Face", 0, 3, t, 0);
             snowman.nose = Play.Sprite("Nose", 0.2f, 3, t, 0);
             snowman.pondCrack = Play.Sprite("PondCrack", 0, -0.5f, t);
-            Entity[] things = Enumerable.Range(0, 4).Select(i => Item("Thing", i * 1.4f - 2.1f, -3.2f, t, null)).ToArray();
+            Entity[] things = Enumerable.Range(0, 4).Select(i => Play.Piece("Thing", i * 1.4f - 2.1f, -3.2f, t, null)).ToArray();
             (snowman.broomEntity, snowman.hatEntity, snowman.scarfEntity, snowman.noseEntity) = (things[0], things[1], things[2], things[3]);
             hat = things[1];
 
@@ -598,7 +580,7 @@ public class Levels111to125Tests
             snow.snowman = snowman;
             SpriteRenderer field = Play.Sprite("SnowField", 0, -2, t);
             snow.snowballsCollider = Enumerable.Range(0, 5)
-                .Select(i => Item("Lump", i * 1.2f - 2.4f, -4.5f, t, field.transform).GetComponent<Collider2D>()).ToArray();
+                .Select(i => Play.Piece("Lump", i * 1.2f - 2.4f, -4.5f, t, field.transform).GetComponent<Collider2D>()).ToArray();
             snow.snowballs = balls = Enumerable.Range(0, 3).Select(i =>
             {
                 GameObject go = Scenes.Sprite("Snowball", new Vector3(0, -2, -0.1f), t);

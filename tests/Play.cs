@@ -102,6 +102,35 @@ public static class Play
             UIKeyboardController.Instance.OnKeyClick(key.ToString());
     }
 
+    /// <summary>
+    /// An entity that is used when dropped on target (its objects list empty, as the scene leaves
+    /// an unused list); with on false its collider is off until the level turns it on.
+    /// </summary>
+    public static Entity Piece(string name, float x, float y, Transform parent, Transform target, bool on = true)
+    {
+        Entity entity = Add<Entity>(name, x, y, parent);
+        entity.obj = target;
+        entity.objects = new Transform[0];
+        entity.GetComponent<Collider2D>().enabled = on;
+        return entity;
+    }
+
+    /// <summary>Turns off the object's collider, as for an object that is not clickable yet.</summary>
+    public static T Off<T>(T component) where T : Component
+    {
+        component.GetComponent<Collider2D>().enabled = false;
+        return component;
+    }
+
+    /// <summary>A quick jerk of the phone and back to upright, a frame each.</summary>
+    public static void Shake()
+    {
+        Input.acceleration = new Vector3(2.5f, -1, 0);
+        Host.Frame();
+        Input.acceleration = new Vector3(0, -1, 0);
+        Host.Frame();
+    }
+
     public static bool Passed(int id) => PreferencesManager.Instance.GetPassState(id) > 0;
 
     public static List<string> Sounds => GameManager.Instance.GetComponent<AudioSource>().played;
