@@ -193,7 +193,6 @@ namespace UnityEngine
                 if (c.done || c.startFrame == Time.frameCount) continue;
                 if (c.waitingFor is double until && until > now + 1e-6) continue;
                 if (c.waitingFor is Coroutine other && !other.done) continue;
-                if (c.waitingFor is WaitForEndOfFrame) { c.waitingFor = null; continue; }
                 c.waitingFor = null;
                 Advance(c);
             }
@@ -272,7 +271,6 @@ namespace UnityEngine
                         c.waitingFor = now + wait.seconds;
                         return;
                     default:
-                        c.waitingFor = current as WaitForEndOfFrame;
                         return;
                 }
             }

@@ -13,7 +13,6 @@ namespace UnityEngine
         private static int nextId;
         private readonly int instanceId = ++nextId;
         internal bool destroyed;
-        internal bool destroyQueued;
 
         public virtual string name { get; set; }
 
@@ -69,8 +68,6 @@ namespace UnityEngine
             if (t != null) { t.position = position; t.rotation = rotation; }
             return copy;
         }
-
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Host.AllGameObjects().Where(g => g.activeInHierarchy)
@@ -206,8 +203,6 @@ namespace UnityEngine
         public void CancelInvoke() => Host.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => Host.CancelInvoke(this, methodName);
         public bool IsInvoking(string methodName) => Host.IsInvoking(this, methodName);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component, IEnumerable
@@ -227,15 +222,6 @@ namespace UnityEngine
         public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
-
-        public int GetSiblingIndex() => parentValue == null ? 0 : parentValue.children.IndexOf(this);
-
-        public void SetSiblingIndex(int index)
-        {
-            if (parentValue == null) return;
-            parentValue.children.Remove(this);
-            parentValue.children.Insert(Math.Min(index, parentValue.children.Count), this);
-        }
 
         public Transform Find(string n) => children.FirstOrDefault(c => c.gameObject.name == n);
 
@@ -302,7 +288,6 @@ namespace UnityEngine
 
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 
@@ -311,13 +296,6 @@ namespace UnityEngine
             Vector3 s = lossyScale, v = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
         }
-
-        public void Translate(Vector3 translation) => position += translation;
-        public void Translate(float x, float y, float z) => position += new Vector3(x, y, z);
-        public void Rotate(Vector3 euler) => localEulerAngles += euler;
-        public void Rotate(float x, float y, float z) => localEulerAngles += new Vector3(x, y, z);
-
-        public bool IsChildOf(Transform p) => this == p || (parentValue != null && parentValue.IsChildOf(p));
 
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
@@ -353,21 +331,12 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
         public object Current => null;
         public bool MoveNext() => keepWaiting;
         public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public sealed class HideInInspector : Attribute { }

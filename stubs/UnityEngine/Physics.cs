@@ -109,7 +109,6 @@ namespace UnityEngine
     }
 
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-    public enum ForceMode2D { Force, Impulse }
 
     public sealed class Rigidbody2D : Component
     {
@@ -120,14 +119,10 @@ namespace UnityEngine
         public float gravityScale = 1f;
         public float drag;
         public bool simulated = true;
-        public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
 
-        /// <summary>A force acts over the next physics step; an impulse changes the velocity at once.</summary>
-        public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
-        {
-            if (mode == ForceMode2D.Impulse) velocity += f / mass; else force += f;
-        }
+        /// <summary>A force acts over the next physics step.</summary>
+        public void AddForce(Vector2 f) => force += f;
 
         internal void Step(float dt)
         {
@@ -194,8 +189,6 @@ namespace UnityEngine
                 }
             return hits.OrderBy(h => h.distance).ToArray();
         }
-
-        public static Collider2D OverlapPoint(Vector2 point) => Object.FindObjectsOfType<Collider2D>().FirstOrDefault(c => c.OverlapPoint(point));
 
         internal static void Step(float dt)
         {

@@ -14,8 +14,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime => deltaTime;
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -34,7 +32,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int b) => b == 0 && button;
         public static bool GetMouseButtonDown(int b) => b == 0 && downFrame == Time.frameCount;
         public static bool GetMouseButtonUp(int b) => b == 0 && upFrame == Time.frameCount;
-        public static int touchCount => button ? 1 : 0;
 
         /// <summary>Presses (true) or releases the button; the next frame sees it as just pressed or released.</summary>
         public static void SetMouseButton(bool pressed)
@@ -73,8 +70,6 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
         private float UnitsPerPixel => 2 * orthographicSize / Screen.height;
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
@@ -99,15 +94,9 @@ namespace UnityEngine
 
         public static void Log(object message) => Send(message?.ToString(), Environment.StackTrace, LogType.Log);
         public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogWarning(object message) => Send(message?.ToString(), Environment.StackTrace, LogType.Warning);
         public static void LogError(object message) => Send(message?.ToString(), Environment.StackTrace, LogType.Error);
         public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception e) => Send(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception);
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
@@ -121,7 +110,6 @@ namespace UnityEngine
         /// <summary>Every address that the game opened, in order.</summary>
         public static readonly List<string> openedURLs = new List<string>();
 
-        public static string persistentDataPath => Path.GetDirectoryName(Path.GetFullPath(PlayerPrefs.path));
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool isPlaying => true;
 
@@ -129,8 +117,6 @@ namespace UnityEngine
             logMessageReceived?.Invoke(message, stackTrace, type);
 
         public static void OpenURL(string url) => openedURLs.Add(url);
-
-        public static void Quit() { }
     }
 
     /// <summary>
