@@ -74,6 +74,7 @@ public class Level090Controller : MonoBehaviour, IPointerClickHandler
 				// Colliders go off before the animation so further taps cannot trigger it again.
 				GetComponent<Collider2D>().enabled = false;
 				weight.GetComponent<Collider2D>().enabled = false;
+				IsComplete = true;
 				for (int j = 0; j < particles.Length; j++)
 				{
 					particles[j].Stop();

@@ -111,9 +111,10 @@ public class Levels088to097Tests
     public void Level090IsWonBySettingEachFramesWeight()
     {
         Play.NewGame();
+        Level090Controller frame = null;
         Play.Level(90, level =>
         {
-            var frame = Play.Add<Level090Controller>("Frame", 0, 1, level.transform);
+            frame = Play.Add<Level090Controller>("Frame", 0, 1, level.transform);
             var weight = Play.Add<Level090Weight>("Weight", 0, -2, level.transform);
             frame.weight = weight;
             weight.frameController = frame;
@@ -139,6 +140,7 @@ public class Levels088to097Tests
         Host.Click(new Vector2(0, -2));
         Host.Run(2.5f);
         Assert.True(Play.Passed(90));
+        Assert.True(frame.IsComplete);
     }
 
     [Fact]
