@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameAnalyticsSDK;
-using System.Diagnostics;
 
 public class ErrorsManager : MonoBehaviour {
 
@@ -17,9 +16,12 @@ public class ErrorsManager : MonoBehaviour {
     }
 
     void HandleLog(string logString, string stackTrace, LogType type) {
+        // Plain log lines are no errors; a warning is sent as a warning, the rest as critical.
+        if (type == LogType.Log)
+            return;
         try {
-            StackTrace st = new StackTrace();
-            GameAnalytics.NewErrorEvent(GAErrorSeverity.Critical, string.Format("Type: {0}\nStacktrace: {1}", type.ToString(), st.ToString()));
+            GAErrorSeverity severity = type == LogType.Warning ? GAErrorSeverity.Warning : GAErrorSeverity.Critical;
+            GameAnalytics.NewErrorEvent(severity, string.Format("Type: {0}\nMessage: {1}\nStacktrace: {2}", type.ToString(), logString, stackTrace));
         } catch (System.Exception) {
             UnityEngine.Debug.Log("Critical error!");
         }

@@ -95,8 +95,11 @@ public class FoundationTests
     public void ALoggedErrorReachesAnalytics()
     {
         Play.NewGame();
+        Debug.Log("close"); // an ordinary line, as a window logs on its click
         Debug.LogError("broken");
-        Assert.StartsWith("error Critical: Type: Error", Assert.Single(GameAnalytics.events));
+        string sent = Assert.Single(GameAnalytics.events);
+        Assert.StartsWith("error Critical: Type: Error\nMessage: broken\nStacktrace: ", sent);
+        Assert.DoesNotContain("HandleLog", sent);
     }
 
     [Fact]
