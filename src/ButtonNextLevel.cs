@@ -14,7 +14,7 @@ public class ButtonNextLevel : MonoBehaviour, IPointerClickHandler
         // The parent must hold a LocationController, because the click reads the level ID from it.
         controller = transform.parent.GetComponent<LocationController>();
 
-        Vector3[] path = new Vector3[17];
+        Vector3[] path = new Vector3[13];
 
         path[0].Set(0.2f, 0.25f, -0.1f);
         path[1].Set(0.02f, 0.43f, -0.1f);

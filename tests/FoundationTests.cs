@@ -61,6 +61,18 @@ public class FoundationTests
     }
 
     [Fact]
+    public void TheNextLevelButtonsEffectEndsEachLoopOnTheOutline()
+    {
+        Play.NewGame();
+        Play.Load(1);
+        Host.Click(new Vector2(0, 0));
+        Transform effect = GameObject.Find("Effect").transform;
+        Host.Run(0.93f); // 0.95 s into the loop: on the outline's last edge, at its depth
+        Assert.Equal(0.02f, effect.localPosition.y, 3);
+        Assert.Equal(-0.1f, effect.localPosition.z, 3);
+    }
+
+    [Fact]
     public void ASoundIsSilentWhenMutedAndTheMuteOutlivesARestart()
     {
         Play.NewGame();
