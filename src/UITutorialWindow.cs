@@ -18,8 +18,9 @@ public class UITutorialWindow : UIWindow {
         if (Instance == null)
             Instance = this;
         
-        // A new event is made on every enable, so handlers added before enabling are lost.
-        onShow = new EngineEvent();
+        // The event is made on the first enable only, so handlers added earlier outlive a disable.
+        if (onShow == null)
+            onShow = new EngineEvent();
     }
 
     public override void Show() {

@@ -400,6 +400,9 @@ public class WindowsTests
         UITutorialWindow.Instance.Show();
         Assert.Equal(1, shown);
         Assert.True(Open("TutorialWindow"));
+        UITutorialWindow.Instance.Hide();
+        UITutorialWindow.Instance.Show();
+        Assert.Equal(2, shown); // the handler outlives the window's disable and enable
     }
 
     /// <summary>Builds level id with the character beside its root, after setting its pass state.</summary>
