@@ -133,7 +133,6 @@ public class Entity : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHa
         {
             combineResult.isCombined = true;
             combineResult.resultEntity = this.resultEntity;
-            AudioManager.Instance.PlaySound("Spell");
         }
 
         return combineResult;
@@ -238,6 +237,7 @@ public class Entity : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHa
                         }
                         return;
                     }
+                    MoveToStartPos(IsGlobalCoordinatsStartPos);
                 }
                 else
                 {
