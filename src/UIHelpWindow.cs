@@ -37,6 +37,7 @@ public class UIHelpWindow : UIWindow {
         } else {
             action(true);
         }
+        www.Dispose();
     }
 
     private void HideAllTabs() {

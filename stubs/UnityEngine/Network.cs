@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 namespace UnityEngine
 {
     /// <summary>A request started when made; a coroutine that yields it waits until it is done.</summary>
-    public sealed class WWW : CustomYieldInstruction
+    public sealed class WWW : CustomYieldInstruction, IDisposable
     {
         private readonly Task request;
 
@@ -25,6 +25,9 @@ namespace UnityEngine
             this.url = url;
             request = Get();
         }
+
+        /// <summary>Frees the request; the stand-in's client is already freed when the request ends.</summary>
+        public void Dispose() { }
 
         private async Task Get()
         {
