@@ -57,7 +57,7 @@ public class Level069Item : FreeDrag
 		{
 			// Rejected drops return to the start position.
 			transform.DOMove(startPos, 0.5f);
-			transform.DOScaleY(0.5f, 0.5f);
+			transform.DOScale(1f, 0.5f);
 		}
 	}
 

@@ -193,6 +193,7 @@ public class Levels066to077Tests
         DragTo(item, new Vector2(1, 2)); // a disabled cell
         Host.Run(0.6f);
         At(new Vector2(1.5f, -3.5f), item);
+        Assert.Equal(Vector3.one, item.transform.localScale);
         Assert.False(Play.Passed(69));
 
         DragTo(item, new Vector2(-1, 0));
