@@ -44,6 +44,7 @@ public class Level053Stones : MonoBehaviour {
 					}
 				}
 			} else {
+				isReady = false;
 				activeStoneId += 1;
 				MoveArrow ( activeStoneId );
 			}

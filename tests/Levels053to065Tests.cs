@@ -46,6 +46,12 @@ public class Levels053to065Tests
         Assert.Contains("Error", Play.Sounds);
         Assert.Equal(-1, stones.arrow.localPosition.x, 3);
 
+        // Blue while the arrow still moves to the last stone is dropped, so red there after it fails.
+        Host.Click(new Vector2(2, -4)); Host.Run(0.4f);
+        Host.Click(new Vector2(-2, -4)); Host.Click(new Vector2(0, -4)); Host.Run(0.4f);
+        Host.Click(new Vector2(-2, -4)); Host.Run(1.1f);
+        Assert.False(stones.key.enabled);
+
         foreach (float x in new[] { 2f, -2f, 0f }) { Host.Click(new Vector2(x, -4)); Host.Run(0.4f); }
         Host.Run(1.1f);
         Host.Drag(new Vector2(2, -2), new Vector2(-2, -2));
