@@ -90,11 +90,12 @@ public class Level035Cheese : MonoBehaviour, IPointerClickHandler
     }
 
     /// <summary>
-    /// Correct when the current step equals validState, which must lie in 0 to 3 to be reachable.
+    /// Correct when the current step equals validState, which must lie in 0 to 3 to be reachable,
+    /// and the tile is not still turning to it.
     /// </summary>
     public bool IsValid()
     {
-        if (state.Equals(validState))
+        if (!isActive && state.Equals(validState))
             return true;
         else
             return false;

@@ -174,6 +174,29 @@ public class Levels031to042Tests
     }
 
     [Fact]
+    public void Level035OpensOnceWhenTheLastTurnEndsAfterAnotherCheesesTurn()
+    {
+        Play.NewGame();
+        Play.Level(35, level =>
+        {
+            Level035Controller controller = Play.Add<Level035Controller>("Cheeses", 0, 4, level.transform);
+            controller.door = Scenes.Sprite("Door", new Vector3(0, 3, 0), level.transform).transform;
+            var cheeses = controller.cheeses = new[] { Play.Add<Level035Cheese>("Cheese0", -1, 0, level.transform), Play.Add<Level035Cheese>("Cheese1", 1, 0, level.transform) };
+            cheeses[0].validState = 1;
+            cheeses[1].validState = 3;
+            foreach (Level035Cheese cheese in cheeses) cheese.controller = controller;
+        });
+
+        for (int i = 0; i < 2; i++) { Host.Click(new Vector2(1, 0)); Host.Run(0.8f); }
+        Host.Click(new Vector2(-1, 0));
+        Host.Run(0.2f);
+        Host.Click(new Vector2(1, 0));
+        Host.Run(3);
+        Assert.True(Play.Passed(35));
+        Assert.Single(Play.Sounds.FindAll(s => s == "Unlock"));
+    }
+
+    [Fact]
     public void Level036IsWonByOpeningTheSafeThatTheNumberLeadsToAndGivingTheCheeseToTheMouse()
     {
         Play.NewGame();
