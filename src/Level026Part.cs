@@ -17,6 +17,7 @@ public class Level026Part : MonoBehaviour, IPointerClickHandler
     #region PRIVATE_VARS
 
     private int statePart;
+    private Tween shake;
 
     #endregion PRIVATE_VARS
 
@@ -84,7 +85,10 @@ public class Level026Part : MonoBehaviour, IPointerClickHandler
 
     private void RotatePart()
     {
-        transform.DOShakeScale(0.1f, 0.1f, 10, 90, true).OnComplete(() =>
+        // A tap during the last tap's shake ends that shake first, so its turn is not lost to the
+        // DOKill below and the new shake starts from the normal scale.
+        if (shake != null) shake.Complete();
+        shake = transform.DOShakeScale(0.1f, 0.1f, 10, 90, true).OnComplete(() =>
         {
             if (statePart < 3)
             {

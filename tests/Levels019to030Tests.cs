@@ -310,6 +310,27 @@ public class Levels019to030Tests
     }
 
     [Fact]
+    public void Level026TurnsAPartOnceForEachOfTwoQuickTaps()
+    {
+        Play.NewGame();
+        Level026Part part = null;
+        Play.Level(26, level =>
+        {
+            var door = Play.Add<Level026PartController>("Door", 0, 3, level.transform);
+            part = Play.Add<Level026Part>("Part", 0, 0, level.transform);
+            part.transform.eulerAngles = new Vector3(0, 0, 90);
+            part.partController = door;
+            door.parts = new[] { part };
+        });
+
+        Host.Click(Vector2.zero);
+        Host.Click(Vector2.zero);
+        Host.Run(0.7f);
+        Assert.Equal(270, part.transform.eulerAngles.z, 3);
+        Assert.Equal(Vector3.one, part.transform.localScale);
+    }
+
+    [Fact]
     public void Level027IsWonByHammerWheelsAShakeAndTheKeyAndAShakeBeforeTheWheelsDoesNothing()
     {
         Play.NewGame();
