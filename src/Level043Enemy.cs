@@ -151,7 +151,7 @@ public class Level043Enemy : MonoBehaviour
                             // Random fallback; a -1 leaves aroundCellsIdArrow from the scan above,
                             // which may not be empty-only.
                             int randomCellId = GetRandomId(field.cells.Length);
-                            if (randomCellId > 0)
+                            if (randomCellId >= 0)
                             {
                                 CheckAroundCell(randomCellId, true);
                             }
@@ -164,12 +164,18 @@ public class Level043Enemy : MonoBehaviour
                         else
                         {
                             int cellId = GetRandomId(field.cells.Length);
-                            if (cellId > 0)
+                            if (cellId >= 0)
                             {
                                 field.cells[cellId].AddedEnemyPart();
                             }
                         }
                     }
+                }
+                else
+                {
+                    // With one empty cell or none left the game ends, as GetRandomId ends it.
+                    field.IsComplete = true;
+                    field.Score();
                 }
             }
         }

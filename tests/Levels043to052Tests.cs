@@ -10,11 +10,11 @@ public class Levels043to052Tests
         foreach (Component c in objects) Host.Click(c.transform.position);
     }
 
-    [Fact]
-    public void Level043IsWonWithMoreBlackStonesAndAClickOnTheEnemysTurnIsIgnored()
+    /// <summary>Level 43's board in a new game whose random numbers start from seed.</summary>
+    private static Level043Field Board(int seed)
     {
         Play.NewGame();
-        Random.InitState(2);
+        Random.InitState(seed);
         Level043Field field = null;
         Play.Level(43, level =>
         {
@@ -26,21 +26,52 @@ public class Levels043to052Tests
             field.playerText = Scenes.Sprite("PlayerScore", new Vector3(-2, 3, 0), level.transform).AddComponent<TextMesh>();
             field.enemyText = Scenes.Sprite("EnemyScore", new Vector3(2, 3, 0), level.transform).AddComponent<TextMesh>();
         });
-        Vector2 Cell(int id) => new Vector2(-1.2f + id % 5 * 0.595f, 1.2f - id / 5 * 0.595f);
+        return field;
+    }
 
-        Host.Click(Cell(18));
-        Host.Click(Cell(19));
-        Assert.True(field.cells[19].IsEmptyCell());
-        Host.Run(2.1f);
-        foreach (int id in new[] { 19, 17, 10, 3, 12, 21, 7, 23, 4, 6 })
+    private static Vector2 Cell(int id) => new Vector2(-1.2f + id % 5 * 0.595f, 1.2f - id / 5 * 0.595f);
+
+    /// <summary>Clicks level 43's cells in turn, each followed by the enemy's move.</summary>
+    private static void Moves(params int[] ids)
+    {
+        foreach (int id in ids)
         {
             Host.Click(Cell(id));
             Host.Run(2.1f);
         }
+    }
+
+    [Fact]
+    public void Level043IsWonWithMoreBlackStonesAndAClickOnTheEnemysTurnIsIgnored()
+    {
+        Level043Field field = Board(2);
+        Host.Click(Cell(18));
+        Host.Click(Cell(19));
+        Assert.True(field.cells[19].IsEmptyCell());
+        Host.Run(2.1f);
+        Moves(19, 17, 10, 3, 12, 21, 7, 23, 4, 6);
 
         Assert.True(field.IsComplete);
         Assert.Equal("WIN", field.playerText.text);
         Assert.True(Play.Passed(43));
+    }
+
+    [Fact]
+    public void Level043IsScoredWhenThePlayerFillsTheLastCell()
+    {
+        Level043Field field = Board(14);
+        Moves(24, 23, 22, 21, 20, 16, 12, 11, 9, 6, 4, 3, 1);
+        Assert.True(field.IsComplete);
+        Assert.True(Play.Passed(43));
+    }
+
+    [Fact]
+    public void Level043EnemyPlaysBesideCellZeroWhenItsRandomPickIsCellZero()
+    {
+        Level043Field field = Board(38);
+        Moves(24, 23, 22, 21, 19, 18, 14);
+        Assert.Equal(Turn.PLAYER, field.turn);
+        Assert.False(field.cells[1].IsEmptyCell() && field.cells[5].IsEmptyCell());
     }
 
     [Fact]
