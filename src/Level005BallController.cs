@@ -18,7 +18,8 @@ public class Level005BallController : MonoBehaviour
 
             // Tilt is sampled once per second; timer starts at zero so the first frame samples at
             // once.
-            tempAngle = angle = Mathf.Atan2(Input.acceleration.x * Mathf.PI, Input.acceleration.y * Mathf.PI);
+            tempAngle = angle;
+            angle = Mathf.Atan2(Input.acceleration.x * Mathf.PI, Input.acceleration.y * Mathf.PI);
 
             // Converts radians to degrees and shifts by 180, so a level device reads about 180
             // rather than 0.
@@ -27,7 +28,7 @@ public class Level005BallController : MonoBehaviour
 
             for (var i = 0; i < balls.Length; i++)
             {
-                balls[i].DOKill();
+                balls[i].water.DOKill();
                 // Water counter-rotates against the tilt; the key check below reads the angle
                 // mid-tween, not the target.
                 balls[i].water.DORotate(new Vector3(0, 0, -angle), 2f);
