@@ -141,7 +141,7 @@ public class Level042Lever : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         {
             isActive = false;
             transform.DORotate(Vector3.zero, 0.5f);
-            transform.DOScaleY(1f, 0.5f);
+            transform.DOScale(1f, 0.5f);
             // Clearing all flags makes the next drag replay the tween and sound even in the same
             // sector.
             isUpMove = isRightMove = isDownMove = isLeftMove = false;
