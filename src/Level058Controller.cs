@@ -32,7 +32,7 @@ public class Level058Controller : MonoBehaviour
                     AudioManager.Instance.PlaySound("DragWood");
                     leftTotem.DOMoveX(transform.position.x - 1.5f, 1f).SetEase(Ease.InOutExpo);
                     // Only this tween completes the level, 1 s after it starts.
-                    rightTotem.DOLocalMoveX(transform.position.x + 1.5f, 1f).SetEase(Ease.InOutExpo).OnComplete(() =>
+                    rightTotem.DOMoveX(transform.position.x + 1.5f, 1f).SetEase(Ease.InOutExpo).OnComplete(() =>
                     {
                         controller.CompleteLevel();
                     });
