@@ -12,7 +12,7 @@ public class Level067ShakeBarell : MonoBehaviour
 
 	private static float lowPassKernelWidthInSeconds = 1.0f;
 	private float shakeDetectionThreshold = 1.3f;
-	private static float accelerometerUpdateInterval;
+	private static float accelerometerUpdateInterval = 1.0f / 60.0f;
 	private float lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
 	private Vector3 lowPassValue = Vector3.zero;
 	private Vector3 acceleration;
