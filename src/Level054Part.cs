@@ -14,7 +14,7 @@ public class Level054Part : MonoBehaviour, IPointerClickHandler {
 		star.Show ();
 		// The state comes from the starting angle in 60-degree steps, so 120 degrees gives state
 		// 2.
-		currentState = (int)( transform.eulerAngles.z / 60 );
+		currentState = (int)Mathf.Round( transform.eulerAngles.z / 60 );
 	}
 
 	public void OnPointerClick ( PointerEventData eventData ) {
@@ -31,7 +31,7 @@ public class Level054Part : MonoBehaviour, IPointerClickHandler {
 		// There are six states. After state 5 the part snaps back to 0 degrees.
 		if ( currentState < 5 ) {
 			currentState += 1;
-			int angle = ( int ) ( transform.eulerAngles.z + 60f );
+			int angle = ( int ) Mathf.Round ( transform.eulerAngles.z + 60f );
 			Rotarion ( angle );
 		} else {
 			currentState = 0;
