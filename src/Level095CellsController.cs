@@ -346,8 +346,8 @@ public class Level095CellsController : Slide
     }
 
     /// <summary>
-    /// Random probing for an empty cell; after 17 failed draws it gives up and returns the last
-    /// occupied cell, so a spawn on a full board lands on top of an existing item.
+    /// Random probing for an empty cell; after 17 failed draws it takes the first empty cell. A
+    /// slide spawns only after a move, so an empty cell is always left.
     /// </summary>
     private Level095Cell GetFreeCell()
     {
@@ -360,6 +360,7 @@ public class Level095CellsController : Slide
             if(countInfinity > cellsOnLine.Length)
             {
                 Debug.Log("GetFreeCell - Infinity");
+                number = System.Array.FindIndex(cellsOnLine, cell => cell.GetChild() == null);
                 break;
             }
         }

@@ -302,10 +302,10 @@ public class Levels088to097Tests
     }
 
     [Fact]
-    public void Level095IsWonByMergingTilesToTheSeventhStageAndTheKey()
+    public void Level095IsWonByMergingTilesToTheSeventhStageAndTheKeyAndNoSpawnLandsOnATile()
     {
         Play.NewGame();
-        UnityEngine.Random.InitState(95);
+        UnityEngine.Random.InitState(1); // a game where the spawn's draws once miss the last free cells
         Host.RegisterResource("Level095/FirstStage", () =>
         {
             var item = new GameObject("FirstStage");
@@ -343,6 +343,7 @@ public class Levels088to097Tests
             {
                 string before = Board();
                 Swipe(Vector2.zero, direction);
+                Assert.DoesNotContain(grid.GetComponentsInChildren<Level095Cell>(), c => c.transform.childCount > 1);
                 if (Board() != before || grid.IsComplete) break;
             }
         Assert.True(grid.IsComplete);
