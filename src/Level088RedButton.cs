@@ -22,10 +22,10 @@ public class Level088RedButton : MonoBehaviour, IPointerClickHandler
 	public void OnPointerClick(PointerEventData eventData)
 	{
 		// Three correct patterns finish the puzzle; validValues and lamps need at least three
-		// entries each.
+		// entries each. A press still running is finished first, as its check may end the puzzle.
+		transform.DOKill(true);
 		if (step < 3)
 		{
-			transform.DOKill(true);
 			transform.DOScaleX(1.5f, 0.03f).SetDelay(0.07f);
 			transform.DOLocalMoveY(1.45f, 0.1f).OnComplete(()=>{
 				transform.DOScaleX(1, 0.05f);

@@ -18,7 +18,7 @@ public class Levels088to097Tests
     }
 
     [Fact]
-    public void Level088IsWonByThreePatternsAndTheButtonInTheBox()
+    public void Level088IsWonByThreePatternsTheLastDoubleTappedAndTheButtonInTheBox()
     {
         Play.NewGame();
         Level088ButtonInFrontOfBox[] buttons = null;
@@ -62,6 +62,7 @@ public class Levels088to097Tests
             for (int i = 0; i < 3; i++)
                 if (pattern[i] == '1') Host.Click(new Vector2(i - 1, -2));
             Host.Click(new Vector2(0, 1.5f));
+            if (pattern == "111") Host.Click(new Vector2(0, 1.5f)); // a double tap
             Host.Run(0.3f);
         }
         Host.Run(1.2f);
