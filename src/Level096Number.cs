@@ -25,6 +25,7 @@ public class Level096Number : MonoBehaviour {
                 isShowing = true;
                 Numbers (true);
             } else if (Vector2.Distance (transform.position, bigMonocle.transform.position) > 0.5f && isShowing) {
+                isShowing = false;
                 Numbers (false);
             }
         }

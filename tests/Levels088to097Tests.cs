@@ -389,7 +389,7 @@ public class Levels088to097Tests
     }
 
     [Fact]
-    public void Level096IsWonByTheCodeThatTheAssembledMonocleReveals()
+    public void Level096IsWonByTheCodeThatTheAssembledMonocleRevealsAgainAfterMovingAway()
     {
         Play.NewGame();
         Level096Monocle monocle = null;
@@ -426,6 +426,12 @@ public class Levels088to097Tests
         Host.Drag(new Vector2(0, -3), new Vector2(-2, 0));
         Host.Run(0.6f);
         Assert.Equal(1, monocle.GetComponent<Level096Monocle>().transform.position.y > -1 ? GameObject.Find("Dot").GetComponent<SpriteRenderer>().color.a : 0);
+        Host.Drag(new Vector2(-2, 0), new Vector2(0, -1));
+        Host.Run(0.6f);
+        Assert.Equal(0, GameObject.Find("Dot").GetComponent<SpriteRenderer>().color.a);
+        Host.Drag(new Vector2(0, -1), new Vector2(-2, 0));
+        Host.Run(0.6f);
+        Assert.Equal(1, GameObject.Find("Dot").GetComponent<SpriteRenderer>().color.a);
 
         Host.Click(new Vector2(0, 3));
         Play.Type("96");
