@@ -110,9 +110,9 @@ public class Level076DragCrate : MonoBehaviour, IDragHandler, IBeginDragHandler,
 				}
 			} else {
 				targetPosition.Set(initialPosition.x + (Camera.main.ScreenToWorldPoint(eventData.position).x - touchPosition.x), initialPosition.y, initialPosition.z);
-				// The first clause compares world x against local borders; the reverse clause uses
-				// local x.
-				if (transform.position.x < endBorder && transform.position.x >= startBorder && targetPosition.x > transform.position.x 
+				// Movement is accepted only inside the borders and toward endBorder; any drag
+				// backwards is ignored.
+				if (transform.localPosition.x < endBorder && transform.localPosition.x >= startBorder && targetPosition.x > transform.localPosition.x 
 					|| transform.localPosition.x > endBorder && transform.localPosition.x <= startBorder && targetPosition.x < transform.localPosition.x)
 				{
 					transform.localPosition = targetPosition;

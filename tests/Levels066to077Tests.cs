@@ -507,6 +507,25 @@ public class Levels066to077Tests
     }
 
     [Fact]
+    public void Level076CrateUnderAMovedParentSlidesToItsEndAndFreesTheKey()
+    {
+        Play.NewGame();
+        Level076DragCrate crate = null;
+        Play.Level(76, level =>
+        {
+            crate = Play.Add<Level076DragCrate>("Crate", 1, -2, Play.Sprite("Shelf", 2, 0, level.transform).transform);
+            crate.distance = 1.5f;
+            crate.limit = 0.3f;
+            crate.keyEntity = Play.Sprite("Key", 0, -3.5f, level.transform).gameObject.AddComponent<BoxCollider2D>();
+            crate.keyEntity.enabled = false;
+        });
+        DragTo(crate, new Vector2(3, -2));
+        Host.Run(0.6f);
+        Assert.Equal(0.5f, crate.transform.localPosition.x, 3);
+        Assert.True(crate.keyEntity.enabled);
+    }
+
+    [Fact]
     public void Level077IsWonByJoiningTheFairiesAndAnUnfinishedPathIsCleared()
     {
         Play.NewGame();
