@@ -18,7 +18,7 @@ public class Levels088to097Tests
     }
 
     [Fact]
-    public void Level088IsWonByThreePatternsAndTheButtonInTheBox()
+    public void Level088IsWonByThreePatternsTheLastDoubleTappedAndTheButtonInTheBox()
     {
         Play.NewGame();
         Level088ButtonInFrontOfBox[] buttons = null;
@@ -62,6 +62,7 @@ public class Levels088to097Tests
             for (int i = 0; i < 3; i++)
                 if (pattern[i] == '1') Host.Click(new Vector2(i - 1, -2));
             Host.Click(new Vector2(0, 1.5f));
+            if (pattern == "111") Host.Click(new Vector2(0, 1.5f)); // a double tap
             Host.Run(0.3f);
         }
         Host.Run(1.2f);
@@ -302,10 +303,10 @@ public class Levels088to097Tests
     }
 
     [Fact]
-    public void Level095IsWonByMergingTilesToTheSeventhStageAndTheKey()
+    public void Level095IsWonByMergingTilesToTheSeventhStageAndTheKeyAndNoSpawnLandsOnATile()
     {
         Play.NewGame();
-        UnityEngine.Random.InitState(95);
+        UnityEngine.Random.InitState(1); // a game where the spawn's draws once miss the last free cells
         Host.RegisterResource("Level095/FirstStage", () =>
         {
             var item = new GameObject("FirstStage");
@@ -343,6 +344,7 @@ public class Levels088to097Tests
             {
                 string before = Board();
                 Swipe(Vector2.zero, direction);
+                Assert.DoesNotContain(grid.GetComponentsInChildren<Level095Cell>(), c => c.transform.childCount > 1);
                 if (Board() != before || grid.IsComplete) break;
             }
         Assert.True(grid.IsComplete);
@@ -387,7 +389,7 @@ public class Levels088to097Tests
     }
 
     [Fact]
-    public void Level096IsWonByTheCodeThatTheAssembledMonocleReveals()
+    public void Level096IsWonByTheCodeThatTheAssembledMonocleRevealsAgainAfterMovingAway()
     {
         Play.NewGame();
         Level096Monocle monocle = null;
@@ -424,6 +426,12 @@ public class Levels088to097Tests
         Host.Drag(new Vector2(0, -3), new Vector2(-2, 0));
         Host.Run(0.6f);
         Assert.Equal(1, monocle.GetComponent<Level096Monocle>().transform.position.y > -1 ? GameObject.Find("Dot").GetComponent<SpriteRenderer>().color.a : 0);
+        Host.Drag(new Vector2(-2, 0), new Vector2(0, -1));
+        Host.Run(0.6f);
+        Assert.Equal(0, GameObject.Find("Dot").GetComponent<SpriteRenderer>().color.a);
+        Host.Drag(new Vector2(0, -1), new Vector2(-2, 0));
+        Host.Run(0.6f);
+        Assert.Equal(1, GameObject.Find("Dot").GetComponent<SpriteRenderer>().color.a);
 
         Host.Click(new Vector2(0, 3));
         Play.Type("96");
