@@ -24,6 +24,9 @@ public class Level120BottomIcicles : MonoBehaviour
     private void OnUse()
     {
         var icicle = hammerEntity.GetUsedObject();
+        // A hit icicle leaves the hammer's targets at once, so a second drop on it during its
+        // fade does not count it again.
+        hammerEntity.objects = System.Array.FindAll(hammerEntity.objects, o => o != icicle);
         iciclesCount--;
         AudioManager.Instance.PlaySound("Blow");
         AudioManager.Instance.PlaySound("Glass");
@@ -33,8 +36,9 @@ public class Level120BottomIcicles : MonoBehaviour
             // Moving the faded icicle off to the side keeps it from being hit again.
             icicle.transform.position = new Vector3(5, 0, 0);
         });
-        // Four hits of 0.25 bring the broken pile from transparent to fully opaque.
-        brokenIcicles.DOFade(brokenIcicles.color.a + 0.25f, 0.5f);
+        // Four hits of 0.25 bring the broken pile from transparent to fully opaque. The target
+        // comes from the count, so a hit while the previous fade runs still ends a full step up.
+        brokenIcicles.DOFade((4 - iciclesCount) * 0.25f, 0.5f);
 
         if (iciclesCount <= 0)
         {
