@@ -42,6 +42,8 @@ public class Level116Crow : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
+        // The crow flies off once, so a later click cannot bring its spent wisp back.
+        crowCollider.enabled = false;
         AudioManager.Instance.PlaySound("Crow");
 
         rend.DOFade(0, 0.25f);
