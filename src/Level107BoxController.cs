@@ -30,12 +30,13 @@ public class Level107BoxController : MonoBehaviour
             // IsBusy blocks cube taps while a lamp fades in. It clears at once if no new colour
             // matches.
             IsBusy = true;
+            bool isLit = false;
             // A colour that has already lit a lamp is skipped, so showing it again does nothing.
             if (!isActiveRed)
             {
                 if (cubes[0].cubeColor == Level107CubeColor.RED && cubes[1].cubeColor == Level107CubeColor.RED && cubes[2].cubeColor == Level107CubeColor.RED)
                 {
-                    isActiveRed = true;
+                    isActiveRed = isLit = true;
                     ActivateLamp(new Color32(255, 0, 0, 200));
                 }
                 else
@@ -47,7 +48,7 @@ public class Level107BoxController : MonoBehaviour
             {
                 if (cubes[0].cubeColor == Level107CubeColor.GREEN && cubes[1].cubeColor == Level107CubeColor.GREEN && cubes[2].cubeColor == Level107CubeColor.GREEN)
                 {
-                    isActiveGreen = true;
+                    isActiveGreen = isLit = true;
                     ActivateLamp(new Color32(100, 255, 0, 200));
                 }
                 else
@@ -59,7 +60,7 @@ public class Level107BoxController : MonoBehaviour
             {
                 if (cubes[0].cubeColor == Level107CubeColor.BLUE && cubes[1].cubeColor == Level107CubeColor.BLUE && cubes[2].cubeColor == Level107CubeColor.BLUE)
                 {
-                    isActiveBlue = true;
+                    isActiveBlue = isLit = true;
                     ActivateLamp(new Color32(0, 100, 255, 200));
                 }
                 else
@@ -71,7 +72,7 @@ public class Level107BoxController : MonoBehaviour
             {
                 if (cubes[0].cubeColor == Level107CubeColor.YELLOW && cubes[1].cubeColor == Level107CubeColor.YELLOW && cubes[2].cubeColor == Level107CubeColor.YELLOW)
                 {
-                    isActiveYellow = true;
+                    isActiveYellow = isLit = true;
                     ActivateLamp(new Color32(255, 255, 0, 200));
                 }
                 else
@@ -79,6 +80,9 @@ public class Level107BoxController : MonoBehaviour
                     IsBusy = false;
                 }
             }
+            // A lamp lit here keeps IsBusy on until its fade ends, though a later unmatched colour
+            // or a check run by the reset cubes cleared it.
+            IsBusy = isLit;
 
             // Once complete, IsBusy stays true and the cubes stop changing, so the finished state
             // holds.
