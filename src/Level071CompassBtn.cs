@@ -26,8 +26,11 @@ public class Level071CompassBtn : MonoBehaviour, IPointerClickHandler
             {
                 transform.DOScale(1.1f, 0.05f);
                 // The value is passed only after the press animation, so the code checks lag the
-                // tap by 0.1 seconds.
-                controller.PutValue(value);
+                // tap by 0.1 seconds; a press that ends after the code is solved passes nothing.
+                if (!controller.IsComplete)
+                {
+                    controller.PutValue(value);
+                }
             });
         }
     }
