@@ -61,7 +61,8 @@ public class Level090Controller : MonoBehaviour, IPointerClickHandler
 	
 	public void CheckValues()
 	{
-		for (int i = 0; i < validValue.Length; i++)
+		// A check still pending from a tap before the win finds IsComplete set and does nothing.
+		for (int i = 0; i < validValue.Length && !IsComplete; i++)
 		{
 			// Breaks on the first mismatch; the final index is reached only when all six match.
 			if (value[i] != validValue[i])
