@@ -48,6 +48,8 @@ public class Level121SandClock : MonoBehaviour, IPointerClickHandler
     /// </summary>
     private void RotateClock()
     {
+        // Finishes a turn still running, so its state is set before this turn reads it.
+        transform.DOKill(true);
         AudioManager.Instance.PlaySound("AxeHit");
         if (rotationState == 0)
         {
