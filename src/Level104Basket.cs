@@ -37,10 +37,10 @@ public class Level104Basket : MonoBehaviour
     void AddStone()
     {
         AudioManager.Instance.PlaySound("BreakBarrel");
-        // Stops any running rope tweens first, so each new move starts from where the rope is now
-        // and steps of 0.15 add up without skipping.
-        tabletRope.DOKill();
-        basketRope.DOKill();
+        // Finishes any running rope tweens first, so each new move starts from the end of the last
+        // and steps of 0.15 add up without loss.
+        tabletRope.DOKill(true);
+        basketRope.DOKill(true);
         // stonesOnBasket must have at least as many entries as stones that can be used, or this
         // index runs past its end.
         stonesOnBasket[stonesCount].DOFade(1f, 0.2f);
