@@ -39,9 +39,9 @@ public class Level088ButtonInFrontOfBox : MonoBehaviour, IPointerClickHandler
 	
 	public void ActiveButton(bool active)
 	{
-		// DOKill(false) stops a running shake without finishing it, so quick taps do not stack
-		// tweens.
-		transform.DOKill(false);
+		// DOKill(true) finishes a running shake, so quick taps do not stack tweens and the scale
+		// is back at its base before the next shake.
+		transform.DOKill(true);
 		
 		if (active)
 		{
