@@ -64,10 +64,11 @@ public class Level076Saw : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
 					count++;
 					audio.pitch = 1;
 					audio.Play ();
-					// Each stroke lowers the saw by count * 0.03. initialPosition is re-based so
-					// the next drag frame starts from the lowered spot.
+					// Each stroke lowers the saw by count * 0.03. initialPosition's y is re-based so
+					// the next drag frame keeps the lowered spot; its x stays, as the drag adds the
+					// pointer's offset to it.
 					transform.DOLocalMoveY (transform.localPosition.y - count * 0.03f, 0.2f).OnComplete (() => {
-						initialPosition = transform.localPosition;
+						initialPosition.y = transform.localPosition.y;
 					});
 					// count > 7 means the eighth stroke ends sawing.
 					if (count > 7) {
