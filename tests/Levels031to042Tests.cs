@@ -147,8 +147,8 @@ public class Levels031to042Tests
         Assert.True(Play.Passed(34));
     }
 
-    [Fact]
-    public void Level035IsWonByTurningEachCheeseToItsPlace()
+    /// <summary>Level 35 in a new game: two cheeses, at x -1 turned right once and at x 1 three times.</summary>
+    private static void Level035Cheeses()
     {
         Play.NewGame();
         Play.Level(35, level =>
@@ -160,7 +160,12 @@ public class Levels031to042Tests
             cheeses.cheeses[1].validState = 3;
             foreach (Level035Cheese cheese in cheeses.cheeses) cheese.controller = cheeses;
         });
+    }
 
+    [Fact]
+    public void Level035IsWonByTurningEachCheeseToItsPlace()
+    {
+        Level035Cheeses();
         Host.Click(new Vector2(-1, 0));
         Host.Run(0.8f);
         for (int i = 0; i < 3; i++)
@@ -176,17 +181,7 @@ public class Levels031to042Tests
     [Fact]
     public void Level035OpensOnceWhenTheLastTurnEndsAfterAnotherCheesesTurn()
     {
-        Play.NewGame();
-        Play.Level(35, level =>
-        {
-            Level035Controller controller = Play.Add<Level035Controller>("Cheeses", 0, 4, level.transform);
-            controller.door = Scenes.Sprite("Door", new Vector3(0, 3, 0), level.transform).transform;
-            var cheeses = controller.cheeses = new[] { Play.Add<Level035Cheese>("Cheese0", -1, 0, level.transform), Play.Add<Level035Cheese>("Cheese1", 1, 0, level.transform) };
-            cheeses[0].validState = 1;
-            cheeses[1].validState = 3;
-            foreach (Level035Cheese cheese in cheeses) cheese.controller = controller;
-        });
-
+        Level035Cheeses();
         for (int i = 0; i < 2; i++) { Host.Click(new Vector2(1, 0)); Host.Run(0.8f); }
         Host.Click(new Vector2(-1, 0));
         Host.Run(0.2f);
