@@ -98,7 +98,7 @@ public class Entity : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHa
     {
         // All four flags default to true. IsGlobalCoordinatsStartPos must be set before Start,
         // which reads it to capture startPosition in world or local space.
-        bool b = IsMoveToStartPos = IsGlobalCoordinatsStartPos = IsReturnAfterDestroy = IsDestroy = true;
+        IsMoveToStartPos = IsGlobalCoordinatsStartPos = IsReturnAfterDestroy = IsDestroy = true;
         onBeginDrag = new EngineEvent();
         onEndDrag = new EngineEvent();
         onUse = new EngineEvent();
@@ -125,11 +125,11 @@ public class Entity : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHa
     /// Succeeds only when entity is the configured combineWithEntity. Otherwise it returns the
     /// default result: isCombined false, resultEntity null.
     /// </summary>
-    public Entity.CombineResult Combine(Entity entity)
+    public CombineResult Combine(Entity entity)
     {
-        var combineResult = new Entity.CombineResult();
+        var combineResult = new CombineResult();
 
-        if (combineWithEntity != null && combineWithEntity.Equals(entity as Entity))
+        if (combineWithEntity != null && combineWithEntity.Equals(entity))
         {
             combineResult.isCombined = true;
             combineResult.resultEntity = this.resultEntity;
