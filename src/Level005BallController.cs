@@ -7,7 +7,7 @@ public class Level005BallController : MonoBehaviour
     public TutorialStar starKey;
 
     private float angle = 0f;
-    private float tempAngle;
+    private float previousAngle;
     private float timer = 0f;
 
     private void Update()
@@ -18,13 +18,13 @@ public class Level005BallController : MonoBehaviour
 
             // Tilt is sampled once per second; timer starts at zero so the first frame samples at
             // once.
-            tempAngle = angle;
+            previousAngle = angle;
             angle = Mathf.Atan2(Input.acceleration.x * Mathf.PI, Input.acceleration.y * Mathf.PI);
 
             // Converts radians to degrees and shifts by 180, so a level device reads about 180
             // rather than 0.
             angle = angle * 57.2957805f + 180f;
-            angle = Mathf.LerpAngle(tempAngle, angle, 0.9f);
+            angle = Mathf.LerpAngle(previousAngle, angle, 0.9f);
 
             for (var i = 0; i < balls.Length; i++)
             {
