@@ -23,19 +23,19 @@ public class Level012Circle : MonoBehaviour, IPointerClickHandler
         if (circleController.IsMoving)
             return;
 
-        var target = circleController.GetCenterPart();
+        var centerPart = circleController.GetCenterPart();
         // Does nothing when the controller has no centre part to carry.
-        if (target == null)
+        if (centerPart == null)
             return;
 
         AudioManager.Instance.PlaySound("Tap");
         // Reparenting makes the centre part rotate with this circle.
-        target.parent = transform;
+        centerPart.parent = transform;
 
         // Z values put this circle and its pieces in front of others so overlaps draw in order.
-        target.transform.localPosition = new Vector3(
-            target.transform.localPosition.x,
-            target.transform.localPosition.y,
+        centerPart.transform.localPosition = new Vector3(
+            centerPart.transform.localPosition.x,
+            centerPart.transform.localPosition.y,
             -0.01f
             );
 
