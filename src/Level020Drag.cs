@@ -87,11 +87,11 @@ public class Level020Drag : FreeDrag
         transform.DOLocalMove(startPos, 0.5f).OnComplete(() =>
         {
             booksController.Colliders(true);
-            Col();
+            EnableCollidersAndCheck();
         });
     }
 
-    private void Col()
+    private void EnableCollidersAndCheck()
     {
         booksController.Colliders(true);
         booksController.CheckBooks();
