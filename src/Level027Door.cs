@@ -20,7 +20,7 @@ public class Level027Door : MonoBehaviour
     {
         starDoor.Show();
         starKey.Show();
-        // These subscribe with += rather than AddAction, like the Room022 controller.
+        // These subscribe with += rather than AddAction, like Level022ButtonController.
         keyEntity.onUse += OnUse;
         keyEntity.onBeginDrag += delegate() { starKey.Complete(); };
     }
