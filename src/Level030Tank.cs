@@ -18,8 +18,8 @@ public class Level030Tank : MonoBehaviour
 
         transform.DOKill(true);
         // Each mouse adds 0.14 to the Y scale, e.g. 1.0 becomes 2.4 after ten.
-        float curY = transform.localScale.y + 0.14f;
-        transform.DOScaleY(curY, .3f).SetEase(Ease.InOutElastic);
+        float targetY = transform.localScale.y + 0.14f;
+        transform.DOScaleY(targetY, .3f).SetEase(Ease.InOutElastic);
 
         Check();
     }
