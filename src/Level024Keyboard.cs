@@ -28,7 +28,7 @@ public class Level024Keyboard : Keyboard
     {
         AudioManager.Instance.PlaySound("Unlock");
         door.DOShakeScale(0.2f, 0.1f, 10, 90, true);
-        // Effects play before the base call, which presumably finishes the level.
+        // Effects play before the base call, which finishes the level.
         base.OnCorrectPassword();
     }
 
