@@ -36,8 +36,8 @@ public class UICharacterWindow : UIWindow {
     /// </summary>
     /// <param name="characterPosition"></param>
     /// <param name="messageWrapperPosition"></param>
-    /// <param name="label"></param>
-    public void ShowCharacter(Vector2 characterPosition, Vector2 messageWrapperPosition, string label, UICharacterPages page) {
+    /// <param name="labelKey"></param>
+    public void ShowCharacter(Vector2 characterPosition, Vector2 messageWrapperPosition, string labelKey, UICharacterPages page) {
         // Pages are indexed by the UICharacterPages value, so the array order must match the enum
         // order.
         for (int i = 0; i < pages.Length; i++) {
@@ -51,7 +51,7 @@ public class UICharacterWindow : UIWindow {
 
                 // The label is updated before the background is resized, so preferredHeight
                 // measures the new text.
-                this.label.labelKey = label;
+                this.label.labelKey = labelKey;
                 this.label.UpdateLabel();
 
                 charcher.position = characterPosition;

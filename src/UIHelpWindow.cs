@@ -18,7 +18,7 @@ public class UIHelpWindow : UIWindow {
     private PreferencesManager prefManager;
     private int skipCosts = 120;
     private int helpCosts = 60;
-    private string shopPath = "StoreWindow";
+    private string shopWindowName = "StoreWindow";
 
     void Start() {
         gameManager = GameManager.Instance;
@@ -48,7 +48,7 @@ public class UIHelpWindow : UIWindow {
     }
 
     public void ShowShopWindow() {
-        UIManager.Instance.ShowWindow(shopPath);
+        UIManager.Instance.ShowWindow(shopWindowName);
     }
 
     public void ClickHelpButton() {
