@@ -119,17 +119,17 @@ public class Level112Bow : MonoBehaviour, IPointerClickHandler
         Vector3 mousePosition = Input.mousePosition;
         mousePosition = Camera.main.ScreenToWorldPoint(mousePosition);
         
-        float AngleRad;
+        float angle;
         if (transform.localScale.x < 0)
         {
-            AngleRad = Vector2.Angle(Vector2.left, mousePosition - transform.position);
+            angle = Vector2.Angle(Vector2.left, mousePosition - transform.position);
             // Above the bow the angle is negated; below it is kept, both offset by 14 degrees.
-            transform.eulerAngles = new Vector3(0, 0, transform.position.y < mousePosition.y ? -AngleRad + 14f : AngleRad + 14f);
+            transform.eulerAngles = new Vector3(0, 0, transform.position.y < mousePosition.y ? -angle + 14f : angle + 14f);
         }
         else
         {
-            AngleRad = Vector2.Angle(Vector2.right, mousePosition - transform.position);
-            transform.eulerAngles = new Vector3(0, 0, transform.position.y < mousePosition.y ?  AngleRad - 14f : -AngleRad - 14f);
+            angle = Vector2.Angle(Vector2.right, mousePosition - transform.position);
+            transform.eulerAngles = new Vector3(0, 0, transform.position.y < mousePosition.y ?  angle - 14f : -angle - 14f);
         }
     }
     
