@@ -28,7 +28,7 @@ public class Level118Snowflake : MonoBehaviour
         delegate ()
         {
             CheckDoor();
-        }); ;
+        });
     }
 
     private void CheckDoor()
