@@ -33,7 +33,7 @@ public class Level125Toy : MonoBehaviour, IPointerClickHandler
     {
         // Tapping cycles the colours RED→GREEN→YELLOW→RED, assuming those take values 0, 1 and 2.
         color = (Level125ToyColor)((int)color + 1);
-        if ((int)color > 2)
+        if (color > Level125ToyColor.YELLOW)
         {
             color = Level125ToyColor.RED;
         }
