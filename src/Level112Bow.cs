@@ -33,10 +33,7 @@ public class Level112Bow : MonoBehaviour, IPointerClickHandler
         });
     }
 
-    /// <summary>
-    /// The first letter of this name is a Cyrillic character; callers must use the same spelling.
-    /// </summary>
-    private void СhargeBow()
+    private void ChargeBow()
     {
         // The bow cannot be clicked again until the shot has resolved.
         bowCollider.enabled = false;
@@ -135,7 +132,7 @@ public class Level112Bow : MonoBehaviour, IPointerClickHandler
     
     public void OnPointerClick(PointerEventData eventData)
     {
-        СhargeBow();
+        ChargeBow();
     }
     
     private void HideBow()

@@ -51,7 +51,7 @@ public class Level123Snow : MonoBehaviour
         snowballs[SnowballId].ShowSnowball();
         AudioManager.Instance.PlaySound("Coin");
 
-        // The ball rolled on the third pick goes to the bottom, the next to the middle and the
+        // The ball rolled on the first pick goes to the bottom, the next to the middle and the
         // next to the top. Later picks get no target.
         switch (SnowballId)
         {
