@@ -49,7 +49,6 @@ public class Level050CellsController : MonoBehaviour {
 	public Level050Cell GetCell ( Transform activeItem ) {
 
 		for ( int i = 0; i < cells.Length; i++ ) {
-			Transform item = cells [ i ].transform.childCount > 0 ? cells [ i ].transform.GetChild ( 0 ) : null;
 			if ( Vector2.Distance ( activeItem.position, cells [ i ].transform.position ) < 0.3f ) {
 				return cells [ i ];
 			}
