@@ -62,11 +62,11 @@ public class Level050Item : FreeDrag {
 	/// </summary>
 	public void MoveItem ( int col, int row ) {
 		Level050Cell cell = transform.parent.GetComponent<Level050Cell> ();
-		int column = cell.column + col;
-		int rows = cell.row + row;
+		int targetColumn = cell.column + col;
+		int targetRow = cell.row + row;
 
-		if ( column >= 0 && column < 6 && rows >= 0 && rows < 6 ) {
-			Level050Cell futureCell = cellsController.GetCellId ( column, rows );
+		if ( targetColumn >= 0 && targetColumn < 6 && targetRow >= 0 && targetRow < 6 ) {
+			Level050Cell futureCell = cellsController.GetCellId ( targetColumn, targetRow );
 			if ( futureCell.transform.childCount == 0 ) {
 				// Reparenting before the tween marks the cell taken for the next items in the same
 				// pass.
