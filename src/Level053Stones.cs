@@ -61,8 +61,8 @@ public class Level053Stones : MonoBehaviour {
 		}
 	}
 
-	private void MoveArrow ( int state ) {
-		arrow.DOLocalMoveX ( stones [ state ].transform.localPosition.x, 0.3f ).SetEase ( Ease.OutElastic ).OnComplete ( () => {
+	private void MoveArrow ( int stoneId ) {
+		arrow.DOLocalMoveX ( stones [ stoneId ].transform.localPosition.x, 0.3f ).SetEase ( Ease.OutElastic ).OnComplete ( () => {
 			isReady = true;
 		} );
 	}
