@@ -73,25 +73,25 @@ public class Level056RotateButton : MonoBehaviour {
 		Ray2D ray = new Ray2D ( wheels [ 0 ].transform.position, direction );
 		RaycastHit2D [] hit = Physics2D.RaycastAll ( ray.origin, ray.direction );
 		// Each ray must hit at most three colliders.
-		Transform [] rays = new Transform [ 3 ];
+		Transform [] hitTransforms = new Transform [ 3 ];
 
 		int value = 0;
 		for ( int i = 0; i < hit.Length; i++ ) {
 			if ( hit [ i ].collider != null ) {
-				rays [ i ] = hit [ i ].transform;
-				value += rays [ i ].GetComponent<Level056Value> ().value;
+				hitTransforms [ i ] = hit [ i ].transform;
+				value += hitTransforms [ i ].GetComponent<Level056Value> ().value;
 			}
 		}
 
 		if ( value == 15 ) {
 			for ( int i = 0; i < hit.Length; i++ ) {
-				rays [ i ].GetComponent<Level056Value> ().ChangeColor ( Color.green );
-				rays [ i ].GetComponent<Level056Value> ().isValid = true;
+				hitTransforms [ i ].GetComponent<Level056Value> ().ChangeColor ( Color.green );
+				hitTransforms [ i ].GetComponent<Level056Value> ().isValid = true;
 			}
 		} else {
 			for ( int i = 0; i < hit.Length; i++ ) {
-				rays [ i ].GetComponent<Level056Value> ().ChangeColor ( Color.red );
-				rays [ i ].GetComponent<Level056Value> ().isValid = false;
+				hitTransforms [ i ].GetComponent<Level056Value> ().ChangeColor ( Color.red );
+				hitTransforms [ i ].GetComponent<Level056Value> ().isValid = false;
 			}
 		}
 	}
