@@ -14,15 +14,15 @@ public class Level059Field : MonoBehaviour
     {
         // Replaces any array assigned in the inspector.
         cells = new Level059Cell[maxColumns * maxColumns];
-        for (int a = 0; a < maxColumns; a++)
+        for (int column = 0; column < maxColumns; column++)
         {
-            for (int b = 0; b < maxColumns; b++)
+            for (int row = 0; row < maxColumns; row++)
             {
-                int cellId = GetCellId(a, b);
+                int cellId = GetCellId(column, row);
                 // Children must be in row-major order: child 7 is column 1, row 1.
                 cells[cellId] = transform.GetChild(cellId).GetComponent<Level059Cell>();
-                cells[cellId].column = a;
-                cells[cellId].row = b;
+                cells[cellId].column = column;
+                cells[cellId].row = row;
             }
         }
     }
