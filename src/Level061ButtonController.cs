@@ -19,7 +19,7 @@ public class Level061ButtonController : MonoBehaviour
 
     private int valueState;
     private string currentValue;
-    private float speed = 1f;
+    private float beatGap = 1f;
 
     private void Awake()
     {
@@ -66,7 +66,7 @@ public class Level061ButtonController : MonoBehaviour
                         valueState += 1;
                         // The gap shrinks 0.2 s per solved rhythm: 1.0, 0.8, 0.6, reaching about 0
                         // by the sixth.
-                        speed -= 0.2f;
+                        beatGap -= 0.2f;
                         onComplete.Execute();
                         currentValue = string.Empty;
                         StartCoroutine(PlayMusic());
@@ -95,7 +95,7 @@ public class Level061ButtonController : MonoBehaviour
         for (int a = 0; a < validValue[valueState].Length; a++)
         {
             tamtams[int.Parse(validValue[valueState].Substring(a, 1))].MakeSound();
-            yield return new WaitForSeconds(speed);
+            yield return new WaitForSeconds(beatGap);
         }
 
         IsActive = true;
