@@ -76,7 +76,7 @@ public class Level067ShakeBarell : MonoBehaviour
 					AudioManager.Instance.PlaySound("Crow");
 					AudioManager.Instance.PlaySound("Tap");
 					barell.crow.DOFade(1f, 0.3f).OnComplete(() => {
-						barell.crow.transform.DOLocalMove((Vector2)new Vector2(-2.8f, 4.8f), 1.5f);
+						barell.crow.transform.DOLocalMove(new Vector2(-2.8f, 4.8f), 1.5f);
 						barell.key.transform.DOLocalMove(new Vector3(barell.key.transform.localPosition.x, -2f,-0.01f), 0.5f).OnComplete(() => { 
 							AudioManager.Instance.PlaySound("Blow");
 							// The barrel's own drag and the key's reset point are set only after
