@@ -24,14 +24,14 @@ public class Level099RocksController : MonoBehaviour {
             // every rock and the panel are broken.
             pickEntity.IsDestroy = false;
 
-            Transform transform = pickEntity.GetUsedObject ();
+            Transform usedObject = pickEntity.GetUsedObject ();
 
-            if (transform.GetComponent<Level099FlyRock> () != null) {
-                transform.GetComponent<Level099FlyRock> ().OnPickUse ();
+            if (usedObject.GetComponent<Level099FlyRock> () != null) {
+                usedObject.GetComponent<Level099FlyRock> ().OnPickUse ();
                 CheckRocks ();
             } else {
                 // Any used object without a FlyRock is taken to be the secret panel.
-                transform.GetComponent<Level099SecretPanel> ().OnPickUse ();
+                usedObject.GetComponent<Level099SecretPanel> ().OnPickUse ();
                 CheckRocks ();
             }
         });
