@@ -11,11 +11,11 @@ public class Level101Cells : MonoBehaviour {
     public LocationController controller;
 
     /// <summary>
-    /// Returns the first empty cell within 0.3 of obj, or null. Occupied cells are skipped.
+    /// Returns the first empty cell within 0.3 of part, or null. Occupied cells are skipped.
     /// </summary>
-    public Transform IsLessDistance (Transform obj) {
+    public Transform IsLessDistance (Transform part) {
         for (int i = 0; i < cells.Length; i++) {
-            if (cells[i].childCount == 0 && Vector2.Distance (obj.position, cells[i].position) < 0.3f) {
+            if (cells[i].childCount == 0 && Vector2.Distance (part.position, cells[i].position) < 0.3f) {
                 return cells[i];
             }
         }

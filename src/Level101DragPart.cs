@@ -30,10 +30,10 @@ public class Level101DragPart : FreeDrag {
 
     void OnEndDrag () {
 
-        Transform tr = cellsController.IsLessDistance (transform);
-        if (tr != null) {
+        Transform cell = cellsController.IsLessDistance (transform);
+        if (cell != null) {
             AudioManager.Instance.PlaySound ("Beep");
-            transform.parent = tr;
+            transform.parent = cell;
             // Lasers are rechecked only after the snap to the cell centre, with the part already
             // the cell's child.
             transform.DOLocalMove (Vector3.zero, 0.1f).OnComplete (() => {
