@@ -27,12 +27,10 @@ public class Level095Item : MonoBehaviour
         if (itemType.Equals(Level095ItemType.SEVENTH_STAGE))
         {
             cellsController.IsComplete = true;
-            Transform parent = cellsController.seventhStagePartTwo.transform;
-            Transform child = transform;
             // The key and second sprite are parented to this item so they sit on top of the
             // winning tile; the key's start position is then updated so drags return it here.
-            cellsController.key.transform.parent = child;
-            parent.parent = child;
+            cellsController.key.transform.parent = transform;
+            cellsController.seventhStagePartTwo.transform.parent = transform;
             cellsController.seventhStagePartTwo.transform.localPosition = new Vector3(0, 0.86f, 0.02f);
             cellsController.key.transform.localPosition = new Vector3(0, 0.82f, 0.01f);
             cellsController.key.GetComponent<Entity>().startPosition = cellsController.key.transform.position;
