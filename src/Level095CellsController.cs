@@ -329,8 +329,8 @@ public class Level095CellsController : Slide
     /// </summary>
     public void AddedItem()
     {
-        int number = Random.Range(0, 10);
-        if (number < 8)
+        int roll = Random.Range(0, 10);
+        if (roll < 8)
         {
             Level095Item item = itemsOnStack.Pop();
             item.transform.parent = GetFreeCell().transform;
@@ -351,20 +351,20 @@ public class Level095CellsController : Slide
     /// </summary>
     private Level095Cell GetFreeCell()
     {
-        int number = Random.Range(0, cells.Length);
+        int index = Random.Range(0, cells.Length);
         int countInfinity = 0;
-        while (cellsOnLine[number].GetChild() != null)
+        while (cellsOnLine[index].GetChild() != null)
         {
-            number = Random.Range(0, cells.Length);
+            index = Random.Range(0, cells.Length);
             countInfinity++;
             if(countInfinity > cellsOnLine.Length)
             {
                 Debug.Log("GetFreeCell - Infinity");
-                number = System.Array.FindIndex(cellsOnLine, cell => cell.GetChild() == null);
+                index = System.Array.FindIndex(cellsOnLine, cell => cell.GetChild() == null);
                 break;
             }
         }
-        return cellsOnLine[number];
+        return cellsOnLine[index];
     }
 
 
