@@ -42,7 +42,7 @@ public class Level103Gears : MonoBehaviour, IPointerClickHandler
             {
                 state++;
             }
-            var angle = (float)state * 45;
+            float angle = state * 45;
             
             bottomGear.DORotate(new Vector3(0,0,-angle), 0.3f);
             topGear.DORotate(new Vector3(0, 0, angle), 0.3f).OnComplete(()=> 
