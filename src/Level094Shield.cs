@@ -9,7 +9,7 @@ public class Level094Shield : MonoBehaviour
     public TutorialStar starBtn;
 
     /// <summary>
-    /// Written once at Start and not read in the shown code.
+    /// Written once at Start and never read.
     /// </summary>
     Vector3 currentAcceleration = Vector3.zero;
 
