@@ -108,10 +108,10 @@ public class Level036SafesController : MonoBehaviour {
 		controller.CompleteLevel();
 		door.GetComponent<SpriteRenderer>().DOFade(0, 0.8f).SetDelay(0.8f).OnStart(delegate() {
 			for (int i = 0; i < door.childCount; i++) {
-				var waypoint = door.GetChild(i).GetComponent<SpriteRenderer>();
+				var childRenderer = door.GetChild(i).GetComponent<SpriteRenderer>();
 
-				if (waypoint != null) {
-					waypoint.DOFade(0, 0.8f);
+				if (childRenderer != null) {
+					childRenderer.DOFade(0, 0.8f);
 				}
 			}
 		});
