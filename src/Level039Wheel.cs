@@ -13,7 +13,7 @@ public class Level039Wheel : MonoBehaviour, IBeginDragHandler, IDragHandler {
 	/// Expected turn direction per step: 1 means value increasing, 0 decreasing; validValue must
 	/// not exceed its length.
 	/// </summary>
-	private string currentDirection = "0101";
+	private string validDirection = "0101";
 	
 	private float startAngle;
 	private int value;
@@ -49,17 +49,17 @@ public class Level039Wheel : MonoBehaviour, IBeginDragHandler, IDragHandler {
 			float angle = Mathf.Atan2(pos.y - transform.position.y, pos.x - transform.position.x) * 180f / Mathf.PI;
 			// Rotate by the change in pointer angle since the last drag event, then make this
 			// angle the new reference.
-			float r = angle - startAngle;
-			transform.eulerAngles = new Vector3(0f, 0f, transform.eulerAngles.z + r);
+			float delta = angle - startAngle;
+			transform.eulerAngles = new Vector3(0f, 0f, transform.eulerAngles.z + delta);
 
 			startAngle = angle;
 
-			int tmpValue = GetValue();
+			int newValue = GetValue();
 
-			if (!value.Equals(tmpValue)) {
+			if (!value.Equals(newValue)) {
 				if (step < validValue.Length) {
 					AudioManager.Instance.PlaySound("Tap");
-					value = tmpValue;
+					value = newValue;
 					
 					// Direction is kept unchanged when the value repeats.
 					if (value > preValue) {
@@ -80,7 +80,7 @@ public class Level039Wheel : MonoBehaviour, IBeginDragHandler, IDragHandler {
 
 					// A digit counts only if reached turning the expected way; a wrong digit is
 					// ignored, not reset.
-					if (direct.ToString().Equals(currentDirection.Substring(step, 1))) {
+					if (direct.ToString().Equals(validDirection.Substring(step, 1))) {
 						if (value.ToString().Equals(validValue.Substring(step, 1))) {
 							AudioManager.Instance.PlaySound("Beep");
 							step++;
