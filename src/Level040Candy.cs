@@ -40,7 +40,7 @@ public class Level040Candy : MonoBehaviour {
 			if (posRow >= 0 && posRow < maxRows) {
 				// cellsWrapper children must be ordered row by row with six columns, e.g. column
 				// 2, row 3 is child 20.
-				if ((int) cells[GetCellId(posColumn, posRow)].state == (int) Level040Cell.State.EMPTY) {
+				if (cells[GetCellId(posColumn, posRow)].state == Level040Cell.State.EMPTY) {
 					column = posColumn;
 					row = posRow;
 					posColumn = posColumn + tCol;
