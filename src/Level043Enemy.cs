@@ -64,8 +64,8 @@ public class Level043Enemy : MonoBehaviour
 
                 if (field.ActiveCellCount() > 1)
                 {
-                    int maxEmptyValue = 0;
-                    int maxBlackValue = 0;
+                    int whiteCount = 0;
+                    int blackCount = 0;
                     bool isEmptyCell = false;
 
                     // Counts stones next to the player's last move: black for the player, white
@@ -78,11 +78,11 @@ public class Level043Enemy : MonoBehaviour
                         {
                             if (cell.GetChaildPart().state.Equals(State.BLACK))
                             {
-                                maxBlackValue++;
+                                blackCount++;
                             }
                             if (cell.GetChaildPart().state.Equals(State.WHITE))
                             {
-                                maxEmptyValue++;
+                                whiteCount++;
                             }
                         }
                         else
@@ -93,13 +93,13 @@ public class Level043Enemy : MonoBehaviour
 
                     // If a free cell remains and white is not outnumbered there, the enemy stays
                     // near the last move.
-                    if (isEmptyCell && maxEmptyValue >= maxBlackValue)
+                    if (isEmptyCell && whiteCount >= blackCount)
                     {
                         AddedPartToAroundCell(aroundCellsIdArrow);
                     }
                     else
                     {
-                        int count = -1;
+                        int bestIndex = -1;
                         int maxCount = 0;
                         // Otherwise it picks the white stone with the most black neighbours that
                         // still has a free neighbour, and plays beside it; ties keep the lowest
@@ -109,7 +109,7 @@ public class Level043Enemy : MonoBehaviour
                             if (field.cells[i].GetChaildPart() != null && field.cells[i].GetChaildPart().state.Equals(State.WHITE))
                             {
                                 CheckAroundCell(field.cells[i].CellId, false);
-                                int empty = 0;
+                                int blackNeighbours = 0;
                                 isEmptyCell = false;
                                 for (int j = 0; j < aroundCellsIdArrow.Length; j++)
                                 {
@@ -122,7 +122,7 @@ public class Level043Enemy : MonoBehaviour
                                     {
                                         if (field.cells[aroundCellsIdArrow[j]].GetChaildPart().state.Equals(State.BLACK))
                                         {
-                                            empty++;
+                                            blackNeighbours++;
                                         }
                                     }
                                     else
@@ -133,18 +133,18 @@ public class Level043Enemy : MonoBehaviour
 
                                 if (isEmptyCell)
                                 {
-                                    if (empty > maxCount)
+                                    if (blackNeighbours > maxCount)
                                     {
-                                        maxCount = empty;
-                                        count = i;
+                                        maxCount = blackNeighbours;
+                                        bestIndex = i;
                                     }
                                 }
                             }
                         }
 
-                        if (count != -1)
+                        if (bestIndex != -1)
                         {
-                            CheckAroundCell(field.cells[count].CellId, true);
+                            CheckAroundCell(field.cells[bestIndex].CellId, true);
                         }
                         else
                         {
