@@ -291,7 +291,7 @@ public class Level043Enemy : MonoBehaviour
 
             // Ids are row-major: id = column * maxRows + row, so on the 5x5 board id 7 gives
             // column 1, row 2.
-            column = (int)(currentCell / maxRows);
+            column = currentCell / maxRows;
             row = currentCell - column * maxRows;
 
             switch (i)

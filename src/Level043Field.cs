@@ -268,7 +268,7 @@ public class Level043Field : MonoBehaviour
             int column, row;
             int aroundId = 0;
 
-            column = (int)(currentCell / maxRows);
+            column = currentCell / maxRows;
             row = currentCell - column * maxRows;
 
             switch (i)
