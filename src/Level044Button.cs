@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// Button that passes its value to the controller; it plays its own click sound only when the sound
-/// state is 0.
+/// state is ON.
 /// </summary>
 public class Level044Button : MonoBehaviour, IPointerClickHandler
 {
@@ -21,7 +21,7 @@ public class Level044Button : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if ((int)PreferencesManager.Instance.GetSoundState() == 0)
+        if (PreferencesManager.Instance.GetSoundState() == SoundState.ON)
             audioSource.Play();
         btnController.PutValue(value);
     }
