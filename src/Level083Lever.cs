@@ -91,12 +91,12 @@ public class Level083Lever : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
                             // Copy the index so the tween callback keeps this button, not the loop
                             // variable.
                             int index = i;
-                            var angl = GetAngle(index);
+                            var snapAngle = GetAngle(index);
 
                             // GetAngle returns -1 for ids without a snap angle, so those never
                             // rotate or get marked used.
-                            if (angl >= 0)
-                                transform.DORotate(new Vector3(0, 0, angl), 0.2f).SetEase(Ease.OutElastic).OnComplete(() =>
+                            if (snapAngle >= 0)
+                                transform.DORotate(new Vector3(0, 0, snapAngle), 0.2f).SetEase(Ease.OutElastic).OnComplete(() =>
                                  {
                                      buttons[index].isUsed = true;
                                  });
