@@ -13,11 +13,11 @@ public class Level084Lever : MonoBehaviour, IBeginDragHandler, IDragHandler
     private float prePos;
     private Vector3 mousePosition;
     private float timeToChangeCard;
-    private const float constTime = 0.3f;
+    private const float changeCardInterval = 0.3f;
 
     private void Start()
     {
-        timeToChangeCard = constTime;
+        timeToChangeCard = changeCardInterval;
 
         star.Show();
     }
@@ -64,7 +64,7 @@ public class Level084Lever : MonoBehaviour, IBeginDragHandler, IDragHandler
             {
                 if (timeToChangeCard <= 0)
                 {
-                    timeToChangeCard = constTime;
+                    timeToChangeCard = changeCardInterval;
                     ChangeCardInCells();
                 }
                 else
