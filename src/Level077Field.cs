@@ -24,7 +24,7 @@ public class Level077Field : MonoBehaviour {
 	void Start()
 	{
 		fieldLength = 7;
-		cells = new Level077Cell[7, 7];
+		cells = new Level077Cell[fieldLength, fieldLength];
 		for (int i = 0; i < fieldLength; i++) {
 			for (int j = 0; j < fieldLength; j++) {
 				cells[i, j] = transform.GetChild(ConvertMatrixToLine(i, j)).GetComponent<Level077Cell>();
