@@ -26,7 +26,7 @@ public class Level027Throne : ShakePhone
         whellsEntity.onUse += OnUse;
     }
 
-    private new void OnUse()
+    private void OnUse()
     {
         starWheel.Complete();
 
